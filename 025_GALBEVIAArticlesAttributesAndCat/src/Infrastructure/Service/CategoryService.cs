@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using Dapper;
+using SelroTro.MotoDB;
+using GALBEVIA.Articles.AttributesAndCategories.Domain.Interface.Repository;
+using GALBEVIA.Articles.AttributesAndCategories.Domain.Interface.Service;
+using GALBEVIA.Articles.AttributesAndCategories.Domain.Model.ReadModels;
+using GALBEVIA.Articles.AttributesAndCategories.Repository.Extensions;
+
+namespace GALBEVIA.Articles.AttributesAndCategories.Repository.Infrastructure.Service
+{
+    /// <summary>
+    /// Reads categories and their attributes, filtered by whether external_id is set; each failure
+    /// is logged and rethrown unchanged.
+    /// </summary>
+    public class CategoryService : ICategoryService, IRepository
+    {
+        public List<CategoryVM> GetExisting(bool selrotro = false)
+        {
+            try
+            {
+                var builder = new StringBuilder()
+                .AppendLines(new[] {
+                        "SELECT ",
+                        "\tcategory_id AS Id, ",
+                        "\tcategory_name AS Name ",
+                        "FROM artykul_category ",
+                        " /**where**/ "
+                    });
+                var builderTemplate = new SqlBuilder();
+                var selector = builderTemplate.AddTemplate(builder.ToString());
+                builderTemplate.Where(selrotro ? "external_id IS NOT NULL" : "external_id IS NULL");
+
+                using (var poloczenie = SVDBManager.OpenConnection())
+                {
+                    // Query returns an empty sequence when nothing matches, so the result is an
+                    // empty list rather than null.
+                    return poloczenie.Query<CategoryVM>(selector.RawSql, selector.Parameters)?.ToList();
+                }
+            }
+            catch (Exception e)
+            {
+                // Logs under the current method name, then the bare throw keeps the original stack
+                // trace for the caller.
+                new SVLog().ZapiszBlad(System.Reflection.MethodBase.GetCurrentMethod().Name, "Opis Zdarzenia w CategoryService", e);
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Categories are read first on their own connection, then attributes on a second one, so
+        /// the two reads are not one snapshot.
+        /// </summary>
+        public CategoryAttributeVM GetExistingWithAttrributes(bool selrotro = false)
+        {
+            try
+            {
+                var kategorie =GetExisting(selrotro);
+                var builder = new StringBuilder()
+                    .AppendLines(new[] {
+                        "SELECT ",
+                        "\ta.attribute_id AS Id, ",
+                        "\ta.attribute_name AS Name, ",
+                        "  a.category_id  AS CategoryId ",
+                        "FROM artykul_atrybut a ",
+                        " /**where**/"
+                    });
+                var builderTemplate = new SqlBuilder();
+                var selector = builderTemplate.AddTemplate(builder.ToString());
+                // Attributes without a category could never match a category id, so they are
+                // excluded up front.
+                builderTemplate.Where("a.category_id IS NOT NULL");
+                // Uses the same external_id rule as the categories, so attributes are never mixed
+                // across sources.
+                builderTemplate.Where(selrotro ? "a.external_id IS NOT NULL" : "a.external_id IS NULL");
+                using (var poloczenie = SVDBManager.OpenConnection())
+                {
+                    var rt = new CategoryAttributeVM();
+                    var atrybuty = poloczenie.Query<AttributeVM>(selector.RawSql, selector.Parameters);
+                    foreach (var category in kategorie)
+                    {
+                        // Each category gets an entry even with no attributes; attributes pointing
+                        // at a category not returned are dropped.
+                        rt.Add(category, atrybuty.Where(a=>a.CategoryId==category.Id).ToList());
+                    }
+                    return rt;
+                }
+            }
+            catch (Exception e)
+            {
+                new SVLog().ZapiszBlad(System.Reflection.MethodBase.GetCurrentMethod().Name, "Opis Zdarzenia w CategoryService", e);
+                throw;
+            }
+        }
+    }
+}
