@@ -45,6 +45,10 @@ namespace GALBEVIA.Integrations.BaseLinker.Responses
 
         public Exception ErrorException { get; set; }
 
+        public bool IsSuccessful { get; set; }
+
+        public Version ProtocolVersion { get; set; }
+
         private string STR_NO_CONFIG_FOUND = "Nie odnaleziono konfiguracji BaseLinker-a. \r\n Załadowano domyślne ustawienia.";
 
         public NoConfigLoadedRespose()

@@ -1,0 +1,31 @@
+#!/usr/bin/env bash
+# Installs what the program needs on this machine and starts its services on 127.0.0.1 (sourced by
+# start.sh and test.sh). PostgreSQL runs as the postgres user on a cluster in .pgdata (git-ignored).
+set -e
+root=$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)
+export MONO_IOMAP=all
+
+need=()
+command -v mono >/dev/null || need+=(mono-devel)
+command -v xvfb-run >/dev/null || need+=(xvfb)
+if [ ${#need[@]} -gt 0 ]; then
+    apt-get update -qq
+    DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}" >/dev/null
+fi
+
+pgdata="$root/.pgdata"
+pgbin=$(dirname "$(command -v initdb || ls /usr/lib/postgresql/*/bin/initdb | tail -1)")
+aspg() { runuser -u postgres -- "$@"; }
+if [ ! -f "$pgdata/PG_VERSION" ]; then
+    mkdir -p "$pgdata" && chown postgres "$pgdata"
+    aspg "$pgbin/initdb" -D "$pgdata" -U postgres --auth=trust -E UTF8 >/dev/null
+fi
+if ! aspg "$pgbin/pg_ctl" -D "$pgdata" status >/dev/null 2>&1; then
+    aspg "$pgbin/pg_ctl" -D "$pgdata" -l "$pgdata/server.log" -w \
+        -o "-c listen_addresses=127.0.0.1 -c port=5432 -c unix_socket_directories=''" start >/dev/null
+fi
+export PGOPTIONS="-c client_min_messages=warning"
+psql() { command psql -h 127.0.0.1 -p 5432 -U postgres -v ON_ERROR_STOP=1 -q "$@"; }
+psql -d postgres -tAc "select 1 from pg_database where datname='galbevia'" | grep -q 1 \
+    || psql -d postgres -c "create database galbevia"
+psql -d galbevia -c "alter database galbevia set search_path = mbiz, public" -f "$root/db/schema.sql" >/dev/null
