@@ -35,7 +35,7 @@ namespace Devart.Data.PostgreSql
 
         public PgSqlCommand(string commandText, PgSqlConnection connection)
         {
-            inner.CommandText = commandText;
+            inner.CommandText = commandText ?? "";
             DbConnection = connection;
         }
 
