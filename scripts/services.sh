@@ -29,3 +29,14 @@ psql() { command psql -h 127.0.0.1 -p 5432 -U postgres -v ON_ERROR_STOP=1 -q "$@
 psql -d postgres -tAc "select 1 from pg_database where datname='galbevia'" | grep -q 1 \
     || psql -d postgres -c "create database galbevia"
 psql -d galbevia -c "alter database galbevia set search_path = mbiz, public" -f "$root/db/schema.sql" >/dev/null
+
+# The stand-in outside HTTP services (stubs/Servers), on 127.0.0.1:5080.
+servers="$root/stubs/Servers/bin/Debug/net48/Servers.exe"
+if [ ! -f "$servers" ] || [ -n "$(find "$root/stubs/Servers" -name '*.cs*' -newer "$servers" | head -1)" ]; then
+    pkill -f "mono $servers" || true
+    dotnet build -nologo -v q "$root/stubs/Servers/Servers.csproj" >&2
+fi
+if ! pgrep -f "mono $servers" >/dev/null; then
+    nohup mono "$servers" http://127.0.0.1:5080/ >"$root/.pgdata/servers.log" 2>&1 &
+    sleep 1
+fi
