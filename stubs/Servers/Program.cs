@@ -18,6 +18,7 @@ namespace Servers
     {
         static readonly Dictionary<string, IService> Services = new Dictionary<string, IService>(StringComparer.OrdinalIgnoreCase)
         {
+            ["baselinker"] = new BaseLinkerApi(),
         };
 
         static void Main(string[] args)
