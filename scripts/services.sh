@@ -8,6 +8,7 @@ export MONO_IOMAP=all
 need=()
 command -v mono >/dev/null || need+=(mono-devel)
 command -v xvfb-run >/dev/null || need+=(xvfb)
+command -v rabbitmq-server >/dev/null || need+=(rabbitmq-server)
 if [ ${#need[@]} -gt 0 ]; then
     apt-get update -qq
     DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}" >/dev/null
@@ -29,6 +30,17 @@ psql() { command psql -h 127.0.0.1 -p 5432 -U postgres -v ON_ERROR_STOP=1 -q "$@
 psql -d postgres -tAc "select 1 from pg_database where datname='galbevia'" | grep -q 1 \
     || psql -d postgres -c "create database galbevia"
 psql -d galbevia -c "alter database galbevia set search_path = mbiz, public" -f "$root/db/schema.sql" >/dev/null
+
+# RabbitMQ (Debian's rabbitmq-server, guest/guest) on 127.0.0.1:5672, node rabbit@localhost, if
+# nothing answers there yet; rabbitmqctl needs the same variables (e.g. rabbitmqctl list_queues).
+export RABBITMQ_NODENAME=rabbit@localhost RABBITMQ_NODE_IP_ADDRESS=127.0.0.1 ERL_EPMD_ADDRESS=127.0.0.1
+export RABBITMQ_SERVER_ADDITIONAL_ERL_ARGS="-kernel inet_dist_use_interface {127,0,0,1}"
+rabbit_up() { (exec 3<>/dev/tcp/127.0.0.1/5672) 2>/dev/null; }
+if ! rabbit_up; then
+    nohup rabbitmq-server >"$pgdata/rabbitmq.log" 2>&1 &
+    for _ in $(seq 120); do rabbit_up && break; sleep 1; done
+    rabbit_up || { echo "rabbitmq-server did not start, see $pgdata/rabbitmq.log" >&2; exit 1; }
+fi
 
 # The stand-in outside HTTP services (stubs/Servers), on 127.0.0.1:5080.
 servers="$root/stubs/Servers/bin/Debug/net48/Servers.exe"

@@ -17,6 +17,7 @@ namespace GALBEVIA.Start
         static readonly Dictionary<string, (string Usage, Func<string[], int> Run)> Verbs = new Dictionary<string, (string, Func<string[], int>)>
         {
             ["help"] = ("help", args => PrintHelp(0)),
+            ["enova"] = ("enova contractor KONTR_ID | contractors DAY | fiks KONTR_ID | documents DAY [--modified] | payments | get contractor FIKS | get pz NUMBER | get wz NUMBER [--mag] | get correction NUMBER", Enova),
         };
 
         /// <summary>Main window buttons: caption and the module screen it opens.</summary>

@@ -51,7 +51,7 @@ namespace GALBEVIA.Enova.Service
                 {
                     _svLog.ZapiszBlad("ReceiveMessage", $"Poprawnie odebrano wiadomość z kolejki {queueName}.", new Exception());
 
-                    var msg = Encoding.UTF8.GetString(result.Body);
+                    var msg = Encoding.UTF8.GetString(result.Body.ToArray());
                     _svLog.ZapiszBlad("ReceiveMessage", $"Poprawnie przetworzono wiadomość z kolejki {queueName}.", new Exception(msg));
 
                     // Ack only after decoding succeeds, so a failure in GetString leaves the

@@ -1,0 +1,99 @@
+// Stand-in for the ERP's document functions (SelroTro.MotoDB.SVDokument) that part 002 calls: sale
+// documents (dokument_sp), warehouse documents (dokument_mag) and their lines (pozycja) as eNova
+// receives them, and the documents of a day to export.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using Dapper;
+using GALBEVIA.Enova.Repository.DTOs;
+
+namespace SelroTro.MotoDB
+{
+    public class SVDokument
+    {
+        const string SaleDocument = @"select d.doksp_id as DokId, d.numer as Numer, d.rodzaj as Rodzaj, d.filia_id as Filia,
+            d.data_wystawienia as DataWystawienia, d.data_transakcji as DataTransakcji, d.kontr_id as KontrId,
+            k.doksp_id as SprzedazDokId, k.numer as SprzedazNumer
+            from dokument_sp d left join dokument_sp k on k.doksp_id = d.doksp_id_korygowany where d.numer = :docNumber";
+
+        /// <summary>A PZ by its number.</summary>
+        public EnovaPZDTO GetEnovaPZ(string docNumber)
+        {
+            using (var conn = SVDBManager.OpenConnection())
+            {
+                var pz = conn.Query<EnovaPZDTO, int, EnovaPZDTO>(@"select dokmag_id as DokId, numer as NumerPz,
+                    nr_fakt_dostawcy as NumerDostawcy, filia_id as Filia, data_wystawienia as DataWystawienia,
+                    data_transakcji as DataTransakcji, kontr_id as KontrId
+                    from dokument_mag where numer = :docNumber",
+                    (doc, contractorId) => { doc.Kontrahent = Contractor(conn, contractorId); return doc; },
+                    new { docNumber }, splitOn: "KontrId").FirstOrDefault();
+                if (pz != null)
+                    pz.Pozycje = Positions(conn, "dokmag_id", pz.DokId);
+                return pz;
+            }
+        }
+
+        /// <summary>A sale document (invoice, receipt or their correction) by its number.</summary>
+        public EnovaWarehouseDocumentDTO GetEnovaWarehouseDocumentSp(string docNumber) => SaleDocumentByNumber(docNumber, false);
+
+        /// <summary>A correction of a sale document by its number, with the document it corrects.</summary>
+        public EnovaWarehouseDocumentDTO GetEnovaWarehouseCorrectionDocument(string docNumber) => SaleDocumentByNumber(docNumber, true);
+
+        /// <summary>A warehouse document by its number.</summary>
+        public EnovaWarehouseDocumentDTO GetEnovaWarehouseDocumentMag(string docNumber)
+        {
+            using (var conn = SVDBManager.OpenConnection())
+                return Document(conn, "dokmag_id", @"select d.dokmag_id as DokId, d.numer as Numer, d.rodzaj as Rodzaj, d.filia_id as Filia,
+                    d.data_wystawienia as DataWystawienia, d.data_transakcji as DataTransakcji, d.nr_fakt_dostawcy as NumerDostawcy,
+                    d.magazyn_id as MagazynZrodlowy, d.magazyn_docelowy_id as MagazynDocelowy, s.doksp_id as SprzedazDokId,
+                    s.numer as SprzedazNumer, d.kontr_id as KontrId
+                    from dokument_mag d left join dokument_sp s on s.doksp_id = d.doksp_id where d.numer = :docNumber", docNumber);
+        }
+
+        /// <summary>
+        /// Number and id of the sale and warehouse documents issued (or, with modificationDate, last
+        /// modified) that day; every one when the day is null.
+        /// </summary>
+        public Dictionary<string, int> GetEnovaWarehouseDocumentsToExport(DateTime? dayDate, bool modificationDate)
+        {
+            string date = modificationDate ? "data_modyfikacji" : "data_wystawienia";
+            using (var conn = SVDBManager.OpenConnection())
+                return conn.Query<(string Numer, int Id)>(
+                    $@"select numer, doksp_id from dokument_sp where :dayDate::date is null or date({date}) = :dayDate::date
+                    union all select numer, dokmag_id from dokument_mag where :dayDate::date is null or date({date}) = :dayDate::date",
+                    new { dayDate }).ToDictionary(d => d.Numer, d => d.Id);
+        }
+
+        EnovaWarehouseDocumentDTO SaleDocumentByNumber(string docNumber, bool correction)
+        {
+            using (var conn = SVDBManager.OpenConnection())
+                return Document(conn, "doksp_id", SaleDocument + (correction ? " and d.rodzaj in ('K', 'T')" : ""), docNumber);
+        }
+
+        /// <summary>The document that the query finds by number, with its contractor and lines.</summary>
+        static EnovaWarehouseDocumentDTO Document(IDbConnection conn, string idColumn, string sql, string docNumber)
+        {
+            var document = conn.Query<EnovaWarehouseDocumentDTO, int?, EnovaWarehouseDocumentDTO>(sql,
+                (doc, contractorId) => { doc.Kontrahent = contractorId == null ? null : Contractor(conn, contractorId.Value); return doc; },
+                new { docNumber }, splitOn: "KontrId").FirstOrDefault();
+            if (document != null)
+                document.Pozycje = Positions(conn, idColumn, document.DokId);
+            return document;
+        }
+
+        static EnovaDocumentContractorDTO Contractor(IDbConnection conn, int contractorId) =>
+            conn.Query<EnovaDocumentContractorDTO>(@"select k.kontr_id as KontrId, f.fiks as KontrahentFiks, k.skrot as KontrahentSkrot,
+                k.rodzaj as KontrahentRodzaj from kontrahent k left join kontrahent_fiks f on f.kontr_id = k.kontr_id
+                where k.kontr_id = :contractorId", new { contractorId }).FirstOrDefault();
+
+        /// <summary>The lines of a document (idColumn: doksp_id or dokmag_id), unit VAT from the net price.</summary>
+        static EnovaPositionDTO[] Positions(IDbConnection conn, string idColumn, int documentId) =>
+            conn.Query<EnovaPositionDTO>($@"select p.poz_id as PozId, a.art_id as ArtId, a.prefiks_indeks as ArtKod, a.nazwa as ArtNazwa,
+                a.rodzaj as ArtRodzaj, a.jm as ArtJm, p.ilosc as Ilosc, p.wartosc_netto as WartoscNetto, p.wartosc_vat as WartoscVat,
+                p.wartosc_brutto as WartoscBrutto, p.cena as CenaJednostkowaNetto, round(p.cena * v.procent_vat / 100, 2) as VatJednostkowy,
+                p.cena + round(p.cena * v.procent_vat / 100, 2) as CenaJednostkowaBrutto, v.stawka as StawkaVat, v.procent_vat as ProcentVat
+                from pozycja p join artykul a on a.art_id = p.art_id join s_stawka_vat v on v.nr_stawki_vat = a.nr_stawki_vat
+                where p.{idColumn} = :documentId order by p.poz_id", new { documentId }).ToArray();
+    }
+}
