@@ -13,8 +13,8 @@ namespace SelroTro.MotoDB
     public class SVDokument
     {
         const string SaleDocument = @"select d.doksp_id as DokId, d.numer as Numer, d.rodzaj as Rodzaj, d.filia_id as Filia,
-            d.data_wystawienia as DataWystawienia, d.data_transakcji as DataTransakcji, d.kontr_id as KontrId,
-            k.doksp_id as SprzedazDokId, k.numer as SprzedazNumer
+            d.data_wystawienia as DataWystawienia, d.data_transakcji as DataTransakcji,
+            k.doksp_id as SprzedazDokId, k.numer as SprzedazNumer, d.kontr_id as KontrId
             from dokument_sp d left join dokument_sp k on k.doksp_id = d.doksp_id_korygowany where d.numer = :docNumber";
 
         /// <summary>A PZ by its number.</summary>
@@ -22,14 +22,16 @@ namespace SelroTro.MotoDB
         {
             using (var conn = SVDBManager.OpenConnection())
             {
-                var pz = conn.Query<EnovaPZDTO, int, EnovaPZDTO>(@"select dokmag_id as DokId, numer as NumerPz,
+                var (pz, contractorId) = conn.Query<EnovaPZDTO, int?, (EnovaPZDTO, int?)>(@"select dokmag_id as DokId, numer as NumerPz,
                     nr_fakt_dostawcy as NumerDostawcy, filia_id as Filia, data_wystawienia as DataWystawienia,
                     data_transakcji as DataTransakcji, kontr_id as KontrId
                     from dokument_mag where numer = :docNumber",
-                    (doc, contractorId) => { doc.Kontrahent = Contractor(conn, contractorId); return doc; },
-                    new { docNumber }, splitOn: "KontrId").FirstOrDefault();
+                    (doc, id) => (doc, id), new { docNumber }, splitOn: "KontrId").FirstOrDefault();
                 if (pz != null)
+                {
+                    pz.Kontrahent = Contractor(conn, contractorId);
                     pz.Pozycje = Positions(conn, "dokmag_id", pz.DokId);
+                }
                 return pz;
             }
         }
@@ -71,19 +73,22 @@ namespace SelroTro.MotoDB
                 return Document(conn, "doksp_id", SaleDocument + (correction ? " and d.rodzaj in ('K', 'T')" : ""), docNumber);
         }
 
-        /// <summary>The document that the query finds by number, with its contractor and lines.</summary>
+        /// <summary>The document that the query finds by number (KontrId its last column), with its contractor and lines.</summary>
         static EnovaWarehouseDocumentDTO Document(IDbConnection conn, string idColumn, string sql, string docNumber)
         {
-            var document = conn.Query<EnovaWarehouseDocumentDTO, int?, EnovaWarehouseDocumentDTO>(sql,
-                (doc, contractorId) => { doc.Kontrahent = contractorId == null ? null : Contractor(conn, contractorId.Value); return doc; },
-                new { docNumber }, splitOn: "KontrId").FirstOrDefault();
+            var (document, contractorId) = conn.Query<EnovaWarehouseDocumentDTO, int?, (EnovaWarehouseDocumentDTO, int?)>(sql,
+                (doc, id) => (doc, id), new { docNumber }, splitOn: "KontrId").FirstOrDefault();
             if (document != null)
+            {
+                document.Kontrahent = Contractor(conn, contractorId);
                 document.Pozycje = Positions(conn, idColumn, document.DokId);
+            }
             return document;
         }
 
-        static EnovaDocumentContractorDTO Contractor(IDbConnection conn, int contractorId) =>
-            conn.Query<EnovaDocumentContractorDTO>(@"select k.kontr_id as KontrId, f.fiks as KontrahentFiks, k.skrot as KontrahentSkrot,
+        /// <summary>The contractor of a document, null for a document without one.</summary>
+        static EnovaDocumentContractorDTO Contractor(IDbConnection conn, int? contractorId) =>
+            contractorId == null ? null : conn.Query<EnovaDocumentContractorDTO>(@"select k.kontr_id as KontrId, f.fiks as KontrahentFiks, k.skrot as KontrahentSkrot,
                 k.rodzaj as KontrahentRodzaj from kontrahent k left join kontrahent_fiks f on f.kontr_id = k.kontr_id
                 where k.kontr_id = :contractorId", new { contractorId }).FirstOrDefault();
 
