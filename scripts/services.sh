@@ -44,7 +44,7 @@ fi
 
 # The stand-in outside HTTP services (stubs/Servers), on 127.0.0.1:5080.
 servers="$root/stubs/Servers/bin/Debug/net48/Servers.exe"
-if [ ! -f "$servers" ] || [ -n "$(find "$root/stubs/Servers" -name '*.cs*' -newer "$servers" | head -1)" ]; then
+if [ ! -f "$servers" ] || [ -n "$(find "$root/stubs/Servers" \( -name obj -o -name bin \) -prune -o -name '*.cs*' -newer "$servers" -print | head -1)" ]; then
     pkill -f "mono $servers" || true
     dotnet build -nologo -v q "$root/stubs/Servers/Servers.csproj" >&2
 fi
