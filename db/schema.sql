@@ -9,3 +9,30 @@ create table if not exists mbiz.sv_log (
     opis text,
     wyjatek text
 );
+
+-- issue 7: e-commerce settings, discount profiles, contractor addresses
+create table if not exists mbiz.ecommerce_settings (
+    setting_key text primary key,
+    setting_value text
+);
+
+create table if not exists mbiz.s_profil_rabatowy (
+    nr_profilu int4 primary key,
+    nazwa text
+);
+
+create table if not exists mbiz.kontrahent (
+    kontr_id int4 primary key,
+    nazwa text,
+    ulica text,
+    kod_pocztowy text,
+    miejscowosc text
+);
+
+create table if not exists mbiz.kontrahent_adres (
+    adres_id serial primary key,
+    kontr_id int4 not null,
+    ulica text,
+    kod_pocztowy text,
+    miejscowosc text
+);

@@ -32,7 +32,7 @@ psql -d galbevia -c "alter database galbevia set search_path = mbiz, public" -f 
 
 # The stand-in outside HTTP services (stubs/Servers), on 127.0.0.1:5080.
 servers="$root/stubs/Servers/bin/Debug/net48/Servers.exe"
-if [ ! -f "$servers" ] || [ -n "$(find "$root/stubs/Servers" -name '*.cs*' -newer "$servers" | head -1)" ]; then
+if [ ! -f "$servers" ] || [ -n "$(find "$root/stubs/Servers" -name '*.cs*' -not -path '*/obj/*' -newer "$servers" | head -1)" ]; then
     pkill -f "mono $servers" || true
     dotnet build -nologo -v q "$root/stubs/Servers/Servers.csproj" >&2
 fi

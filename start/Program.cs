@@ -17,6 +17,9 @@ namespace GALBEVIA.Start
         static readonly Dictionary<string, (string Usage, Func<string[], int> Run)> Verbs = new Dictionary<string, (string, Func<string[], int>)>
         {
             ["help"] = ("help", args => PrintHelp(0)),
+            ["settings"] = ("settings [NAME VALUE]", Settings),
+            ["token"] = ("token LOGIN PASSWORD | token decode TOKEN", Token),
+            ["migrate-addresses"] = ("migrate-addresses run|save-log|save-ids|restore-ids|rollback|clear...", MigrateAddresses),
         };
 
         /// <summary>Main window buttons: caption and the module screen it opens.</summary>

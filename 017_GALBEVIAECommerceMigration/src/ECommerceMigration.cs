@@ -54,8 +54,8 @@ namespace GALBEVIA.ECommerce.Migration
             if (migrator != null)
             {
                 var data = migrator.GetNewlyCreatedAdressesIdsJson();
-                // Spaces are removed and colons replaced so the timestamp can sit in a file name.
-                var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LogiMigracja_AddressIds" + DateTime.Now.ToString().Replace(" ", "").Replace(":", "-") + ".logs");
+                // A fixed timestamp format, so that the file name holds no '/' in any culture.
+                var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LogiMigracja_AddressIds" + DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss") + ".logs");
                 File.WriteAllText(path, data);
             }
         }
@@ -72,7 +72,7 @@ namespace GALBEVIA.ECommerce.Migration
                 }
                 // Sorted newest first by file creation time.
                 dir = dir.OrderByDescending(x => x.CreationTime).ToList();
-                var data = File.ReadAllText(dir[1].FullName);
+                var data = File.ReadAllText(dir[0].FullName);
                 migrator.RestoreAddressIdsFromJson(data);
             }
         }

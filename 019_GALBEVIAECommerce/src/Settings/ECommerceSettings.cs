@@ -33,7 +33,7 @@ namespace GALBEVIA.ECommerce.Settings
           Login = (_settings.ContainsKey("Login")) ? _settings["Login"].ToString() : "";
           Password = (_settings.ContainsKey("Password")) ? _settings["Password"].ToString() : "";
           DiscountProfileName = (_settings.ContainsKey("DiscountProfileName")) ? _settings["DiscountProfileName"].ToString() : "";
-          ShowMigrator = (_settings.ContainsKey("ShowMigrator")) ? Convert.ToBoolean(Convert.ToInt32(_settings["ShowMigrator"])) : false;
+          ShowMigrator = (_settings.ContainsKey("ShowMigrator")) ? Convert.ToBoolean(_settings["ShowMigrator"]) : false;
           BaseLinkerConfigJson = (_settings.ContainsKey("BaseLinkerConfigJson")) ? _settings["BaseLinkerConfigJson"].ToString() : "";
           GeneralWarehouseConfigJson = (_settings.ContainsKey("GeneralWarehouseConfigJson")) ? _settings["GeneralWarehouseConfigJson"].ToString() : "";
           var discountProfileNames = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<int, String>>(GetDiscountProfileNames());
