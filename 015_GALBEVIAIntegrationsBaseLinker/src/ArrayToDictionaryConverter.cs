@@ -18,14 +18,13 @@ namespace GALBEVIA.Integrations.BaseLinker
 
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
         {
-            // For an array only one token is read before default(T) is returned, so with "[]" the
-            // reader stops on the closing bracket. Any other token goes to the base dictionary
-            // reader.
+            // An array (the service's empty map "[]") is skipped whole and gives an empty
+            // dictionary. Any other token goes to the base dictionary reader.
             if (reader.TokenType == JsonToken.StartArray)
             {
-                reader.Read();
+                reader.Skip();
 
-                return default(T);              
+                return Create(objectType);              
               
             }
             

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using SelroTro.Zwrotnica;
 using GALBEVIA.Integrations.BaseLinker.Common.Entities;
-using GALBEVIA.Integrations.BaseLinker.Common.Entities.SelroTro;
+using GALBEVIA.Integrations.BaseLinker.Common.Entities.MotoProfil;
 
 namespace GALBEVIA.Integrations.BaseLinker.Services
 {

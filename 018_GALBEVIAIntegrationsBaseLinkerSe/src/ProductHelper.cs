@@ -177,13 +177,13 @@ namespace GALBEVIA.Integrations.BaseLinker.Services
                 switch (sortDescriptor.Direction)
                 {
                     case SortingDirection.Ascending:
-                        filters.Sort = SortEnum.PRODUCT_NAME_A_Z;
+                        filters.Sort = SortEnum.nameASC;
                         break;
                     case SortingDirection.Descending:
-                        filters.Sort = SortEnum.PRODUCT_NAME_Z_A;
+                        filters.Sort = SortEnum.nameDESC;
                         break;
                     default:
-                        filters.Sort = SortEnum.PRODUCT_NAME_A_Z;
+                        filters.Sort = SortEnum.nameASC;
                         break;
                 }
             }

@@ -7,7 +7,6 @@ using GALBEVIA.Integrations.BaseLinker.Common.Interface;
 using GALBEVIA.Integrations.BaseLinker.Services.Config;
 using System.Threading.Tasks;
 using SelroTro.Zwrotnica;
-using SelroTro.ObiektyDanych;
 
 namespace GALBEVIA.Integrations.BaseLinker.Services
 {
@@ -35,10 +34,10 @@ namespace GALBEVIA.Integrations.BaseLinker.Services
             return ws.GetLocalWarehouses();
         }
 
-        public IEnumerable<Warehouse> GetSelroTroWarehouses()
+        public IEnumerable<Warehouse> GetMotoProfilWarehouses()
         {
             var ws = new ZWIntegrations();
-            return ws.GetSelroTroWarehouses();    
+            return ws.GetMotoProfilWarehouses();    
         }
 
         public Dictionary<string,int> GetStocks(List<Warehouse> warehouses, string article_id, StoreType storeType)
@@ -57,17 +56,17 @@ namespace GALBEVIA.Integrations.BaseLinker.Services
             // The returned dictionaries are discarded; the method returns the same list it
             // received, so any stock values on it come only from what GetStocks does to the passed
             // warehouses.
-            ws.GetStocks(warehouses.Where(wh => wh.StoreType == StoreType.SelroTroWarehouse).ToList(),
-                         articleId, StoreType.SelroTroWarehouse);
+            ws.GetStocks(warehouses.Where(wh => wh.StoreType == StoreType.MotoProfil).ToList(),
+                         articleId, StoreType.MotoProfil);
 
 
-            ws.GetStocks(warehouses.Where(wh => wh.StoreType == StoreType.AlternateProvidersWarehouse).ToList(),
-                         articleId, StoreType.AlternateProvidersWarehouse);
+            ws.GetStocks(warehouses.Where(wh => wh.StoreType == StoreType.AlternativeProvider).ToList(),
+                         articleId, StoreType.AlternativeProvider);
 
 
 
-            ws.GetStocks(warehouses.Where(wh => wh.StoreType == StoreType.LocalWarehouse).ToList(),
-                         articleId, StoreType.LocalWarehouse);
+            ws.GetStocks(warehouses.Where(wh => wh.StoreType == StoreType.Local).ToList(),
+                         articleId, StoreType.Local);
 
 
             return warehouses;
@@ -133,23 +132,23 @@ namespace GALBEVIA.Integrations.BaseLinker.Services
             // WaitAll rethrows any failure as an AggregateException.
             var mpwh = Task.Factory.StartNew<IEnumerable<Warehouse>>(() =>
            {
-               var mp = GetWarehouses(warehousesSettings, StoreType.SelroTroWarehouse);
-               var stocks = new StocksBaseLinkerService().GetStocks(mp, id, StoreType.SelroTroWarehouse);
+               var mp = GetWarehouses(warehousesSettings, StoreType.MotoProfil);
+               var stocks = new StocksBaseLinkerService().GetStocks(mp, id, StoreType.MotoProfil);
 
                return ApplyWarehouseRulesToStock(mp, stocks);
            });
 
             var apwh = Task.Factory.StartNew<IEnumerable<Warehouse>>(() =>
            {
-               var ap = GetWarehouses(warehousesSettings, StoreType.AlternateProvidersWarehouse);
-               var stocks = new StocksBaseLinkerService().GetStocks(ap, id, StoreType.AlternateProvidersWarehouse);
+               var ap = GetWarehouses(warehousesSettings, StoreType.AlternativeProvider);
+               var stocks = new StocksBaseLinkerService().GetStocks(ap, id, StoreType.AlternativeProvider);
                return ApplyWarehouseRulesToStock(ap, stocks);
            });
 
             var lowh = Task.Factory.StartNew<IEnumerable<Warehouse>>(() =>
             {
-                var lo = GetWarehouses(warehousesSettings, StoreType.LocalWarehouse);
-                var stocks = new StocksBaseLinkerService().GetStocks(lo, id, StoreType.LocalWarehouse);
+                var lo = GetWarehouses(warehousesSettings, StoreType.Local);
+                var stocks = new StocksBaseLinkerService().GetStocks(lo, id, StoreType.Local);
 
                 return ApplyWarehouseRulesToStock(lo, stocks);
             });

@@ -11,7 +11,6 @@ using Newtonsoft.Json;
 using GALBEVIA.Integrations.BaseLinker.Common.Entities;
 using GALBEVIA.Integrations.BaseLinker.Common.Search;
 using GALBEVIA.Integrations.BaseLinker.Common.Sort;
-using GALBEVIA.Integrations.BaseLinker.Common.Utils;
 
 using SelroTro.MotoDB;
 using GALBEVIA.Integrations.BaseLinker.Common.Enums;
@@ -74,9 +73,9 @@ namespace GALBEVIA.Integrations.BaseLinker.DB
         public List<ArticleBaseLinker> GetArticle_BaseLinkerPageCommand(ArticleBaseLinkerSearchCriteria criteria, int pageIndex, int pageSize, List<SortDescriptor> sortings, CacheType cacheType) {
             
             switch (cacheType) {
-                case CacheType.FROM_DATATABLE:
+                case CacheType.DataTable:
                     return GetArticle_BaseLinkerPageCommandDataTable(criteria, pageIndex, pageSize, sortings);                
-                case CacheType.FROM_OBJECT:
+                case CacheType.Object:
                 default:
                     return GetArticle_BaseLinkerPageCommandObject(criteria, pageIndex, pageSize, sortings);
             }
@@ -186,9 +185,9 @@ namespace GALBEVIA.Integrations.BaseLinker.DB
                         // digits, underscore, dot and double quote are accepted. Any other field
                         // is dropped silently, and so is any direction other than ASC or DESC.
                         if (!string.IsNullOrWhiteSpace(sorting.Field) && Regex.IsMatch(sorting.Field, "^[A-Za-z0-9_.\"]+$")) {                            
-                            if (sorting.Direction == SortingDirection.ASC) {
+                            if (sorting.Direction == SortingDirection.Ascending) {
                                 builder.OrderBy($"{sorting.Field}");
-                            } else if (sorting.Direction == SortingDirection.DESC) {
+                            } else if (sorting.Direction == SortingDirection.Descending) {
                                 builder.OrderBy($"{sorting.Field} DESC");
                             }
                         }
@@ -363,7 +362,7 @@ namespace GALBEVIA.Integrations.BaseLinker.DB
 			{
 				using (var conn = SVDBManager.OpenConnection())
 				{
-					return conn.Query<ArticleBaseLinker>(sql, new { productIds = productIds }).ToArray();
+					return conn.Query<ArticleBaseLinker>(sql, new { productIds = productIds.Select(id => id.ToString()) }).ToArray();
 				}
 
 			}

@@ -21,9 +21,8 @@ namespace GALBEVIA.Integrations.BaseLinker.Common.NewtonsSoftHack
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
         {
             // Converts to UTC before subtracting the epoch, so local times serialize to the same
-            // instant. Fractional seconds are kept, and the number is formatted with the current
-            // culture.
-            writer.WriteRawValue(((TimeSpan)(((DateTime)value).ToUniversalTime() - _epoch)).TotalSeconds.ToString());
+            // instant, written as whole seconds.
+            writer.WriteValue((long)((TimeSpan)(((DateTime)value).ToUniversalTime() - _epoch)).TotalSeconds);
         }
 
         /// <summary>Override</summary>

@@ -305,7 +305,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Config
             var stockBlService = new StocksBaseLinkerService();
 
             var allAvaibleWarehouses = stockBlService.GetLocalWarehouses()
-                .Concat(stockBlService.GetSelroTroWarehouses())
+                .Concat(stockBlService.GetMotoProfilWarehouses())
                 .Concat(stockBlService.GetAlternativeProvidersWarehouses());
 
 

@@ -6,7 +6,7 @@ using SelroTro.MotoDB.Sprzedaz.Exchange;
 using SelroTro.MotoDB.Sprzedaz.Exchange.Rates;
 using SelroTro.MotoDB.Sprzedaz.Prices.Generators;
 using GALBEVIA.Integrations.BaseLinker.Common.Entities;
-using GALBEVIA.Integrations.BaseLinker.Common.Entities.SelroTro;
+using GALBEVIA.Integrations.BaseLinker.Common.Entities.MotoProfil;
 using System;
 using System.Collections.Generic;
 using System.Data;

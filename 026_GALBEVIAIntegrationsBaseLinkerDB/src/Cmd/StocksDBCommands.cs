@@ -1,4 +1,4 @@
-using MotoProfil.MotoDB;
+using SelroTro.MotoDB;
 using Newtonsoft.Json;
 using GALBEVIA.Integrations.BaseLinker.Common.Entities;
 using GALBEVIA.Integrations.BaseLinker.Common.Enums;
@@ -16,7 +16,7 @@ namespace GALBEVIA.Integrations.BaseLinker.DB.Cmd
     public class StocksDBCommands : IBaseLinker_Warehouses
     {
         //pole do klasy globalnej logowania 
-        private MotoProfil.MotoDB.SVLog _log;
+        private SelroTro.MotoDB.SVLog _log;
 
         //czy wskazany instance configu jest w uzyciu
         private bool _instanceConfigInUse = false;
@@ -136,7 +136,7 @@ namespace GALBEVIA.Integrations.BaseLinker.DB.Cmd
                 {
                     // Dapper expands the list bound to "IN :magazines" into one parameter per ID.
                     // The warehouse number becomes the text key of the JSON object.
-                    return connection.Query(sbQuery.ToString(), new { article_id, magazines = magazinesIds }).ToDictionary(stock => (string)stock.nr_magazynu.ToString(), stock => (int)stock.stan);
+                    return connection.Query(sbQuery.ToString(), new { article_id = int.Parse(article_id), magazines = magazinesIds }).ToDictionary(stock => (string)stock.nr_magazynu.ToString(), stock => (int)stock.stan);
                 }
                 catch (Exception E)
                 {
@@ -187,7 +187,7 @@ namespace GALBEVIA.Integrations.BaseLinker.DB.Cmd
                     // what lets the columns be read by a name built at run time. SingleOrDefault
                     // throws if the article has more than one row, and that error is logged like
                     // any other.
-                    var queryResult = connection.Query(sbQuery.ToString(), new { article_id }).SingleOrDefault() as IDictionary<string, object>;
+                    var queryResult = connection.Query(sbQuery.ToString(), new { article_id = int.Parse(article_id) }).SingleOrDefault() as IDictionary<string, object>;
                    
                     if (queryResult == null)
                         return stocksNames;
