@@ -19,6 +19,8 @@ namespace GALBEVIA.Start
             ["help"] = ("help", args => PrintHelp(0)),
             ["settings"] = ("settings [NAME VALUE]", Settings),
             ["token"] = ("token LOGIN PASSWORD | token decode TOKEN", Token),
+            ["baselinker"] = ("baselinker storages | categories [add NAME | delete ID] | products [add ART_ID CATEGORY_ID | list | data ID... | prices | delete ID]\n"
+                + "    | links [search TEXT [PAGE] | sku SKU | clear ART_ID | delete ART_ID | stock-config ART_ID [JSON]] | stock ART_ID | prices PREFIX_INDEX KONTR_ID", BaseLinker),
             ["migrate-addresses"] = ("migrate-addresses run|save-log|save-ids|restore-ids|rollback|clear...", MigrateAddresses),
         };
 
