@@ -7,6 +7,7 @@ namespace GALBEVIA.KSeF.Structures
     public class Contrahent
     {
         public string NIP { get; set; }
+        public string Nipx { get; set; }
         public string Nazwa { get; set; }
         public string Ulica_Nr { get; set; }
         public string Ulica { get; set; }
@@ -15,5 +16,7 @@ namespace GALBEVIA.KSeF.Structures
         public string KodPocztowy { get; set; }
         public string EMail { get; set; }
         public string Telefon { get; set; }
+        public string RodzajKraj { get; set; }
+        public string NrKontaBankowego { get; set; }
     }
 }

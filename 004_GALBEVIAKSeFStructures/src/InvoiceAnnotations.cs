@@ -1,4 +1,4 @@
-using GALBEVIA.KSeF.Schemas.KSeF_ver2;
+using KsefXml;
 
 namespace GALBEVIA.KSeF.Structures
 {
@@ -8,10 +8,10 @@ namespace GALBEVIA.KSeF.Structures
         public sbyte Samofakturowanie { get; set; }
         public sbyte P_18 { get; set; }
         public sbyte P_18A { get; set; }
-        public FakturaFAAdnotacjeZwolnienie Zwolnienie { get; set; }
-        public FakturaFAAdnotacjeNoweSrodkiTransportu NoweSrodkiTransportu { get; set; }
+        public FakturaFaAdnotacjeZwolnienie Zwolnienie { get; set; }
+        public FakturaFaAdnotacjeNoweSrodkiTransportu NoweSrodkiTransportu { get; set; }
         public sbyte P_23 { get; set; }
-        public FakturaFAAdnotacjePMarzy PMarzy { get; set; }
+        public FakturaFaAdnotacjePMarzy PMarzy { get; set; }
         //===========================================================
         public InvoiceAnnotations()
         {
@@ -21,23 +21,21 @@ namespace GALBEVIA.KSeF.Structures
             Samofakturowanie = 2;
             P_18 = 2;
             P_18A = 2;
-            // Items and ItemsElementName are parallel arrays: the value at index 0 is written
-            // under the element name at index 0, so both must keep the same length and order.
-            Zwolnienie = new FakturaFAAdnotacjeZwolnienie()
+            Zwolnienie = new FakturaFaAdnotacjeZwolnienie()
             {
-                Items = new object[] { (sbyte)1 },
-                ItemsElementName = new ItemsChoiceType2[] { ItemsChoiceType2.P_19N }
+                P_19N = TWybor1.Item1,
+                P_19NSpecified = true
             };
-            NoweSrodkiTransportu = new FakturaFAAdnotacjeNoweSrodkiTransportu()
+            NoweSrodkiTransportu = new FakturaFaAdnotacjeNoweSrodkiTransportu()
             {
-                Items = new object[] { (sbyte)1 },
-                ItemsElementName = new ItemsChoiceType4[] { ItemsChoiceType4.P_22N }
+                P_22N = TWybor1.Item1,
+                P_22NSpecified = true
             };
             P_23 = 2;
-            PMarzy = new FakturaFAAdnotacjePMarzy()
+            PMarzy = new FakturaFaAdnotacjePMarzy()
             {
-                Items = new sbyte[] { 1 },
-                ItemsElementName = new ItemsChoiceType5[] { ItemsChoiceType5.P_PMarzyN }
+                P_PMarzyN = TWybor1.Item1,
+                P_PMarzyNSpecified = true
             };
         }
     }

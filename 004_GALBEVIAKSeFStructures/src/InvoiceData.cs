@@ -1,5 +1,6 @@
-using GALBEVIA.KSeF.Schemas.KSeF_ver2;
+using KsefXml;
 using System;
+using System.Collections.Generic;
 
 namespace GALBEVIA.KSeF.Structures
 {
@@ -7,6 +8,7 @@ namespace GALBEVIA.KSeF.Structures
     {
         public string SymbolWaluty { get; set; }
         public DateTime DataWystawienia { get; set; }
+        public DateTime DataSprzedazy { get; set; }
         public string MiejsceWystawienia { get; set; }
         public string NumerFa { get; set; }
         public string IDPowiazanego { get; set; }
@@ -14,26 +16,28 @@ namespace GALBEVIA.KSeF.Structures
         public decimal KwotaPodatkuOdSumyWartosciNetto { get; set; }
         public decimal KwotaNaleznosciOgolem { get; set; }
         public TRodzajFaktury RodzajFaktury { get; set; }
-        public FakturaFAAdnotacje Adnotacje { get; set; }
+        public FakturaFaAdnotacje Adnotacje { get; set; }
         /// <summary>
         /// Invoice lines in generated schema form; the totals above are stored as given and are not
         /// recomputed from these lines.
         /// </summary>
-        public FakturaFAFaWiersz[] WierszeFa { get; set; }
+        public List<FakturaFaFaWiersz> WierszeFa { get; set; }
         public string NrKSeF { get; set; }
         public char Rodzaj { get; set; }
+        public decimal Skonto { get; set; }
+        public decimal Kurs { get; set; }
+        public int SposobPrzelicz { get; set; }
+        public DateTime TerminPlatnosci { get; set; }
         //==============================================
         public static TRodzajFaktury WybierzRodzajFaktury(bool correction = false)
         {
             //Wyjaśnienie enuma:
-            //Item1 = VAT,
-            //Item2 = KOREKTA - faktury korygujące,
-            //Item3 = ZAL - faktury zaliczkowe,
-            //Item4 = ROZ - faktury rozliczające.
+            //VAT = faktury VAT,
+            //KOR = faktury korygujące.
             if (correction)
-                return TRodzajFaktury.Item2;
+                return TRodzajFaktury.KOR;
             else
-                return TRodzajFaktury.Item1;
+                return TRodzajFaktury.VAT;
         }
     }
 }

@@ -68,7 +68,7 @@ namespace GALBEVIA.KSeF.Client
 
                 xmlText = Encoding.UTF8.GetString(ms.ToArray());
 
-                svs.SaveXMLInvoice("FA 3053/12/2025/S", xmlText);
+                svs.SaveXMLInvoice(invoice.Fa.P_2, xmlText);
             }
 
             return xmlText;
@@ -94,12 +94,9 @@ namespace GALBEVIA.KSeF.Client
                             invoiceLine.Ilosc, invoiceLine.ProcentVat, "INNE",
                             invoiceLine.CenaNettoPrzed, invoiceLine.IloscPrzed, invoiceData.Skonto, false, false);
 
-                    // Each calculation is keyed by the numeric value of UU_ID, but
-                    // UtworzWierszeFaktury looks it up by PozId. Every line's PozId must therefore
-                    // equal its parsed UU_ID, or the lookup throws KeyNotFoundException. A UU_ID
-                    // that is not an integer throws here. A duplicate UU_ID overwrites the earlier
-                    // entry.
-                    listaObl[int.Parse(invoiceLine.UU_ID)] = pozycjaObl;
+                    // Each calculation is keyed by PozId, under which UtworzWierszeFaktury looks it
+                    // up. A duplicate PozId overwrites the earlier entry.
+                    listaObl[invoiceLine.PozId] = pozycjaObl;
                 }
 
                 CLObliczenia oblicz = new CLObliczenia(listaObl, invoiceData.Kurs, false, (PrzeliczanieDok)invoiceData.SposobPrzelicz, true);
@@ -239,7 +236,7 @@ namespace GALBEVIA.KSeF.Client
                             invoiceLine.Ilosc, invoiceLine.ProcentVat, "INNE",
                             invoiceLine.CenaNettoPrzed, invoiceLine.IloscPrzed, invoiceDataKorekcji.Skonto, false, false);
 
-                    listaObl[int.Parse(invoiceLine.UU_ID)] = pozycjaObl;
+                    listaObl[invoiceLine.PozId] = pozycjaObl;
                 }
 
                 CLObliczenia oblicz = new CLObliczenia(listaObl, invoiceDataKorekcji.Kurs, true, (PrzeliczanieDok)invoiceDataKorekcji.SposobPrzelicz, true);
@@ -556,10 +553,10 @@ namespace GALBEVIA.KSeF.Client
             FakturaFa body = new FakturaFa
             {
                 KodWaluty = ReturnCurrencyCode(invoice.SymbolWaluty),
-                P_1 = DateTime.Now,
+                P_1 = invoice.DataWystawienia,
                 P_1M = invoice.MiejsceWystawienia,
-                P_2 = "FA 4/2026",
-                P_6 = DateTime.Now
+                P_2 = invoice.NumerFa,
+                P_6 = invoice.DataSprzedazy
             };
 
             // A rate's net and VAT fields are written only when its net is non-zero. The PLN VAT
@@ -718,7 +715,7 @@ namespace GALBEVIA.KSeF.Client
                     StanPrzedSpecified = true
                 };
 
-                if (!string.IsNullOrEmpty(invoiceLine.GTU)) fakturaPozycjaPrzed.GTU = (TGTU)Enum.Parse(typeof(TGTU), invoiceLine.GTU);
+                if (!string.IsNullOrEmpty(invoiceLine.GTU)) { fakturaPozycjaPrzed.GTU = (TGTU)Enum.Parse(typeof(TGTU), invoiceLine.GTU); fakturaPozycjaPrzed.GTUSpecified = true; }
 
                 if (kurs != 1.00M)
                 {
@@ -748,7 +745,7 @@ namespace GALBEVIA.KSeF.Client
                     P_12_Zal_15Specified = true
                 };
 
-                if (!string.IsNullOrEmpty(invoiceLine.GTU)) fakturaPozycjaPo.GTU = (TGTU)Enum.Parse(typeof(TGTU), invoiceLine.GTU);
+                if (!string.IsNullOrEmpty(invoiceLine.GTU)) { fakturaPozycjaPo.GTU = (TGTU)Enum.Parse(typeof(TGTU), invoiceLine.GTU); fakturaPozycjaPo.GTUSpecified = true; }
 
                 if (kurs != 1.00M)
                 {
