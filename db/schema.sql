@@ -9,3 +9,114 @@ create table if not exists mbiz.sv_log (
     opis text,
     wyjatek text
 );
+
+-- issue 3: contest (007, 011, 021), delivery routes (008), discounts (023), request/response log (022)
+create table if not exists mbiz.kontrahent (
+    kontr_id integer primary key,
+    nazwa text,
+    nip text,
+    nr_profilu_rabat integer
+);
+create table if not exists mbiz.artykul (
+    art_id integer primary key,
+    prefiks text,
+    indeks text
+);
+create table if not exists mbiz.dokument_sp (
+    doksp_id integer primary key,
+    numer text,
+    kontr_id integer,
+    data_wystawienia timestamp
+);
+create table if not exists mbiz.dokument_mag (
+    dokmag_id integer primary key,
+    nr_fakt_dostawcy text
+);
+create table if not exists mbiz.pozycja (
+    poz_id integer primary key,
+    doksp_id integer,
+    dokmag_id integer,
+    art_id integer,
+    ilosc numeric,
+    cena numeric
+);
+create table if not exists mbiz.pozycja_zrodlo (
+    poz_id integer,
+    pz_id integer
+);
+create table if not exists mbiz.contest (
+    contest_id serial primary key,
+    contest_name text
+);
+create table if not exists mbiz.contest_article (
+    contest_id integer,
+    article_id integer
+);
+create table if not exists mbiz.contest_position (
+    contest_id integer,
+    position_id integer
+);
+create table if not exists mbiz.s_trasa (
+    tr_id serial primary key,
+    symbol text,
+    nazwa text,
+    opis text
+);
+create table if not exists mbiz.s_dostawa (
+    dost_id serial primary key,
+    nazwa text,
+    godzina text,
+    opis text
+);
+create table if not exists mbiz.s_szablon_trasa_dostawa (
+    szablon_id serial primary key,
+    szablon_nazwa text
+);
+create table if not exists mbiz.szablon_trasa_dostawa (
+    szablon_id integer,
+    trasa_id integer,
+    dostawa_id integer
+);
+create table if not exists mbiz.s_grupa_rabatowa (
+    nr_grupy_rabatowej integer primary key
+);
+create table if not exists mbiz.rabat_profil (
+    nr_profilu integer,
+    nr_grupy_rabatowej numeric,
+    wartosc numeric
+);
+create table if not exists mbiz.rabat (
+    kontr_id integer,
+    nr_grupy_rabatowej integer,
+    rabat_procentowy numeric,
+    kurs_specjalny text
+);
+create table if not exists mbiz.uzytkownik (
+    uzyt_id integer primary key,
+    nazwisko_imie text
+);
+create table if not exists mbiz.historia_rabat (
+    id serial primary key,
+    kontr_id integer,
+    nr_grupy_rabatowej integer,
+    uzyt_id integer,
+    rabat_stan_poprzedni numeric,
+    data_zmiany timestamp
+);
+create table if not exists mbiz.bezpiecznik_brak (
+    kontr_id integer,
+    nr_grupy_rabatowej numeric
+);
+create table if not exists mbiz.kontr_min_marza (
+    kontr_id integer,
+    nr_grupy_rabatowej numeric,
+    min_marza numeric
+);
+create table if not exists mbiz.request_response_log (
+    id serial primary key,
+    czas timestamp not null default now(),
+    method_name text,
+    request text,
+    response text,
+    status_code integer
+);

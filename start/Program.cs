@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
+using GALBEVIA.Common.Logs;
 using GALBEVIA.Integrations.BaseLinker.Domain;
 
 namespace GALBEVIA.Start
@@ -17,6 +18,9 @@ namespace GALBEVIA.Start
         static readonly Dictionary<string, (string Usage, Func<string[], int> Run)> Verbs = new Dictionary<string, (string, Func<string[], int>)>
         {
             ["help"] = ("help", args => PrintHelp(0)),
+            ["contest"] = ("contest report ID FROM TO PREFIX... | contest mark DOC_ID", Contest),
+            ["routes"] = ("routes list | deliveries | templates | add NAME ROUTE_ID:DELIVERY_ID,... ... | delete TEMPLATE_ID... | delete-route TEMPLATE_ID ROUTE_ID | delete-delivery TEMPLATE_ID ROUTE_ID DELIVERY_ID", Routes),
+            ["discounts"] = ("discounts KONTR_ID", Discounts),
         };
 
         /// <summary>Main window buttons: caption and the module screen it opens.</summary>
@@ -44,6 +48,8 @@ namespace GALBEVIA.Start
             catch (Exception ex)
             {
                 Console.Error.WriteLine($"{args[0]}: {ex.Message}");
+                Log.Write(ex, args[0]);
+                Log.Flush();
                 return 1;
             }
         }

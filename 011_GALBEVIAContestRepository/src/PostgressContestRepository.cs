@@ -82,12 +82,12 @@ namespace GALBEVIA.Contest.Repository
 
 		public IEnumerable<ContestPositionView> GetContestsForDocumentPositions(int documentId)
 		{
-			// The left join keeps lines whose article has no contest, giving a null ContestId, and
-			// yields one row per contest when an article is in several.
+			// Lines whose article has no contest are left out; an article in several contests
+			// yields one row per contest.
 			var sFormatted = string.Format(@"select p.poz_id as {0},
 												 ca.contest_id as {1}  
 												 from pozycja p 
-												 left join contest_article ca on ca.article_id = p.art_id 
+												 join contest_article ca on ca.article_id = p.art_id 
 												 where p.doksp_id = @documentId",
 				"PositionId", "ContestId");
 
