@@ -120,3 +120,19 @@ create table if not exists mbiz.request_response_log (
     response text,
     status_code integer
 );
+
+-- issue 10: PDF of a sale document through the document service (016, 029, 026)
+create table if not exists mbiz.konfiguracja_globalna (
+    nazwa text primary key,
+    wartosc text
+);
+insert into mbiz.konfiguracja_globalna (nazwa, wartosc)
+    values ('external_services_address', 'http://127.0.0.1:5080/documents') on conflict do nothing;
+create table if not exists mbiz.dystrybutor (
+    nr_motonet text,
+    nr_fiks text
+);
+create table if not exists mbiz.dokument_html (
+    doksp_id integer primary key,
+    html text
+);

@@ -21,6 +21,7 @@ namespace GALBEVIA.Start
             ["contest"] = ("contest report ID FROM TO PREFIX... | contest mark DOC_ID", Contest),
             ["routes"] = ("routes list | deliveries | templates | add NAME ROUTE_ID:DELIVERY_ID,... ... | delete TEMPLATE_ID... | delete-route TEMPLATE_ID ROUTE_ID | delete-delivery TEMPLATE_ID ROUTE_ID DELIVERY_ID", Routes),
             ["discounts"] = ("discounts KONTR_ID", Discounts),
+            ["pdf"] = ("pdf DOC_ID FILE", Pdf),
         };
 
         /// <summary>Main window buttons: caption and the module screen it opens.</summary>

@@ -19,6 +19,7 @@ namespace Servers
         static readonly Dictionary<string, IService> Services = new Dictionary<string, IService>(StringComparer.OrdinalIgnoreCase)
         {
             ["baselinker"] = new BaseLinkerApi(),
+            ["documents"] = new DocumentService(),
         };
 
         static void Main(string[] args)
