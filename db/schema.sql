@@ -84,3 +84,114 @@ create table if not exists mbiz.ksef_xml (
     xml text,
     czas timestamp not null default now()
 );
+
+-- issue 3: contest (007, 011, 021), delivery routes (008), discounts (023), request/response log (022)
+alter table mbiz.kontrahent add column if not exists nr_profilu_rabat integer;
+create table if not exists mbiz.artykul (
+    art_id integer primary key,
+    prefiks text,
+    indeks text
+);
+-- mbiz.dokument_sp: created above
+create table if not exists mbiz.dokument_mag (
+    dokmag_id integer primary key,
+    nr_fakt_dostawcy text
+);
+alter table mbiz.pozycja add column if not exists dokmag_id integer;
+alter table mbiz.pozycja add column if not exists art_id integer;
+create table if not exists mbiz.pozycja_zrodlo (
+    poz_id integer,
+    pz_id integer
+);
+create table if not exists mbiz.contest (
+    contest_id serial primary key,
+    contest_name text
+);
+create table if not exists mbiz.contest_article (
+    contest_id integer,
+    article_id integer
+);
+create table if not exists mbiz.contest_position (
+    contest_id integer,
+    position_id integer
+);
+create table if not exists mbiz.s_trasa (
+    tr_id serial primary key,
+    symbol text,
+    nazwa text,
+    opis text
+);
+create table if not exists mbiz.s_dostawa (
+    dost_id serial primary key,
+    nazwa text,
+    godzina text,
+    opis text
+);
+create table if not exists mbiz.s_szablon_trasa_dostawa (
+    szablon_id serial primary key,
+    szablon_nazwa text
+);
+create table if not exists mbiz.szablon_trasa_dostawa (
+    szablon_id integer,
+    trasa_id integer,
+    dostawa_id integer
+);
+create table if not exists mbiz.s_grupa_rabatowa (
+    nr_grupy_rabatowej integer primary key
+);
+create table if not exists mbiz.rabat_profil (
+    nr_profilu integer,
+    nr_grupy_rabatowej numeric,
+    wartosc numeric
+);
+create table if not exists mbiz.rabat (
+    kontr_id integer,
+    nr_grupy_rabatowej integer,
+    rabat_procentowy numeric,
+    kurs_specjalny text
+);
+create table if not exists mbiz.uzytkownik (
+    uzyt_id integer primary key,
+    nazwisko_imie text
+);
+create table if not exists mbiz.historia_rabat (
+    id serial primary key,
+    kontr_id integer,
+    nr_grupy_rabatowej integer,
+    uzyt_id integer,
+    rabat_stan_poprzedni numeric,
+    data_zmiany timestamp
+);
+create table if not exists mbiz.bezpiecznik_brak (
+    kontr_id integer,
+    nr_grupy_rabatowej numeric
+);
+create table if not exists mbiz.kontr_min_marza (
+    kontr_id integer,
+    nr_grupy_rabatowej numeric,
+    min_marza numeric
+);
+create table if not exists mbiz.request_response_log (
+    id serial primary key,
+    czas timestamp not null default now(),
+    method_name text,
+    request text,
+    response text,
+    status_code integer
+);
+
+-- issue 10: PDF of a sale document through the document service (016, 029, 026)
+create table if not exists mbiz.konfiguracja_globalna (
+    nazwa text primary key,
+    wartosc text
+);
+insert into mbiz.konfiguracja_globalna (nazwa, wartosc)
+    values ('external_services_address', 'http://127.0.0.1:5080/documents') on conflict do nothing;
+create table if not exists mbiz.dystrybutor (
+    nr_motonet text,
+    nr_fiks text
+);
+create table if not exists mbiz.dokument_html (
+    doksp_id integer primary key,
+    html text
+);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
+using GALBEVIA.Common.Logs;
 using GALBEVIA.Integrations.BaseLinker.Domain;
 
 namespace GALBEVIA.Start
@@ -18,6 +19,10 @@ namespace GALBEVIA.Start
         {
             ["help"] = ("help", args => PrintHelp(0)),
             ["ksef"] = ("ksef invoice DOKSP_ID [--receipt] | ksef correction DOKSP_ID", Ksef),
+            ["contest"] = ("contest report ID FROM TO PREFIX... | contest mark DOC_ID", Contest),
+            ["routes"] = ("routes list | deliveries | templates | add NAME ROUTE_ID:DELIVERY_ID,... ... | delete TEMPLATE_ID... | delete-route TEMPLATE_ID ROUTE_ID | delete-delivery TEMPLATE_ID ROUTE_ID DELIVERY_ID", Routes),
+            ["discounts"] = ("discounts KONTR_ID", Discounts),
+            ["pdf"] = ("pdf DOC_ID FILE", Pdf),
         };
 
         /// <summary>Main window buttons: caption and the module screen it opens.</summary>
@@ -45,6 +50,8 @@ namespace GALBEVIA.Start
             catch (Exception ex)
             {
                 Console.Error.WriteLine($"{args[0]}: {ex.Message}");
+                Log.Write(ex, args[0]);
+                Log.Flush();
                 return 1;
             }
         }
