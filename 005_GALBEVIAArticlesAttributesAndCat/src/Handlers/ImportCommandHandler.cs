@@ -138,7 +138,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.API.Handlers
                     }
 
                     //2. Indentyfikacja kategorii w atrybucie
-                    var attributeId = categoriesWithAttributes.Where(cat => cat.Key.Name == row.CategoryName).Select(cat => cat.Value).SingleOrDefault()?.Where(a => a.Name == row.AttributeName).Select(a => a.Id).SingleOrDefault();
+                    var attributeId = categoriesWithAttributes.Where(cat => cat.Key.Name.ToLower() == row.CategoryName.ToLower()).Select(cat => cat.Value).SingleOrDefault()?.Where(a => a.Name == row.AttributeName).Select(a => a.Id).SingleOrDefault();
 
                     if (articleId != 0 && attributeId != null)
                     {

@@ -84,7 +84,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Service.Import
                             if(Cancel)
                             {
                                 NotifyImportProgressChanged("Import Przerwany przez użytkownika !!!");
-                                break;
+                                return;
                             }
                             // Rows 0–9999 go in the first batch, 10000–19999 in the second, and
                             // the last batch may be shorter.
@@ -95,13 +95,11 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Service.Import
                             _operationProgresPercent = (int)((float)(currentCount + chunkedData.Count) / (float)recordsCount * 100);
                             NotifyImportProgressChanged($"Zaimportowano {currentCount+chunkedData.Count} z {recordsCount}", _operationProgresPercent);
                         }
-                        // Also reached after a user cancel, so a cancelled import is reported as a
-                        // success.
                         importSuccess = true;
                     }
                 }
             }
-            catch(CsvHelper.CsvMissingFieldException missingFieldExc)
+            catch(CsvHelper.CsvHelperException missingFieldExc) when (missingFieldExc is CsvHelper.MissingFieldException || missingFieldExc is CsvHelper.ValidationException)
             {
                 NotifyImportProgressChanged("Nastapił wyjątek podczas przetwarzania danych, plik importu jest nieprawidłowy: " + missingFieldExc.Message);
                 NotifyImportProgressChanged("Prawidłowy plik importu powinien mieć następujący schemat : \n " + GetImportFileSchemaExample());

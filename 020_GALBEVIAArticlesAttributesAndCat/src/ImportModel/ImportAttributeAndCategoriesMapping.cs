@@ -7,7 +7,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Service.ImportModel
     /// Registered with the reader configuration but not used by AttributeImport, which reads only
     /// ImportAttributeDto.
     /// </summary>
-    public class ImportAttributeAndCategoriesMapping : CsvClassMap<ImportAttributeAndCategoriesDto>
+    public class ImportAttributeAndCategoriesMapping : ClassMap<ImportAttributeAndCategoriesDto>
     {
         public ImportAttributeAndCategoriesMapping()
         {

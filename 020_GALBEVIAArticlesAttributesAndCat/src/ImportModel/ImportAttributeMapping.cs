@@ -9,7 +9,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Service.ImportModel
     /// Maps ImportAttributeDto to the header names category_name, attribute_name, prefiks and
     /// indeks.
     /// </summary>
-    public class ImportAttributeMapping : CsvClassMap<ImportAttributeDto>
+    public class ImportAttributeMapping : ClassMap<ImportAttributeDto>
     {
         public ImportAttributeMapping()
         {

@@ -10,9 +10,9 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Service.Serialization
     /// </summary>
     public class ImportCsvConfigurationFactory
     {
-        public CsvConfiguration Create()
+        public Configuration Create()
         {
-            var configuration = new CsvConfiguration
+            var configuration = new Configuration
             {
                 Delimiter = ";",
                 QuoteNoFields = true,

@@ -7,4 +7,18 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Domain.Interface
     {
         int GenerateId();
     }
+
+    /// <summary>
+    /// Source of new attribute ids.
+    /// </summary>
+    public interface IAttributeIdGenerator : IIdGenerator
+    {
+    }
+
+    /// <summary>
+    /// Source of new category ids.
+    /// </summary>
+    public interface ICategoryIdGenerator : IIdGenerator
+    {
+    }
 }

@@ -10,7 +10,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Repository.Extensions
         /// Each value goes on its own line; a null or empty array leaves the builder unchanged and
         /// returns it for chaining.
         /// </summary>
-        public static StringBuilder AppendLines(this StringBuilder builder, string[] values)
+        public static StringBuilder AppendLines(this StringBuilder builder, params string[] values)
         {
             if (values == null || values.Length==0) return builder;
 

@@ -148,6 +148,81 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Repository.Infrastructure
         }
 
         /// <summary>
+        /// Articles by id with their attribute, if any; unknown ids give no rows.
+        /// </summary>
+        public IEnumerable<ArticleProjection> ReadById(IEnumerable<int> ids)
+        {
+            try
+            {
+                StringBuilder sql = new StringBuilder()
+                    .AppendLines("SELECT ", "\tart.art_id AS ArticleId, ",
+                        "\tmap.attribute_id AS AttributeId, ", "\tart.nazwa AS ArticleName, ",
+                        "\tart.prefiks_indeks AS PrefixIndex ", "FROM artykul AS art ",
+                        "LEFT JOIN artykul_atrybut_map AS map ", "\tON map.art_id = art.art_id ",
+                        "WHERE art.art_id IN :ArtIds ", "ORDER BY art.nazwa");
+
+                using (IDbConnection connection = SVDBManager.OpenConnection())
+                {
+                    return connection.Query<ArticleProjection>(sql.ToString(), new {ArtIds = ids});
+                }
+            }
+            catch (Exception ex)
+            {
+                new SVLog().ZapiszBlad(MethodBase.GetCurrentMethod().Name ?? "",
+                    $"Niepowodzenie odczytu po Ids w ArticleRepository: ids:[{ids.ArrayToString()}]", ex);
+                throw ex;
+            }
+        }
+
+        public ArticleProjection ReadById(int id)
+        {
+            try
+            {
+                return ReadById(new int[] {id}).First();
+            }
+            catch (Exception ex)
+            {
+                new SVLog().ZapiszBlad(MethodBase.GetCurrentMethod().Name ?? "",
+                    $"Niepowodzenie odczytu po Id w ArticleRepository, id:{id}", ex);
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// Articles whose name or prefix and index hold the given text, case-insensitively.
+        /// </summary>
+        public IEnumerable<ArticleProjection> FilterByString(string filterString)
+        {
+            try
+            {
+                StringBuilder sql = new StringBuilder()
+                    .AppendLines("SELECT ", "\tart.art_id AS ArticleId, ",
+                        "\tmap.attribute_id AS AttributeId, ", "\tart.nazwa AS ArticleName, ",
+                        "\tart.prefiks_indeks AS PrefixIndex ", "FROM artykul AS art ",
+                        "LEFT JOIN artykul_atrybut_map AS map ", "\tON map.art_id = art.art_id ",
+                        "/**where**/", "/**orderby**/");
+
+                SqlBuilder builder = new SqlBuilder();
+                SqlBuilder.Template template = builder.AddTemplate(sql.ToString());
+
+                builder.OrWhere("art.nazwa ILIKE :Filter", new {Filter = "%" + filterString + "%"});
+                builder.OrWhere("art.prefiks_indeks ILIKE :Filter");
+                builder.OrderBy("art.nazwa");
+
+                using (IDbConnection connection = SVDBManager.OpenConnection())
+                {
+                    return connection.Query<ArticleProjection>(template.RawSql, template.Parameters);
+                }
+            }
+            catch (Exception ex)
+            {
+                new SVLog().ZapiszBlad(MethodBase.GetCurrentMethod().Name ?? "",
+                    $"Niepowodzenie filtrowania danych w ArticleRepository: filterString:{filterString}", ex);
+                throw ex;
+            }
+        }
+
+        /// <summary>
         /// Starts from every article through left joins, so unlinked articles come back with null
         /// attribute, category and attribute name.
         /// </summary>
@@ -262,14 +337,13 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Repository.Infrastructure
         }
 
         /// <summary>
-        /// OrWhere here: when the index is set, the index condition is joined with OR to any other
-        /// OR condition.
+        /// Any part of the index matches; the condition is joined with AND, as the other filters.
         /// </summary>
         private SqlBuilder AddIndexFilter(SqlBuilder builder, string index)
         {
             if (!string.IsNullOrEmpty(index))
             {
-                builder.OrWhere("art.indeks ILIKE :Indeks", new {Indeks = "%" + index + "%"});
+                builder.Where("art.indeks ILIKE :Indeks", new {Indeks = "%" + index + "%"});
             }
 
             return builder;

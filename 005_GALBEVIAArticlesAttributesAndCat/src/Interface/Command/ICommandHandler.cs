@@ -20,4 +20,10 @@ namespace GALBEVIA.Articles.AttributesAndCategories.API.Interface.Command
         TResultData Handle(TCommand command);
     }
     
+    /// <summary>
+    /// Base of the command handlers.
+    /// </summary>
+    public interface ICommandHandler
+    {
+    }
 }

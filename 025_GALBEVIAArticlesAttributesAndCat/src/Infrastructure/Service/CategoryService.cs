@@ -32,6 +32,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Repository.Infrastructure.Se
                 var builderTemplate = new SqlBuilder();
                 var selector = builderTemplate.AddTemplate(builder.ToString());
                 builderTemplate.Where(selrotro ? "external_id IS NOT NULL" : "external_id IS NULL");
+                builderTemplate.Where("deleted = false");
 
                 using (var poloczenie = SVDBManager.OpenConnection())
                 {
@@ -75,6 +76,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Repository.Infrastructure.Se
                 // Uses the same external_id rule as the categories, so attributes are never mixed
                 // across sources.
                 builderTemplate.Where(selrotro ? "a.external_id IS NOT NULL" : "a.external_id IS NULL");
+                builderTemplate.Where("a.deleted = false");
                 using (var poloczenie = SVDBManager.OpenConnection())
                 {
                     var rt = new CategoryAttributeVM();
