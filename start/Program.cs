@@ -17,7 +17,7 @@ namespace GALBEVIA.Start
         static readonly Dictionary<string, (string Usage, Func<string[], int> Run)> Verbs = new Dictionary<string, (string, Func<string[], int>)>
         {
             ["help"] = ("help", args => PrintHelp(0)),
-            ["import-attributes"] = ("import-attributes FILE", ImportAttributes),
+            ["import-attributes"] = ("import-attributes FILE | import-attributes sample FILE", ImportAttributes),
         };
 
         /// <summary>Main window buttons: caption and the module screen it opens.</summary>
