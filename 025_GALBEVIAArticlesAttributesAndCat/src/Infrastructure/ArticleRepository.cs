@@ -154,17 +154,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Repository.Infrastructure
         {
             try
             {
-                StringBuilder sql = new StringBuilder()
-                    .AppendLines("SELECT ", "\tart.art_id AS ArticleId, ",
-                        "\tmap.attribute_id AS AttributeId, ", "\tart.nazwa AS ArticleName, ",
-                        "\tart.prefiks_indeks AS PrefixIndex ", "FROM artykul AS art ",
-                        "LEFT JOIN artykul_atrybut_map AS map ", "\tON map.art_id = art.art_id ",
-                        "WHERE art.art_id IN :ArtIds ", "ORDER BY art.nazwa");
-
-                using (IDbConnection connection = SVDBManager.OpenConnection())
-                {
-                    return connection.Query<ArticleProjection>(sql.ToString(), new {ArtIds = ids});
-                }
+                return ReadWithAttribute(builder => builder.Where("art.art_id IN :ArtIds", new {ArtIds = ids}));
             }
             catch (Exception ex)
             {
@@ -195,30 +185,38 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Repository.Infrastructure
         {
             try
             {
-                StringBuilder sql = new StringBuilder()
-                    .AppendLines("SELECT ", "\tart.art_id AS ArticleId, ",
-                        "\tmap.attribute_id AS AttributeId, ", "\tart.nazwa AS ArticleName, ",
-                        "\tart.prefiks_indeks AS PrefixIndex ", "FROM artykul AS art ",
-                        "LEFT JOIN artykul_atrybut_map AS map ", "\tON map.art_id = art.art_id ",
-                        "/**where**/", "/**orderby**/");
-
-                SqlBuilder builder = new SqlBuilder();
-                SqlBuilder.Template template = builder.AddTemplate(sql.ToString());
-
-                builder.OrWhere("art.nazwa ILIKE :Filter", new {Filter = "%" + filterString + "%"});
-                builder.OrWhere("art.prefiks_indeks ILIKE :Filter");
-                builder.OrderBy("art.nazwa");
-
-                using (IDbConnection connection = SVDBManager.OpenConnection())
-                {
-                    return connection.Query<ArticleProjection>(template.RawSql, template.Parameters);
-                }
+                return ReadWithAttribute(builder => builder
+                    .OrWhere("art.nazwa ILIKE :Filter", new {Filter = "%" + filterString + "%"})
+                    .OrWhere("art.prefiks_indeks ILIKE :Filter"));
             }
             catch (Exception ex)
             {
                 new SVLog().ZapiszBlad(MethodBase.GetCurrentMethod().Name ?? "",
                     $"Niepowodzenie filtrowania danych w ArticleRepository: filterString:{filterString}", ex);
                 throw ex;
+            }
+        }
+
+        /// <summary>
+        /// Every article, linked or not, that the filter keeps, sorted by name.
+        /// </summary>
+        private IEnumerable<ArticleProjection> ReadWithAttribute(Action<SqlBuilder> filter)
+        {
+            StringBuilder sql = new StringBuilder()
+                .AppendLines("SELECT ", "\tart.art_id AS ArticleId, ",
+                    "\tmap.attribute_id AS AttributeId, ", "\tart.nazwa AS ArticleName, ",
+                    "\tart.prefiks_indeks AS PrefixIndex ", "FROM artykul AS art ",
+                    "LEFT JOIN artykul_atrybut_map AS map ", "\tON map.art_id = art.art_id ",
+                    "/**where**/", "/**orderby**/");
+
+            SqlBuilder builder = new SqlBuilder();
+            SqlBuilder.Template template = builder.AddTemplate(sql.ToString());
+            filter(builder);
+            builder.OrderBy("art.nazwa");
+
+            using (IDbConnection connection = SVDBManager.OpenConnection())
+            {
+                return connection.Query<ArticleProjection>(template.RawSql, template.Parameters);
             }
         }
 
