@@ -195,3 +195,35 @@ create table if not exists mbiz.dokument_html (
     doksp_id integer primary key,
     html text
 );
+
+-- issue 4: article categories, attributes and their links to articles
+alter table mbiz.artykul add column if not exists nazwa text;
+alter table mbiz.artykul add column if not exists prefiks_indeks text;
+alter table mbiz.artykul add column if not exists aktywny char(1) not null default 'T';
+
+create sequence if not exists mbiz.artykul_category_category_id_seq;
+create table if not exists mbiz.artykul_category (
+    category_id integer primary key,
+    category_name varchar(50) not null,
+    external_id integer,
+    create_date timestamp,
+    last_modification timestamp,
+    deleted boolean not null default false
+);
+
+create sequence if not exists mbiz.artykul_atrybut_attribute_id_seq;
+create table if not exists mbiz.artykul_atrybut (
+    attribute_id integer primary key,
+    attribute_name varchar(50) not null,
+    create_date timestamp,
+    last_modification timestamp,
+    category_id integer,
+    external_id integer,
+    deleted boolean not null default false
+);
+
+create table if not exists mbiz.artykul_atrybut_map (
+    art_id integer not null,
+    attribute_id integer not null,
+    constraint artykul_atrybut_map_pk primary key (art_id)
+);

@@ -23,6 +23,7 @@ namespace GALBEVIA.Start
             ["routes"] = ("routes list | deliveries | templates | add NAME ROUTE_ID:DELIVERY_ID,... ... | delete TEMPLATE_ID... | delete-route TEMPLATE_ID ROUTE_ID | delete-delivery TEMPLATE_ID ROUTE_ID DELIVERY_ID", Routes),
             ["discounts"] = ("discounts KONTR_ID", Discounts),
             ["pdf"] = ("pdf DOC_ID FILE", Pdf),
+            ["import-attributes"] = ("import-attributes FILE | import-attributes sample FILE", ImportAttributes),
         };
 
         /// <summary>Main window buttons: caption and the module screen it opens.</summary>
