@@ -32,23 +32,25 @@ namespace GALBEVIA.Tests.AttributesAndCategories
         {
             using (var db = new AttributesDb())
             {
-                int cb621 = db.Article("CB621"), cb704 = db.Article("CB704"), hf204 = db.Article("HF204");
+                int cb621 = db.Article("CB621"), cb704 = db.Article("CB704"), hf204 = db.Article("HF204"), inactive = db.Article("HF303", active: false);
                 new CategoryClient().CreateCategory(db.Tag + " Filtry");
                 var t = db.Tag;
                 var result = Import(Header +
                     $"{t} Akumulator;Akcesoria;{db.Prefix};CB621\n" +
                     $"{t} Akumulator;12V;{db.Prefix};CB704\n" +
                     $"{t} FILTRY;Oleju;{db.Prefix};HF204\n" +
+                    $"{t} FILTRY;Oleju;{db.Prefix};HF303\n" +
                     $"{t} Akumulator;Akcesoria;{db.Prefix};NIEMA\n");
 
                 Assert.Equal("Import Zakończony sukcesem.", result.Completed);
-                Assert.Contains("Zaimportowano 4 z 4", result.Progress);
+                Assert.Contains("Zaimportowano 5 z 5", result.Progress);
                 Assert.Equal(new[] { $"{t} Akumulator", $"{t} Filtry" }, db.Categories());
                 Assert.Equal(new[] { ($"{t} Akumulator", "12V"), ($"{t} Akumulator", "Akcesoria"), ($"{t} Filtry", "Oleju") },
                     db.Attributes().Select(a => (a.Category, a.Attribute)));
                 Assert.Equal("Akcesoria", db.LinkOf(cb621));
                 Assert.Equal("12V", db.LinkOf(cb704));
                 Assert.Equal("Oleju", db.LinkOf(hf204));
+                Assert.Null(db.LinkOf(inactive));
             }
         }
 

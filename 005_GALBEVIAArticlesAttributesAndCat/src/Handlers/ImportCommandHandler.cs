@@ -122,9 +122,9 @@ namespace GALBEVIA.Articles.AttributesAndCategories.API.Handlers
 
             foreach (var prefix in prefixes)
             {
-                // Only articles not yet mapped for this prefix are fetched, so already linked
+                // Only active articles not yet mapped for this prefix are fetched, so already linked
                 // articles are never re-linked by an import.
-                var notMappedArticle = _articleService.GetNotMapped(new List<string> { prefix });
+                var notMappedArticle = _articleService.GetNotMapped(new List<string> { prefix }, activeOnly: true);
 
                 foreach (var row in data.Where(i => i.Prefix == prefix))
                 {
