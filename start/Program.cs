@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
+using GALBEVIA.Common.Logs;
 using GALBEVIA.Integrations.BaseLinker.Domain;
 
 namespace GALBEVIA.Start
@@ -17,6 +18,12 @@ namespace GALBEVIA.Start
         static readonly Dictionary<string, (string Usage, Func<string[], int> Run)> Verbs = new Dictionary<string, (string, Func<string[], int>)>
         {
             ["help"] = ("help", args => PrintHelp(0)),
+            ["ksef"] = ("ksef invoice DOKSP_ID [--receipt] | ksef correction DOKSP_ID", Ksef),
+            ["contest"] = ("contest report ID FROM TO PREFIX... | contest mark DOC_ID", Contest),
+            ["routes"] = ("routes list | deliveries | templates | add NAME ROUTE_ID:DELIVERY_ID,... ... | delete TEMPLATE_ID... | delete-route TEMPLATE_ID ROUTE_ID | delete-delivery TEMPLATE_ID ROUTE_ID DELIVERY_ID", Routes),
+            ["discounts"] = ("discounts KONTR_ID", Discounts),
+            ["pdf"] = ("pdf DOC_ID FILE", Pdf),
+            ["import-attributes"] = ("import-attributes FILE | import-attributes sample FILE", ImportAttributes),
             ["settings"] = ("settings [NAME VALUE]", Settings),
             ["token"] = ("token LOGIN PASSWORD | token decode TOKEN", Token),
             ["baselinker"] = ("baselinker storages | categories [add NAME | delete ID] | products [add ART_ID CATEGORY_ID | list | data ID... | prices | delete ID]\n"
@@ -49,6 +56,8 @@ namespace GALBEVIA.Start
             catch (Exception ex)
             {
                 Console.Error.WriteLine($"{args[0]}: {ex.Message}");
+                Log.Write(ex, args[0]);
+                Log.Flush();
                 return 1;
             }
         }
