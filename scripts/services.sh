@@ -8,6 +8,8 @@ export MONO_IOMAP=all
 need=()
 command -v mono >/dev/null || need+=(mono-devel)
 command -v xvfb-run >/dev/null || need+=(xvfb)
+command -v wkhtmltopdf >/dev/null || need+=(wkhtmltopdf)
+command -v pdftotext >/dev/null || need+=(poppler-utils)
 command -v rabbitmq-server >/dev/null || need+=(rabbitmq-server)
 if [ ${#need[@]} -gt 0 ]; then
     apt-get update -qq
@@ -44,7 +46,7 @@ fi
 
 # The stand-in outside HTTP services (stubs/Servers), on 127.0.0.1:5080.
 servers="$root/stubs/Servers/bin/Debug/net48/Servers.exe"
-if [ ! -f "$servers" ] || [ -n "$(find "$root/stubs/Servers" \( -name obj -o -name bin \) -prune -o -name '*.cs*' -newer "$servers" -print | head -1)" ]; then
+if [ ! -f "$servers" ] || [ -n "$(find "$root/stubs/Servers" -name '*.cs*' -not -path '*/obj/*' -newer "$servers" | head -1)" ]; then
     pkill -f "mono $servers" || true
     dotnet build -nologo -v q "$root/stubs/Servers/Servers.csproj" >&2
 fi

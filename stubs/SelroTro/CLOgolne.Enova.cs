@@ -4,7 +4,7 @@ using System.Configuration;
 
 namespace SelroTro.Ogolne
 {
-    public static partial class CLOgolne
+    public partial class CLOgolne
     {
         public static string EnovaRabbitAddress { get; set; } = ConfigurationManager.AppSettings["EnovaRabbitAddress"];
         public static int EnovaRabbitPort { get; set; } = int.Parse(ConfigurationManager.AppSettings["EnovaRabbitPort"] ?? "5672");

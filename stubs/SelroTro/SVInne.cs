@@ -1,17 +1,12 @@
-// Stand-in for the ERP's miscellaneous settings (SelroTro.MotoDB.SVInne): reads them from the
-// konfiguracja table.
-using System.Linq;
-using Dapper;
+// Stand-in for the ERP's miscellaneous functions (SelroTro.MotoDB.SVInne): the document conversion
+// setting, read from the global settings.
+using SelroTro.ObiektyDanych;
 
 namespace SelroTro.MotoDB
 {
     public class SVInne
     {
         /// <summary>How documents are worked out: "N" from net, "G" from gross (null when not set).</summary>
-        public string GetDocumentConversionMethod()
-        {
-            using (var conn = SVDBManager.OpenConnection())
-                return conn.Query<string>("select wartosc from konfiguracja where klucz = 'przeliczanie_dok'").FirstOrDefault();
-        }
+        public string GetDocumentConversionMethod() => CLConfig.OdczytajWartoscGlobal("przeliczanie_dok");
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the ERP's contractor functions (SelroTro.MotoDB.SVKontrahent) that part 002 calls:
 // the contractor's eNova number (FIKS) and the contractor as eNova receives it, on the kontrahent
-// and kontrahent_fiks tables.
+// and kontrahent_fiks tables (the street line put together as the ERP prints it).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,13 +36,15 @@ namespace SelroTro.MotoDB
         {
             using (var conn = SVDBManager.OpenConnection())
                 return conn.Query<EnovaContractorDTO>(@"select f.fiks as Kod, k.nazwa as Nazwa, k.nip as NIP, k.regon as REGON,
-                    k.telefon_kom as KontaktTelefonKomorkowy, k.email as KontaktEmail, k.sposob_zaplaty as SposobZaplaty,
+                    k.telefon as KontaktTelefonKomorkowy, k.email as KontaktEmail, k.sposob_zaplaty as SposobZaplaty,
                     k.termin as Termin, k.rodzaj_podmiotu as RodzajPodmiotu, k.forma_prawna as FormaPrawna,
-                    k.blokada_sprzedazy as BlokadaSprzedazy, k.waluta as Waluta, k.ulica as AdresUlica,
+                    k.blokada_sprzedazy as BlokadaSprzedazy, w.symbol as Waluta,
+                    concat_ws(' ', k.ulica, k.nr_domu || coalesce('/' || k.nr_lokalu, '')) as AdresUlica,
                     k.kod_pocztowy as AdresKodPocztowy, k.kod_pocztowy_zagr as AdresZagranicznyKodPocztowy,
                     k.poczta as AdresPoczta, k.miejscowosc as AdresMiejscowosc, k.kod_kraju as AdresKodKraju,
                     k.nr_rachunku as NrRachunku
-                    from kontrahent k join kontrahent_fiks f on f.kontr_id = k.kontr_id where f.fiks = :fiks", new { fiks }).FirstOrDefault();
+                    from kontrahent k join kontrahent_fiks f on f.kontr_id = k.kontr_id left join s_waluta w on w.nr_waluty = k.nr_waluty
+                    where f.fiks = :fiks", new { fiks }).FirstOrDefault();
         }
     }
 }

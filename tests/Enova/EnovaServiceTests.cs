@@ -65,33 +65,38 @@ namespace GALBEVIA.Tests.Enova
             return messages;
         }
 
-        static void Contractor(int id, string fiks, string created, string street = "Polna 12/3")
+        static void Contractor(int id, string fiks, string created)
         {
             Sql("delete from mbiz.kontrahent where kontr_id = :id; delete from mbiz.kontrahent_fiks where kontr_id = :id", new { id });
-            Sql(@"insert into mbiz.kontrahent (kontr_id, skrot, nazwa, nip, waluta, ulica, kod_pocztowy, miejscowosc, kod_kraju, nr_rachunku, data_utworzenia)
-                values (:id, 'K' || :id, 'Firma ' || :id, '525000' || :id, 'PLN', :street, '00-950', 'Warszawa', 'PL', '11 2222', :created::timestamp)",
-                new { id, street, created });
+            Sql(@"insert into mbiz.s_waluta (nr_waluty, symbol) values (61, 'PLN') on conflict do nothing;
+                insert into mbiz.kontrahent (kontr_id, skrot, nazwa, nip, ulica, nr_domu, nr_lokalu, kod_pocztowy, miejscowosc, kod_kraju, nr_rachunku, nr_waluty, data_utworzenia)
+                values (:id, 'K' || :id, 'Firma ' || :id, '525000' || :id, 'Stary Rynek', '7', '3', '00-950', 'Warszawa', 'PL', '11 2222', 61, :created::timestamp)",
+                new { id, created });
             if (fiks != null)
                 Sql("insert into mbiz.kontrahent_fiks values (:id, :fiks)", new { id, fiks });
         }
 
-        /// <summary>A sale (sp) or warehouse (mag) document with one line of 2 x 50.00 at 23%.</summary>
+        /// <summary>
+        /// A sale (sp) or warehouse (mag) document with one line (poz_id = the document's id) of 2 x 50.00
+        /// at 23%; a correction's line is 1 x 50.00 and corrects the line of the corrected document.
+        /// </summary>
         static void Document(string table, int id, string number, string kind, string issued, string modified = null, int? contractor = null,
             int? corrected = null, int? from = null, int? to = null)
         {
             string idColumn = table == "sp" ? "doksp_id" : "dokmag_id";
-            Sql($"delete from mbiz.dokument_{table} where {idColumn} = :id; delete from mbiz.pozycja where {idColumn} = :id", new { id });
+            Sql($"delete from mbiz.dokument_{table} where {idColumn} = :id; delete from mbiz.pozycja where poz_id = :id", new { id });
             if (table == "sp")
-                Sql(@"insert into mbiz.dokument_sp (doksp_id, numer, rodzaj, kontr_id, data_wystawienia, data_transakcji, data_modyfikacji, doksp_id_korygowany)
-                    values (:id, :number, :kind, :contractor, :issued::timestamp, :issued::timestamp, coalesce(:modified, :issued)::timestamp, :corrected)",
+                Sql(@"insert into mbiz.dokument_sp (doksp_id, numer, rodzaj, kontr_id, data_wystawienia, data_sprzedazy, data_modyfikacji, doksp_id_pow)
+                    values (:id, :number, :kind, :contractor, :issued::timestamp, :issued::date, coalesce(:modified, :issued)::timestamp, :corrected)",
                     new { id, number, kind, contractor, issued, modified, corrected });
             else
-                Sql(@"insert into mbiz.dokument_mag (dokmag_id, numer, rodzaj, kontr_id, data_wystawienia, data_transakcji, data_modyfikacji, magazyn_id, magazyn_docelowy_id)
-                    values (:id, :number, :kind, :contractor, :issued::timestamp, :issued::timestamp, coalesce(:modified, :issued)::timestamp, :from, :to)",
+                Sql(@"insert into mbiz.dokument_mag (dokmag_id, numer, rodzaj, kontr_id, data_wystawienia, data_operacji, data_modyfikacji, nr_magazynu, nr_magazynu_docelowego)
+                    values (:id, :number, :kind, :contractor, :issued::timestamp, :issued::date, coalesce(:modified, :issued)::timestamp, :from, :to)",
                     new { id, number, kind, contractor, issued, modified, from, to });
-            Sql(@"insert into mbiz.s_stawka_vat values (61, '23%', 23) on conflict do nothing;
-                insert into mbiz.artykul (art_id, prefiks_indeks, nazwa, rodzaj, jm, nr_stawki_vat) values (6100, 'TST-1', 'Filtr', 0, 'szt.', 61) on conflict do nothing");
-            Sql($"insert into mbiz.pozycja ({idColumn}, art_id, ilosc, cena, wartosc_netto, wartosc_vat, wartosc_brutto) values (:id, 6100, 2, 50, 100, 23, 123)", new { id });
+            Sql(@"insert into mbiz.s_stawka_vat (nr_stawki_vat, procent_vat, stawka) values (61, 23, '23%') on conflict do nothing;
+                insert into mbiz.artykul (art_id, prefiks_indeks, nazwa) values (6100, 'TST-1', 'Filtr') on conflict do nothing");
+            Sql($@"insert into mbiz.pozycja (poz_id, {idColumn}, art_id, indeks, nazwa, jm, ilosc, cena, nr_stawki_vat, poz_id_pow)
+                values (:id, :id, 6100, 'TST-1', 'Filtr', 'szt.', :quantity, 50, 61, :corrected)", new { id, quantity = corrected == null ? 2 : 1, corrected });
         }
 
         [Fact]
@@ -171,25 +176,26 @@ namespace GALBEVIA.Tests.Enova
         [Fact]
         public void CallbacksReturnContractorAndDocumentsAsEnovaTakesThem()
         {
-            Contractor(6401, "F6401", "2031-04-01 10:00", "Długa 7 m");
+            Contractor(6401, "F6401", "2031-04-01 10:00");
             Document("sp", 6402, "FA 6402/2031", "F", "2031-04-02 10:00", contractor: 6401);
             Document("sp", 6403, "FK 6403/2031", "K", "2031-04-03 10:00", contractor: 6401, corrected: 6402);
             Document("mag", 6404, "MM 6404/2031", "M", "2031-04-03 11:00", from: 1, to: 2);
             Document("mag", 6405, "PZ 6405/2031", "P", "2031-04-03 12:00", contractor: 6401);
-            Sql("insert into mbiz.konfiguracja values ('przeliczanie_dok', 'G') on conflict (klucz) do update set wartosc = 'G'");
+            Sql("insert into mbiz.konfiguracja_globalna values ('przeliczanie_dok', 'G') on conflict (nazwa) do update set wartosc = 'G'");
             JObject contractor;
             try { contractor = JObject.Parse(service.GetEnovaContractor("F6401")); }
-            finally { Sql("delete from mbiz.konfiguracja where klucz = 'przeliczanie_dok'"); }
+            finally { Sql("delete from mbiz.konfiguracja_globalna where nazwa = 'przeliczanie_dok'"); }
 
-            Assert.Equal("Długa 7  950 1 F6401 11 2222", string.Join(" ", contractor["AdresUlica"], contractor["AdresNrDomu"], contractor["AdresNrLokalu"],
-                contractor["AdresKodPocztowy"], contractor["VATLiczonyOd"], contractor["RachunkiBankowe"][0]["Kod"], contractor["RachunkiBankowe"][0]["NrRachunku"]));
+            Assert.Equal("Stary Rynek 7 3 950 1 F6401 11 2222 PLN", string.Join(" ", contractor["AdresUlica"], contractor["AdresNrDomu"], contractor["AdresNrLokalu"],
+                contractor["AdresKodPocztowy"], contractor["VATLiczonyOd"], contractor["RachunkiBankowe"][0]["Kod"], contractor["RachunkiBankowe"][0]["NrRachunku"], contractor["Waluta"]));
             Assert.Null(service.GetEnovaContractor("NO-SUCH"));
 
             var invoice = JObject.Parse(service.EnovaWarehouseDocument("FA 6402/2031"));
             Assert.Equal("WzF 6402/2031 F6401 100 True", $"{invoice["Numer"]} {invoice["Kontrahent"]["KontrahentFiks"]} {invoice["Pozycje"][0]["Wartosc"]["WartoscNetto"]} {invoice["ObliczonyOdNetto"]}");
             var correction = JObject.Parse(service.EnovaWarehouseCorrectionDocument("FK 6403/2031"));
-            Assert.Equal("WzKF 6403/2031 6402 FA 6402/2031 -123 -61.5 szt", $"{correction["Numer"]} {correction["SprzedazDokId"]} {correction["SprzedazNumer"]} " +
-                $"{correction["Pozycje"][0]["Wartosc"]["WartoscBrutto"]} {correction["Pozycje"][0]["Wartosc"]["CenaJednostkowaBrutto"]} {correction["Pozycje"][0]["Artykul"]["Jm"]}");
+            Assert.Equal("WzKF 6403/2031 6402 FA 6402/2031 -1 61.5 -61.5 szt", $"{correction["Numer"]} {correction["SprzedazDokId"]} {correction["SprzedazNumer"]} " +
+                $"{correction["Pozycje"][0]["Ilosc"]} {correction["Pozycje"][0]["Wartosc"]["WartoscBrutto"]} {correction["Pozycje"][0]["Wartosc"]["CenaJednostkowaBrutto"]} " +
+                $"{correction["Pozycje"][0]["Artykul"]["Jm"]}");
             Assert.Null(service.EnovaWarehouseCorrectionDocument("FA 6402/2031"));
             var transfer = JObject.Parse(service.EnovaWarehouseDocument("MM 6404/2031", isDocMag: true));
             Assert.Equal("1 2 ", $"{transfer["MagazynZrodlowy"]} {transfer["MagazynDocelowy"]} {transfer["Kontrahent"]}");
