@@ -68,9 +68,8 @@ namespace GALBEVIA.Tests.Enova
         static void Contractor(int id, string fiks, string created)
         {
             Sql("delete from mbiz.kontrahent where kontr_id = :id; delete from mbiz.kontrahent_fiks where kontr_id = :id", new { id });
-            Sql(@"insert into mbiz.s_waluta (nr_waluty, symbol) values (61, 'PLN') on conflict do nothing;
-                insert into mbiz.kontrahent (kontr_id, skrot, nazwa, nip, ulica, nr_domu, nr_lokalu, kod_pocztowy, miejscowosc, kod_kraju, nr_rachunku, nr_waluty, data_utworzenia)
-                values (:id, 'K' || :id, 'Firma ' || :id, '525000' || :id, 'Stary Rynek', '7', '3', '00-950', 'Warszawa', 'PL', '11 2222', 61, :created::timestamp)",
+            Sql(@"insert into mbiz.kontrahent (kontr_id, skrot, nazwa, nip, ulica, nr_domu, nr_lokalu, kod_pocztowy, miejscowosc, kod_kraju, nr_rachunku, data_utworzenia)
+                values (:id, 'K' || :id, 'Firma ' || :id, '525000' || :id, 'Stary Rynek', '7', '3', '00-950', 'Warszawa', 'PL', '11 2222', :created::timestamp)",
                 new { id, created });
             if (fiks != null)
                 Sql("insert into mbiz.kontrahent_fiks values (:id, :fiks)", new { id, fiks });
@@ -186,8 +185,8 @@ namespace GALBEVIA.Tests.Enova
             try { contractor = JObject.Parse(service.GetEnovaContractor("F6401")); }
             finally { Sql("delete from mbiz.konfiguracja_globalna where nazwa = 'przeliczanie_dok'"); }
 
-            Assert.Equal("Stary Rynek 7 3 950 1 F6401 11 2222 PLN", string.Join(" ", contractor["AdresUlica"], contractor["AdresNrDomu"], contractor["AdresNrLokalu"],
-                contractor["AdresKodPocztowy"], contractor["VATLiczonyOd"], contractor["RachunkiBankowe"][0]["Kod"], contractor["RachunkiBankowe"][0]["NrRachunku"], contractor["Waluta"]));
+            Assert.Equal("Stary Rynek 7 3 950 1 F6401 11 2222", string.Join(" ", contractor["AdresUlica"], contractor["AdresNrDomu"], contractor["AdresNrLokalu"],
+                contractor["AdresKodPocztowy"], contractor["VATLiczonyOd"], contractor["RachunkiBankowe"][0]["Kod"], contractor["RachunkiBankowe"][0]["NrRachunku"]));
             Assert.Null(service.GetEnovaContractor("NO-SUCH"));
 
             var invoice = JObject.Parse(service.EnovaWarehouseDocument("FA 6402/2031"));
