@@ -54,16 +54,16 @@ namespace SelroTro.MotoDB
         }
 
         /// <summary>
-        /// Number and id of the sale and warehouse documents issued (or, with modificationDate, last
-        /// modified) that day; every one when the day is null.
+        /// Number and id of the numbered sale and warehouse documents issued (or, with modificationDate,
+        /// last modified) that day; every one when the day is null.
         /// </summary>
         public Dictionary<string, int> GetEnovaWarehouseDocumentsToExport(DateTime? dayDate, bool modificationDate)
         {
             string date = modificationDate ? "data_modyfikacji" : "data_wystawienia";
             using (var conn = SVDBManager.OpenConnection())
                 return conn.Query<(string Numer, int Id)>(
-                    $@"select numer, doksp_id from dokument_sp where :dayDate::date is null or date({date}) = :dayDate::date
-                    union all select numer, dokmag_id from dokument_mag where :dayDate::date is null or date({date}) = :dayDate::date",
+                    $@"select numer, doksp_id from dokument_sp where numer is not null and (:dayDate::date is null or date({date}) = :dayDate::date)
+                    union all select numer, dokmag_id from dokument_mag where numer is not null and (:dayDate::date is null or date({date}) = :dayDate::date)",
                     new { dayDate }).ToDictionary(d => d.Numer, d => d.Id);
         }
 
