@@ -9,3 +9,117 @@ create table if not exists mbiz.sv_log (
     opis text,
     wyjatek text
 );
+
+-- issue 9: BaseLinker orders, reservations, sale documents, debts
+create table if not exists mbiz.kontrahent (kontr_id int4 primary key);
+alter table mbiz.kontrahent add column if not exists nazwa text, add column if not exists skrot text,
+    add column if not exists nip text, add column if not exists email text, add column if not exists telefon text,
+    add column if not exists filia_id int4, add column if not exists dokument text;
+
+create table if not exists mbiz.kontrahent_adres (adres_id serial primary key, kontr_id int4 not null);
+alter table mbiz.kontrahent_adres add column if not exists rodzaj text, add column if not exists nazwa text,
+    add column if not exists ulica text, add column if not exists kod_pocztowy text, add column if not exists miejscowosc text,
+    add column if not exists kraj text, add column if not exists kod_kraju text, add column if not exists telefon text;
+
+create table if not exists mbiz.artykul (art_id int4 primary key);
+alter table mbiz.artykul add column if not exists prefiks text, add column if not exists indeks text,
+    add column if not exists prefiks_indeks text, add column if not exists nazwa text,
+    add column if not exists podstawowa_cena_zbytu numeric(12,2);
+
+create table if not exists mbiz.filia (
+    filia_id int4 primary key,
+    nazwa text,
+    nadrzedna boolean not null default false
+);
+
+create table if not exists mbiz.parametr (
+    nazwa text primary key,
+    wartosc text
+);
+
+create table if not exists mbiz.dostawca_online (
+    id serial primary key,
+    filia_id int4 not null,
+    nr_fiks text,
+    nr_motonet text
+);
+
+create table if not exists mbiz.zamowienie_online (
+    id serial primary key,
+    czas timestamp not null default now(),
+    nr_fiks text,
+    nr_motonet text,
+    kontr_id int4,
+    filia_id int4,
+    uzyt_id int4,
+    adres_ip text,
+    pozycje text
+);
+
+create table if not exists mbiz.dokument_mag (
+    dokmag_id serial primary key,
+    numer text not null,
+    rodzaj text not null,
+    kontr_id int4,
+    data timestamp not null default now(),
+    external_id text,
+    uwagi text
+);
+
+create table if not exists mbiz.dokument_mag_poz (
+    id serial primary key,
+    dokmag_id int4 not null,
+    art_id int4 not null,
+    ilosc numeric(12,3) not null,
+    cena_brutto numeric(12,2),
+    stawka_vat int4
+);
+
+create table if not exists mbiz.document_x_external (
+    id serial primary key,
+    external_id text not null,
+    number_rz text,
+    number_wz text,
+    number_receipe text,
+    number_invoice text,
+    date_number_rz timestamp,
+    date_number_wz timestamp,
+    date_number_receipe timestamp,
+    date_number_invoice timestamp
+);
+
+create table if not exists mbiz.s_sposob_platnosci (
+    nr_sposobu_platnosci int4 primary key,
+    nazwa text not null,
+    termin_dni int4 not null default 0
+);
+
+create table if not exists mbiz.dokument_sp (
+    doksp_id serial primary key,
+    numer text not null,
+    rodzaj char(1) not null,
+    data_wystawienia timestamp not null default now(),
+    kontr_id int4,
+    wartosc numeric(12,2) not null default 0,
+    nr_sposobu_platnosci int4
+);
+
+create table if not exists mbiz.wierzytelnosc (
+    wierz_id serial primary key,
+    doksp_id int4 not null,
+    termin date,
+    wartosc numeric(12,2) not null,
+    zaplacono numeric(12,2) not null default 0,
+    data_splaty date,
+    splacone char(1) not null default 'N'
+);
+
+create table if not exists mbiz.splata (
+    splata_id serial primary key,
+    wierz_id int4 not null,
+    kwota numeric(12,2) not null,
+    kurs numeric(12,4) not null default 1,
+    rodzaj char(1),
+    data timestamp not null,
+    nr_sposobu_platnosci int4
+);

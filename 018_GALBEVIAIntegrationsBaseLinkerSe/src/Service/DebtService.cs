@@ -78,9 +78,8 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                 int id = (new ZWWierzytelnosc()).ZwrocWierzIdDlaDokumentu(order.ExtraField1);
                 bool isPaid = false;
 
-                // Marked paid when the platform's payment is at least the value already paid
-                // locally.
-                if (debt.PaidValue <= paidValue)
+                // Marked paid when the platform's payment is at least the debt's value.
+                if (debt.Value <= paidValue)
                     isPaid = true;
 
                 decimal one = Decimal.One;

@@ -2,7 +2,6 @@ using AutoMapper;
 using SelroTro.MotoCls.Common.CountryCodes;
 using SelroTro.MotoCls.Models.Contractor;
 using SelroTro.MotoCls.Models.Entities;
-using SelroTro.MotoDB.Cache;
 using SelroTro.MotoDB.MessagesLog;
 using SelroTro.MotoDB.Online;
 using SelroTro.ObiektyDanych;
@@ -21,7 +20,6 @@ using GALBEVIA.Integrations.BaseLinker.Responses.Orders;
 using GALBEVIA.Integrations.BaseLinker.Responses.Products;
 using GALBEVIA.Integrations.BaseLinker.Services.Config;
 using GALBEVIA.Integrations.BaseLinker.Services.Service;
-using GALBEVIA.Integrations.BaseLinker.Services.Strain;
 using GALBEVIA.ECommerce.Common.Enums;
 using RestSharp;
 using System;
@@ -752,10 +750,9 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                 order.AdminComments = ConstructComments(order);
 
 
-                // The existing-reservation check here uses ExternalOrderId, while the branch below
-                // uses OrderId. When a reservation already exists in this branch, null is
-                // returned.
-                if (GetReservationDetails(null, new[] { order.ExternalOrderId }).Count() == 0)
+                // The existing-reservation check uses OrderId, as the branch below does. When a
+                // reservation already exists in this branch, null is returned.
+                if (GetReservationDetails(null, new[] { order.OrderId.ToString() }).Count() == 0)
                 {
                        var errorDetails = new ZWIntegrations().CreateNewReservationFromBaselinkerOrder(contractorExtendedInfo, order);
 

@@ -274,7 +274,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                 return null;
             }
 
-            var jObj = JsonConvert.DeserializeObject<GetReceiptResponse>(response.Content);
+            var jObj = JsonConvert.DeserializeObject<Receipt>(response.Content);
 
             if (jObj.Status != Status.SUCCESS)
             {
