@@ -10,6 +10,31 @@ create table if not exists mbiz.sv_log (
     wyjatek text
 );
 
+-- issue 7: e-commerce settings, discount profiles, contractor addresses
+create table if not exists mbiz.ecommerce_settings (
+    setting_key text primary key,
+    setting_value text
+);
+
+create table if not exists mbiz.s_profil_rabatowy (
+    nr_profilu int4 primary key,
+    nazwa text
+);
+
+create table if not exists mbiz.kontrahent (
+    kontr_id int4 primary key,
+    nazwa text,
+    ulica text,
+    kod_pocztowy text,
+    miejscowosc text
+);
+
+create table if not exists mbiz.kontrahent_adres (
+    adres_id serial primary key,
+    kontr_id int4 not null,
+    ulica text,
+    kod_pocztowy text,
+    miejscowosc text
 -- issue 9: BaseLinker orders, reservations, sale documents, debts
 create table if not exists mbiz.kontrahent (kontr_id int4 primary key);
 alter table mbiz.kontrahent add column if not exists nazwa text, add column if not exists skrot text,
