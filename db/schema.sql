@@ -35,6 +35,8 @@ create table if not exists mbiz.kontrahent_adres (
     ulica text,
     kod_pocztowy text,
     miejscowosc text
+);
+
 -- issue 9: BaseLinker orders, reservations, sale documents, debts
 create table if not exists mbiz.kontrahent (kontr_id int4 primary key);
 alter table mbiz.kontrahent add column if not exists nazwa text, add column if not exists skrot text,
