@@ -41,7 +41,8 @@ create table if not exists mbiz.kontrahent_adres (
 create table if not exists mbiz.kontrahent (kontr_id int4 primary key);
 alter table mbiz.kontrahent add column if not exists nazwa text, add column if not exists skrot text,
     add column if not exists nip text, add column if not exists email text, add column if not exists telefon text,
-    add column if not exists filia_id int4, add column if not exists dokument text;
+    add column if not exists filia_id int4, add column if not exists dokument text, add column if not exists ulica text,
+    add column if not exists kod_pocztowy text, add column if not exists miejscowosc text;
 
 create table if not exists mbiz.kontrahent_adres (adres_id serial primary key, kontr_id int4 not null);
 alter table mbiz.kontrahent_adres add column if not exists rodzaj text, add column if not exists nazwa text,
