@@ -1,5 +1,5 @@
 // Stand-in for the ERP's gateway classes (SelroTro.Zwrotnica: ZWArtykul, ZWKontrahent, ZWZamowienie,
-// ZWDokument, ZWWierzytelnosc, and the members of ZWInne) that the BaseLinker order, document and debt
+// ZWDokument, ZWWierzytelnosc, and the branch and ordering members of ZWInne) that the BaseLinker order, document and debt
 // services call: plain reads and writes on the ERP's tables.
 using System;
 using System.Data;
@@ -11,7 +11,7 @@ namespace SelroTro.Zwrotnica
 {
     public class ZWArtykul
     {
-        const string Wiersz = @"select concat_ws('|', coalesce(prefiks, ''), coalesce(indeks, ''), coalesce(nazwa, ''), coalesce(prefiks_indeks, ''),
+        const string Wiersz = @"select concat_ws('|', coalesce(prefiks, ''), substr(prefiks_indeks, length(coalesce(prefiks, '')) + 1), coalesce(nazwa, ''), coalesce(prefiks_indeks, ''),
                                        coalesce(podstawowa_cena_zbytu::text, ''), '', '', '', art_id::text) from artykul";
 
         /// <summary>One row per code, in the order given: "prefix|index|name|code|price|||||id" (5–7 left empty), "-2|-2" for a code with no article.</summary>
@@ -53,8 +53,6 @@ namespace SelroTro.Zwrotnica
 
     public partial class ZWInne
     {
-        public void ZapiszBlad(string funkcja, string opis, Exception ex) => new SVLog().ZapiszBlad(funkcja, opis, ex);
-
         /// <summary>Whether pending BaseLinker reservations are ordered automatically (parameter AutomatyczneZamawianieBL = 'T').</summary>
         public bool SprawdzAutomatyczneZamawianieBL()
         {
