@@ -20,6 +20,7 @@ namespace GALBEVIA.Start
             ["settings"] = ("settings [NAME VALUE]", Settings),
             ["token"] = ("token LOGIN PASSWORD | token decode TOKEN", Token),
             ["migrate-addresses"] = ("migrate-addresses run|save-log|save-ids|restore-ids|rollback|clear...", MigrateAddresses),
+            ["baselinker"] = ("baselinker orders list FROM_DATE|statuses|status ORDER_ID STATUS_ID|reserve FROM_DATE LOGIN_ID | baselinker documents series|invoices ORDER_ID|add-invoice ORDER_ID SERIES_ID|invoice-file INVOICE_ID FILE [NUMBER]|receipts|receipt ORDER_ID|push DOKSP_ID ORDER_ID | baselinker journal [LAST_LOG_ID] | baselinker debt DOKSP_ID", args => BaseLinkerOrderVerbs[args[0]](args.Skip(1).ToArray())),
         };
 
         /// <summary>Main window buttons: caption and the module screen it opens.</summary>
