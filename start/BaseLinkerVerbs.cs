@@ -27,6 +27,7 @@ namespace GALBEVIA.Start
                 ["links"] = BaseLinkerLinks,
                 ["stock"] = BaseLinkerStock,
                 ["prices"] = BaseLinkerPrices,
+                ["orders"] = BaseLinkerOrders, ["documents"] = BaseLinkerDocuments, ["journal"] = BaseLinkerJournal, ["debt"] = BaseLinkerDebt,
             };
             return jobs.TryGetValue(args.FirstOrDefault() ?? "", out var job) ? job(args.Skip(1).ToArray()) : PrintHelp(1);
         }

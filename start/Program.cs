@@ -20,9 +20,10 @@ namespace GALBEVIA.Start
             ["settings"] = ("settings [NAME VALUE]", Settings),
             ["token"] = ("token LOGIN PASSWORD | token decode TOKEN", Token),
             ["baselinker"] = ("baselinker storages | categories [add NAME | delete ID] | products [add ART_ID CATEGORY_ID | list | data ID... | prices | delete ID]\n"
-                + "    | links [search TEXT [PAGE] | sku SKU | clear ART_ID | delete ART_ID | stock-config ART_ID [JSON]] | stock ART_ID | prices PREFIX_INDEX KONTR_ID", BaseLinker),
+                + "    | links [search TEXT [PAGE] | sku SKU | clear ART_ID | delete ART_ID | stock-config ART_ID [JSON]] | stock ART_ID | prices PREFIX_INDEX KONTR_ID\n"
+                + "    | orders [list FROM_DATE | statuses | status ORDER_ID STATUS_ID | reserve FROM_DATE LOGIN_ID] | journal [LAST_LOG_ID] | debt DOKSP_ID\n"
+                + "    | documents [series | invoices ORDER_ID | add-invoice ORDER_ID SERIES_ID | invoice-file INVOICE_ID FILE [NUMBER] | receipts | receipt ORDER_ID | push DOKSP_ID ORDER_ID]", BaseLinker),
             ["migrate-addresses"] = ("migrate-addresses run|save-log|save-ids|restore-ids|rollback|clear...", MigrateAddresses),
-            ["baselinker"] = ("baselinker orders list FROM_DATE|statuses|status ORDER_ID STATUS_ID|reserve FROM_DATE LOGIN_ID | baselinker documents series|invoices ORDER_ID|add-invoice ORDER_ID SERIES_ID|invoice-file INVOICE_ID FILE [NUMBER]|receipts|receipt ORDER_ID|push DOKSP_ID ORDER_ID | baselinker journal [LAST_LOG_ID] | baselinker debt DOKSP_ID", args => BaseLinkerOrderVerbs[args[0]](args.Skip(1).ToArray())),
         };
 
         /// <summary>Main window buttons: caption and the module screen it opens.</summary>
