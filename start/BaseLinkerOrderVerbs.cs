@@ -8,7 +8,7 @@ namespace GALBEVIA.Start
 {
     static partial class Program
     {
-        static DateTime Date(string text) => DateTime.Parse(text, CultureInfo.InvariantCulture);
+        static DateTime BaseLinkerDate(string text) => DateTime.Parse(text, CultureInfo.InvariantCulture);
 
         /// <summary>orders list FROM_DATE | statuses | status ORDER_ID STATUS_ID | reserve FROM_DATE LOGIN_ID</summary>
         static int BaseLinkerOrders(string[] args)
@@ -18,7 +18,7 @@ namespace GALBEVIA.Start
             switch (args.FirstOrDefault())
             {
                 case "list":
-                    var orders = service.GetOrders(Date(args[1]), null, null, out error, null);
+                    var orders = service.GetOrders(BaseLinkerDate(args[1]), null, null, out error, null);
                     Check(error);
                     Print(orders.Select(o => new { o.OrderId, o.OrderStatusId, o.DateAdd, o.UserLogin, o.InvoiceNip, Invoice = o.WantInvoiceBool, o.PaymentDone, o.ExtraField1,
                         Products = string.Join(", ", o.Products.Select(p => $"{p.SKU} x{p.Quantity} ({p.ProductId})")) }));
@@ -33,7 +33,7 @@ namespace GALBEVIA.Start
                     Check(error);
                     return 0;
                 case "reserve":
-                    orders = service.GetOrders(Date(args[1]), null, null, out error, null);
+                    orders = service.GetOrders(BaseLinkerDate(args[1]), null, null, out error, null);
                     Check(error);
                     // The linking ends with message boxes; with no display they cannot open (the links are saved before).
                     try { service.LinkArticlesForOrders(orders); }
