@@ -7,6 +7,7 @@ using GALBEVIA.Integrations.BaseLinker.Common.Interface;
 using GALBEVIA.Integrations.BaseLinker.Services.Config;
 using System.Threading.Tasks;
 using SelroTro.Zwrotnica;
+using SelroTro.ObiektyDanych;
 
 namespace GALBEVIA.Integrations.BaseLinker.Services
 {
