@@ -320,12 +320,12 @@ alter table mbiz.kontrahent add column if not exists skrot text, add column if n
     add column if not exists email text, add column if not exists telefon text, add column if not exists dokument text;
 alter table mbiz.kontrahent_adres add column if not exists rodzaj text, add column if not exists nazwa text,
     add column if not exists kraj text, add column if not exists kod_kraju text, add column if not exists telefon text;
-
-create table if not exists mbiz.filia (
-    filia_id int4 primary key,
-    nazwa text,
-    nadrzedna boolean not null default false
-);
+alter table mbiz.filia add column if not exists nadrzedna boolean not null default false;
+alter table mbiz.dokument_mag add column if not exists numer text, add column if not exists rodzaj text,
+    add column if not exists kontr_id int4, add column if not exists data timestamp default now(),
+    add column if not exists external_id text, add column if not exists uwagi text;
+alter table mbiz.dokument_sp add column if not exists wartosc numeric(12,2) not null default 0,
+    add column if not exists nr_sposobu_platnosci int4;
 
 create table if not exists mbiz.parametr (
     nazwa text primary key,
@@ -349,16 +349,6 @@ create table if not exists mbiz.zamowienie_online (
     uzyt_id int4,
     adres_ip text,
     pozycje text
-);
-
-create table if not exists mbiz.dokument_mag (
-    dokmag_id serial primary key,
-    numer text not null,
-    rodzaj text not null,
-    kontr_id int4,
-    data timestamp not null default now(),
-    external_id text,
-    uwagi text
 );
 
 create table if not exists mbiz.dokument_mag_poz (
@@ -387,16 +377,6 @@ create table if not exists mbiz.s_sposob_platnosci (
     nr_sposobu_platnosci int4 primary key,
     nazwa text not null,
     termin_dni int4 not null default 0
-);
-
-create table if not exists mbiz.dokument_sp (
-    doksp_id serial primary key,
-    numer text not null,
-    rodzaj char(1) not null,
-    data_wystawienia timestamp not null default now(),
-    kontr_id int4,
-    wartosc numeric(12,2) not null default 0,
-    nr_sposobu_platnosci int4
 );
 
 create table if not exists mbiz.wierzytelnosc (

@@ -124,8 +124,8 @@ namespace SelroTro.Zwrotnica
             {
                 conn.Execute("lock table mbiz.dokument_mag in exclusive mode", transaction: tx);
                 var number = "RZ/" + (conn.ExecuteScalar<int>("select count(*) from dokument_mag where rodzaj = 'RZ' and extract(year from data) = :year", new { year = date.Year }, tx) + 1) + "/" + date.Year;
-                details.LatestDocumentId = conn.ExecuteScalar<int>(@"insert into mbiz.dokument_mag (numer, rodzaj, kontr_id, data, external_id, uwagi)
-                    values (:number, 'RZ', :Id, :date, :externalId, :comments) returning dokmag_id",
+                details.LatestDocumentId = conn.ExecuteScalar<int>(@"insert into mbiz.dokument_mag (dokmag_id, numer, rodzaj, kontr_id, data, external_id, uwagi)
+                    select coalesce(max(dokmag_id), 0) + 1, :number, 'RZ', :Id, :date, :externalId, :comments from mbiz.dokument_mag returning dokmag_id",
                     new { number, contractor.Id, date, externalId = order.OrderId.ToString(), comments = order.AdminComments }, tx);
                 foreach (var product in order.Products)
                     conn.Execute(@"insert into mbiz.dokument_mag_poz (dokmag_id, art_id, ilosc, cena_brutto, stawka_vat) values (:dokmagId, :artId, :Quantity, :PriceBrutto, :TaxRate)",
