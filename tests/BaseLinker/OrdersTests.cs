@@ -31,7 +31,9 @@ namespace GALBEVIA.Tests.BaseLinker
         /// <summary>The technical contractor 99001, contractor 99002 (NIP 999-000-11-11), article 99101 linked to product 99501, delivery article 99102.</summary>
         static OrdersService Connect()
         {
-            Sql(@"delete from mbiz.kontrahent_adres where kontr_id in (select kontr_id from mbiz.kontrahent where kontr_id in (99001, 99002) or nip = '9990002222');
+            Sql(@"delete from mbiz.dokument_mag_poz where dokmag_id in (select dokmag_id from mbiz.dokument_mag where kontr_id in (select kontr_id from mbiz.kontrahent where kontr_id in (99001, 99002) or nip = '9990002222'));
+                  delete from mbiz.dokument_mag where kontr_id in (select kontr_id from mbiz.kontrahent where kontr_id in (99001, 99002) or nip = '9990002222');
+                  delete from mbiz.kontrahent_adres where kontr_id in (select kontr_id from mbiz.kontrahent where kontr_id in (99001, 99002) or nip = '9990002222');
                   delete from mbiz.kontrahent where kontr_id in (99001, 99002) or nip = '9990002222';
                   insert into mbiz.kontrahent (kontr_id, nazwa, skrot, nip, filia_id) values (99001, 'Sklep', 'TSO-SKLEP', null, 1), (99002, 'Firma', 'TSO-FIRMA', '999-000-11-11', 1);
                   delete from mbiz.artykul_baselinker where art_id in (99101, 99102); delete from mbiz.artykul where art_id in (99101, 99102);
