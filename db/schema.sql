@@ -338,7 +338,7 @@ alter table mbiz.kontrahent add column if not exists data_utworzenia timestamp n
 alter table mbiz.s_stawka_vat add column if not exists stawka text;
 alter table mbiz.dokument_sp add column if not exists data_modyfikacji timestamp;
 alter table mbiz.dokument_mag add column if not exists numer text;
-alter table mbiz.dokument_mag add column if not exists rodzaj char(1);
+alter table mbiz.dokument_mag add column if not exists rodzaj text;
 alter table mbiz.dokument_mag add column if not exists kontr_id int;
 alter table mbiz.dokument_mag add column if not exists filia_id int;
 alter table mbiz.dokument_mag add column if not exists data_wystawienia timestamp;
@@ -352,4 +352,88 @@ create table if not exists mbiz.wierzytelnosc_zaplata (
     doksp_id int not null,
     kwota numeric(14,2) not null,
     data_zaplaty date
+);
+
+-- issue 9: BaseLinker orders, reservations, sale documents, debts
+alter table mbiz.kontrahent add column if not exists skrot text, add column if not exists nip text,
+    add column if not exists email text, add column if not exists telefon text, add column if not exists dokument text;
+alter table mbiz.kontrahent_adres add column if not exists rodzaj text, add column if not exists nazwa text,
+    add column if not exists kraj text, add column if not exists kod_kraju text, add column if not exists telefon text;
+alter table mbiz.filia add column if not exists nadrzedna boolean not null default false;
+alter table mbiz.dokument_mag add column if not exists numer text, add column if not exists rodzaj text,
+    add column if not exists kontr_id int4,
+    add column if not exists external_id text, add column if not exists uwagi text;
+alter table mbiz.dokument_sp add column if not exists wartosc numeric(12,2) not null default 0,
+    add column if not exists nr_sposobu_platnosci int4;
+
+create table if not exists mbiz.parametr (
+    nazwa text primary key,
+    wartosc text
+);
+
+create table if not exists mbiz.dostawca_online (
+    id serial primary key,
+    filia_id int4 not null,
+    nr_fiks text,
+    nr_motonet text
+);
+
+create table if not exists mbiz.zamowienie_online (
+    id serial primary key,
+    czas timestamp not null default now(),
+    nr_fiks text,
+    nr_motonet text,
+    kontr_id int4,
+    filia_id int4,
+    uzyt_id int4,
+    adres_ip text,
+    pozycje text
+);
+
+create table if not exists mbiz.dokument_mag_poz (
+    id serial primary key,
+    dokmag_id int4 not null,
+    art_id int4 not null,
+    ilosc numeric(12,3) not null,
+    cena_brutto numeric(12,2),
+    stawka_vat int4
+);
+
+create table if not exists mbiz.document_x_external (
+    id serial primary key,
+    external_id text not null,
+    number_rz text,
+    number_wz text,
+    number_receipe text,
+    number_invoice text,
+    date_number_rz timestamp,
+    date_number_wz timestamp,
+    date_number_receipe timestamp,
+    date_number_invoice timestamp
+);
+
+create table if not exists mbiz.s_sposob_platnosci (
+    nr_sposobu_platnosci int4 primary key,
+    nazwa text not null,
+    termin_dni int4 not null default 0
+);
+
+create table if not exists mbiz.wierzytelnosc (
+    wierz_id serial primary key,
+    doksp_id int4 not null,
+    termin date,
+    wartosc numeric(12,2) not null,
+    zaplacono numeric(12,2) not null default 0,
+    data_splaty date,
+    splacone char(1) not null default 'N'
+);
+
+create table if not exists mbiz.splata (
+    splata_id serial primary key,
+    wierz_id int4 not null,
+    kwota numeric(12,2) not null,
+    kurs numeric(12,4) not null default 1,
+    rodzaj char(1),
+    data timestamp not null,
+    nr_sposobu_platnosci int4
 );
