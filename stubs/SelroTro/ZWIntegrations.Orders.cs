@@ -147,7 +147,7 @@ namespace SelroTro.Zwrotnica
             if (where.Count == 0)
                 return new OrderProcessingDetails[0];
             using (var conn = SVDBManager.OpenConnection())
-                return conn.Query(@"select d.dokmag_id, d.numer, d.data, d.external_id, d.uwagi, k.skrot, x.id, x.number_wz, x.number_receipe, x.number_invoice,
+                return conn.Query(@"select d.dokmag_id, d.numer, d.data_wystawienia, d.external_id, d.uwagi, k.skrot, x.id, x.number_wz, x.number_receipe, x.number_invoice,
                                            x.date_number_wz, x.date_number_receipe, x.date_number_invoice
                                     from dokument_mag d left join kontrahent k on k.kontr_id = d.kontr_id left join document_x_external x on x.external_id = d.external_id
                                     where d.rodzaj = 'RZ' and (" + string.Join(" or ", where) + ") order by d.dokmag_id", new { dokmagIds, externalIds })
@@ -155,10 +155,10 @@ namespace SelroTro.Zwrotnica
                     {
                         var details = new OrderProcessingDetails
                         {
-                            LatestDocumentId = r.dokmag_id, ContratorShortName = r.skrot, Comments = r.uwagi, LastModificationDateTime = r.data, OrderState = OrderProcessingState.Reservation,
+                            LatestDocumentId = r.dokmag_id, ContratorShortName = r.skrot, Comments = r.uwagi, LastModificationDateTime = r.data_wystawienia, OrderState = OrderProcessingState.Reservation,
                             ProcessingNumbers = new OrderProcessingDocumentNumbers(r.external_id)
                             {
-                                Id = r.id ?? 0, RZNumber = r.numer, RZNumberCreationDate = r.data, WZNumber = r.number_wz, WZNumberCreationDate = r.date_number_wz,
+                                Id = r.id ?? 0, RZNumber = r.numer, RZNumberCreationDate = r.data_wystawienia, WZNumber = r.number_wz, WZNumberCreationDate = r.date_number_wz,
                                 ReceipeNumber = r.number_receipe, ReceipeNumberCreationDate = r.date_number_receipe, InvoiceNumber = r.number_invoice, InvoiceNumberCreationDate = r.date_number_invoice,
                             },
                         };
