@@ -355,14 +355,11 @@ create table if not exists mbiz.wierzytelnosc_zaplata (
 );
 
 -- issue 9: BaseLinker orders, reservations, sale documents, debts
-alter table mbiz.kontrahent add column if not exists skrot text, add column if not exists nip text,
-    add column if not exists email text, add column if not exists telefon text, add column if not exists dokument text;
+alter table mbiz.kontrahent add column if not exists dokument text;
 alter table mbiz.kontrahent_adres add column if not exists rodzaj text, add column if not exists nazwa text,
     add column if not exists kraj text, add column if not exists kod_kraju text, add column if not exists telefon text;
 alter table mbiz.filia add column if not exists nadrzedna boolean not null default false;
-alter table mbiz.dokument_mag add column if not exists numer text, add column if not exists rodzaj text,
-    add column if not exists kontr_id int4,
-    add column if not exists external_id text, add column if not exists uwagi text;
+alter table mbiz.dokument_mag add column if not exists external_id text, add column if not exists uwagi text;
 alter table mbiz.dokument_sp add column if not exists wartosc numeric(12,2) not null default 0,
     add column if not exists nr_sposobu_platnosci int4;
 
