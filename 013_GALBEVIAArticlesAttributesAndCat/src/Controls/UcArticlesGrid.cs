@@ -9,7 +9,7 @@ using GALBEVIA.Articles.AttributesAndCategories.GUI.Events.Notifiers;
 using GALBEVIA.Articles.AttributesAndCategories.GUI.Events.Args;
 using GALBEVIA.Articles.AttributesAndCategories.GUI.Helpers;
 using GALBEVIA.Articles.AttributesAndCategories.GUI.Model;
-using GALBEVIA.Articles.AttributesAndCategories.GUI.Filtering;
+using FilterView = GALBEVIA.Articles.AttributesAndCategories.API.Filters.Filter;
 #endregion
 
 namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls

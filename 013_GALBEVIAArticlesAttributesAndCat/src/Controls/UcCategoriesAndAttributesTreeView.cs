@@ -145,8 +145,8 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
                 });
             }
 
-            // Nodes are appended and never cleared first, so each call to ReloadControlData adds
-            // another full copy of the categories to the tree.
+            // The tree is cleared first, so each call to ReloadControlData shows the categories once.
+            tvCategoriesAndAttributes.Nodes.Clear();
             tvCategoriesAndAttributes.Nodes.AddRange(nodeCategory.ToArray());
         }
 
@@ -214,13 +214,10 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
             if (e.Node.Parent == null) //CATEGORY
             {
                 var category = (CategoryGuiModel) e.Node.Tag;
-                // The model and the node text take the new name before the uniqueness check. On a
-                // clash the node text is put back, but the model's Name keeps the rejected label.
-                category.Name = e.Node.Text = e.Label;
 
                 // Category names must be unique across all categories, so the check takes no
-                // parent id.
-                if (_clientCategoryService.CheckNameExists(category.Name))
+                // parent id. The model and the node text take the new name only once it passes.
+                if (_clientCategoryService.CheckNameExists(e.Label))
                 {
                     e.CancelEdit = true;
                     MessageBox.Show("Nazwa Kategori musi być unikalna", "Zmiana nazwy", MessageBoxButtons.OK,
@@ -230,6 +227,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
                     return;
                 }
 
+                category.Name = e.Node.Text = e.Label;
                 _clientCategoryService.RenameCategory(category.Id, category.Name);
             }
             else //ATTRIBUTE
@@ -237,11 +235,8 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
                 var attribute = (AttributeGuiModel) e.Node.Tag;
                 // Attribute names only need to be unique within their parent category, which is
                 // why the parent's Id is passed to the check.
-                attribute.Name = e.Label;
-
-
                 var category = (CategoryGuiModel) e.Node.Parent.Tag;
-                if (_clientAttributeService.CheckNameExists(attribute.Name, category.Id))
+                if (_clientAttributeService.CheckNameExists(e.Label, category.Id))
                 {
                     e.CancelEdit = true;
                     MessageBox.Show("Nazwa atrybutu musi być unikalna w ramach kategorii", "Zmiana nazwy",
@@ -250,7 +245,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
                     return;
                 }
 
-
+                attribute.Name = e.Label;
                 _clientAttributeService.RenameAttribute(attribute.Id, attribute.Name);
             }
         }

@@ -6,7 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using SelroTro.Zwrotnica;
 using GALBEVIA.Articles.AttributesAndCategories.GUI.Events.Args;
-using GALBEVIA.Articles.AttributesAndCategories.GUI.Filtering;
+using FilterView = GALBEVIA.Articles.AttributesAndCategories.API.Filters.Filter;
 using GALBEVIA.Articles.AttributesAndCategories.GUI.Helpers;
 using System.Threading.Tasks;
 

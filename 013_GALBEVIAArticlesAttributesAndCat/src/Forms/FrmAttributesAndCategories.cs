@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using GALBEVIA.Articles.AttributesAndCategories.GUI.Events.Args;
 using GALBEVIA.Articles.AttributesAndCategories.GUI.Helpers;
 using GALBEVIA.Articles.AttributesAndCategories.GUI.Events.Notifiers;
-using GALBEVIA.Articles.AttributesAndCategories.GUI.Filtering;
+using FilterView = GALBEVIA.Articles.AttributesAndCategories.API.Filters.Filter;
 using GALBEVIA.Articles.AttributesAndCategories.GUI.Controls;
 
 namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Forms
@@ -19,8 +19,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Forms
         public FrmAttributesAndCategories()
         {
             this.InitializeComponent();
-            // Both notifiers are static events, so this form stays subscribed after it closes
-            // unless something detaches these handlers.
+            // Both notifiers are static events; OnFormClosed detaches these handlers.
             AttributeSelectionChangedNotifier.Attribute_SelectionChanged += AttributeSelectionChangedNotifier_Attribute_SelectionChanged;
             CategorySelectionChangedNotifier.Category_SelectionChanged += this.CategorySelectionChangedNotifier_Category_SelectionChanged;
             ucFilterLinkedArticles.ClearFilter += UcFilterLinkedArticles_ClearFilter;
@@ -28,6 +27,13 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Forms
             ucFilterAllArticles.ClearFilter += UcFilterAllArticles_ClearFilter;
         }
        
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            AttributeSelectionChangedNotifier.Attribute_SelectionChanged -= AttributeSelectionChangedNotifier_Attribute_SelectionChanged;
+            CategorySelectionChangedNotifier.Category_SelectionChanged -= this.CategorySelectionChangedNotifier_Category_SelectionChanged;
+            base.OnFormClosed(e);
+        }
+
         #region Filter events
 
         private void UcFilterAllArticles_ClearFilter(object sender, FilterEventArgs e)
