@@ -91,14 +91,23 @@ namespace GALBEVIA.Common.Controls
 
         /// <summary>
         /// Pokazuje tylko wiersze, w których kolumna ma tekst value (null zdejmuje filtr kolumny);
-        /// filtry kilku kolumn łączą się.
+        /// filtry kilku kolumn łączą się. Wartość, której nie ma żaden wiersz z pozostałymi filtrami,
+        /// nie jest przyjmowana (zostaje poprzedni filtr kolumny), bo wiersz bieżący listy musi
+        /// pozostać widoczny.
         /// </summary>
         public void SetFilter(DataGridViewColumn column, string value)
         {
+            if (value != null && !FilterValues(column).Contains(value))
+                return;
             Header(column).FilterValue = value;
             ApplyFilter();
             FilterStringChanged?.Invoke(this, new FilterEventArgs(FilterString));
         }
+
+        /// <summary>Teksty kolumny w wierszach, które przechodzą filtry pozostałych kolumn.</summary>
+        public IEnumerable<string> FilterValues(DataGridViewColumn column) =>
+            Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow && Passes(r, FilteredColumns().Where(c => c != column)))
+                .Select(r => CellText(r, column)).Distinct().OrderBy(v => v);
 
         protected override void OnColumnAdded(DataGridViewColumnEventArgs e)
         {
@@ -133,10 +142,14 @@ namespace GALBEVIA.Common.Controls
 
         protected override void OnDataSourceChanged(EventArgs e)
         {
-            // New rows come in the order of the source, so no column shows a sort any more.
+            // New rows come in the order of the source, unfiltered, so no column shows a sort or a
+            // filter any more.
             foreach (DataGridViewColumn column in Columns)
                 if (Header(column) != null)
+                {
                     Header(column).SortType = SortType.None;
+                    Header(column).FilterValue = null;
+                }
             base.OnDataSourceChanged(e);
         }
 
@@ -165,7 +178,7 @@ namespace GALBEVIA.Common.Controls
                 menu.Items.Add(new ToolStripSeparator());
             }
             menu.Items.Add("(Wszystkie)", Resources.ColumnHeader_UnFiltered, (s, a) => SetFilter(column, null));
-            foreach (var value in Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => CellText(r, column)).Distinct().OrderBy(v => v))
+            foreach (var value in FilterValues(column))
                 ((ToolStripMenuItem)menu.Items.Add(value, null, (s, a) => SetFilter(column, value))).Checked = value == header.FilterValue;
             return menu;
         }
@@ -176,16 +189,19 @@ namespace GALBEVIA.Common.Controls
                 return;
             _applyingFilter = true;
             var filtered = FilteredColumns().ToList();
-            // The row under the currency manager's position cannot be hidden while binding runs.
-            var manager = DataSource != null && BindingContext != null ? (CurrencyManager)BindingContext[DataSource, DataMember] : null;
-            manager?.SuspendBinding();
-            CurrentCell = null;
-            foreach (DataGridViewRow row in Rows)
-                if (!row.IsNewRow)
-                    row.Visible = filtered.All(c => CellText(row, c) == Header(c).FilterValue);
-            manager?.ResumeBinding();
+            var rows = Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).ToList();
+            // The row at the currency manager's position cannot be hidden, so the position moves to
+            // the first row that stays.
+            var first = rows.FirstOrDefault(r => Passes(r, filtered));
+            if (first != null && DataSource != null && BindingContext != null)
+                BindingContext[DataSource, DataMember].Position = first.Index;
+            foreach (var row in rows)
+                row.Visible = Passes(row, filtered);
             _applyingFilter = false;
         }
+
+        private static bool Passes(DataGridViewRow row, IEnumerable<DataGridViewColumn> filtered) =>
+            filtered.All(c => CellText(row, c) == Header(c).FilterValue);
 
         private IEnumerable<DataGridViewColumn> FilteredColumns() =>
             Columns.Cast<DataGridViewColumn>().Where(c => Header(c)?.FilterValue != null);
