@@ -17,11 +17,15 @@ namespace GALBEVIA.Start
         static readonly Dictionary<string, (string Usage, Func<string[], int> Run)> Verbs = new Dictionary<string, (string, Func<string[], int>)>
         {
             ["help"] = ("help", args => PrintHelp(0)),
+            ["attributes"] = ("attributes   (the attributes and categories screen)", Attributes),
+            ["import-attributes-ui"] = ("import-attributes-ui   (the attribute import screen)", ImportAttributesUi),
         };
 
         /// <summary>Main window buttons: caption and the module screen it opens.</summary>
         static readonly List<(string Caption, Func<Form> Open)> Screens = new List<(string, Func<Form>)>
         {
+            ("Atrybuty i kategorie artykułów", () => new GALBEVIA.Articles.AttributesAndCategories.GUI.Forms.FrmAttributesAndCategories()),
+            ("Import atrybutów", ImportAttributesForm),
         };
 
         [STAThread]
