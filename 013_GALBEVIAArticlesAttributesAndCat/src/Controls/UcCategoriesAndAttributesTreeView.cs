@@ -496,9 +496,8 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
 
             _clientAttributeService.DeleteAttribute(attribute.Id);
 
-            // Removing through the root Nodes collection is used here even though the attribute
-            // node sits beneath a category.
-            tvCategoriesAndAttributes.Nodes.Remove(tvCategoriesAndAttributes.SelectedNode);
+            // The attribute node sits beneath a category, so it removes itself from its parent.
+            tvCategoriesAndAttributes.SelectedNode.Remove();
             tvCategoriesAndAttributes.SelectedNode = null;
         }
 
