@@ -1,17 +1,22 @@
-// Stand-in for the ERP's CSV format description (SelroTro.ImportEksport.CSVFormat): the fields of
-// the attribute import file, as the import's CSV map reads them.
+// Stand-in for the ERP's description of a CSV file layout (SelroTro.ImportEksport.CSVFormat): the
+// separator and the field names, from which a sample file is written.
 using System.Collections.Generic;
 using System.Linq;
-using GALBEVIA.Articles.AttributesAndCategories.Service.ImportModel;
 
 namespace SelroTro.ImportEksport
 {
     public class CSVFormat
     {
-        /// <summary>One line per field: its position, its header in the file and what it fills.</summary>
-        public List<string> ZwrocInfoOPolach() =>
-            new ImportAttributeMapping().MemberMaps
-                .Select((map, i) => $"{i + 1}; {map.Data.Names.First()}; {map.Data.Member.Name}")
-                .ToList();
+        private readonly string _separator;
+        private readonly List<string> _fields;
+
+        public CSVFormat(string separator, IEnumerable<string> fields)
+        {
+            _separator = separator;
+            _fields = fields.ToList();
+        }
+
+        /// <summary>The lines of a sample file: the header with the field names.</summary>
+        public List<string> ZwrocInfoOPolach() => new List<string> { string.Join(_separator, _fields) };
     }
 }
