@@ -19,6 +19,8 @@ namespace Servers
         static readonly Dictionary<string, IService> Services = new Dictionary<string, IService>(StringComparer.OrdinalIgnoreCase)
         {
             ["baselinker"] = new BaseLinkerApi(),
+            ["documents"] = new DocumentService(),
+            ["enova"] = new EnovaApi(),
         };
 
         static void Main(string[] args)
