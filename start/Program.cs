@@ -32,11 +32,15 @@ namespace GALBEVIA.Start
                 + "    | documents [series | invoices ORDER_ID | add-invoice ORDER_ID SERIES_ID | invoice-file INVOICE_ID FILE [NUMBER] | receipts | receipt ORDER_ID | push DOKSP_ID ORDER_ID]", BaseLinker),
             ["migrate-addresses"] = ("migrate-addresses run|save-log|save-ids|restore-ids|rollback|clear...", MigrateAddresses),
             ["enova"] = ("enova contractor KONTR_ID | contractors DAY | fiks KONTR_ID | documents DAY [--modified] | payments | get contractor FIKS | get pz NUMBER | get wz NUMBER [--mag] | get correction NUMBER", Enova),
+            ["attributes"] = ("attributes   (the attributes and categories screen)", Attributes),
+            ["import-attributes-ui"] = ("import-attributes-ui   (the attribute import screen)", ImportAttributesUi),
         };
 
         /// <summary>Main window buttons: caption and the module screen it opens.</summary>
         static readonly List<(string Caption, Func<Form> Open)> Screens = new List<(string, Func<Form>)>
         {
+            ("Atrybuty i kategorie artykułów", () => new GALBEVIA.Articles.AttributesAndCategories.GUI.Forms.FrmAttributesAndCategories()),
+            ("Import atrybutów", ImportAttributesForm),
         };
 
         [STAThread]
