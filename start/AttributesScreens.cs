@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using GALBEVIA.Articles.AttributesAndCategories.GUI.Controls;
 using GALBEVIA.Articles.AttributesAndCategories.GUI.Forms;
-using GALBEVIA.Articles.AttributesAndCategories.Service.Serialization;
+using SelroTro.ImportEksport;
 
 namespace GALBEVIA.Start
 {
@@ -23,7 +23,7 @@ namespace GALBEVIA.Start
         static Form ImportAttributesForm()
         {
             var import = new UcImportAttributes { Dock = DockStyle.Fill };
-            import.SetImportSchema(new ImportCsvFormatFactory().Create());
+            import.SetImportSchema(new CSVFormat());
             var form = new Form { Text = "Import atrybutów", Width = 800, Height = 560 };
             form.Controls.Add(import);
             return form;

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using GALBEVIA.Articles.AttributesAndCategories.Service.Import;
-using GALBEVIA.Articles.AttributesAndCategories.Service.Serialization;
+using SelroTro.ImportEksport;
 
 namespace GALBEVIA.Start
 {
@@ -13,7 +13,7 @@ namespace GALBEVIA.Start
         {
             if (args[0] == "sample")
             {
-                File.WriteAllLines(args[1], new ImportCsvFormatFactory().Create().ZwrocInfoOPolach(), Encoding.UTF8);
+                File.WriteAllLines(args[1], new CSVFormat().ZwrocInfoOPolach(), Encoding.UTF8);
                 Console.WriteLine(File.ReadAllText(args[1]));
                 return 0;
             }

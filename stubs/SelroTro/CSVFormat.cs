@@ -1,22 +1,16 @@
 // Stand-in for the ERP's description of a CSV file layout (SelroTro.ImportEksport.CSVFormat): the
-// separator and the field names, from which a sample file is written.
+// fields of the attributes import file, one line per field, read from the import's own reader setup.
 using System.Collections.Generic;
 using System.Linq;
+using GALBEVIA.Articles.AttributesAndCategories.API.DTOs;
+using GALBEVIA.Articles.AttributesAndCategories.Service.Serialization;
 
 namespace SelroTro.ImportEksport
 {
     public class CSVFormat
     {
-        private readonly string _separator;
-        private readonly List<string> _fields;
-
-        public CSVFormat(string separator, IEnumerable<string> fields)
-        {
-            _separator = separator;
-            _fields = fields.ToList();
-        }
-
-        /// <summary>The lines of a sample file: the header with the field names.</summary>
-        public List<string> ZwrocInfoOPolach() => new List<string> { string.Join(_separator, _fields) };
+        /// <summary>The lines of a sample file: the name of each field the import reads.</summary>
+        public List<string> ZwrocInfoOPolach() =>
+            new ImportCsvConfigurationFactory().Create().Maps[typeof(ImportAttributeDto)].MemberMaps.Select(m => m.Data.Names[0]).ToList();
     }
 }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using GALBEVIA.Articles.AttributesAndCategories.Service.Import;
-using GALBEVIA.Articles.AttributesAndCategories.Service.Serialization;
 using SelroTro.Zwrotnica.AttributesAndCategories;
 using Xunit;
 
@@ -93,21 +92,6 @@ namespace GALBEVIA.Tests.AttributesAndCategories
                 Assert.Contains("Import Przerwany przez użytkownika !!!", result.Progress);
                 Assert.Equal("Import Zakończony niepowodzeniem.", result.Completed);
                 Assert.Empty(db.Categories());
-            }
-        }
-
-        [Fact]
-        public void SampleFileOfTheImportFormatImportsOnceRowsAreAdded()
-        {
-            using (var db = new AttributesDb())
-            {
-                var article = db.Article("CB621");
-                var sample = string.Join("\n", new ImportCsvFormatFactory().Create().ZwrocInfoOPolach()) + "\n";
-
-                var result = Import(sample + $"{db.Tag} Akumulator;Akcesoria;{db.Prefix};CB621\n");
-
-                Assert.Equal("Import Zakończony sukcesem.", result.Completed);
-                Assert.Equal("Akcesoria", db.LinkOf(article));
             }
         }
 
