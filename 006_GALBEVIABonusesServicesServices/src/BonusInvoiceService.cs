@@ -20,8 +20,7 @@ namespace GALBEVIA.Bonuses.Services.Services
 
         public GenerateBonusInvoicesResult GenerateBonusInvoices(ContractorWithBonusesThresholds[] contractors, bool shapingThePriceModule)
         {
-            // The third argument is always passed as false here, so callers cannot set it.
-            return _bonusesInvoicesRepository.GenerateBonusInvoices(contractors, shapingThePriceModule, false);
+            return _bonusesInvoicesRepository.GenerateBonusInvoices(contractors, shapingThePriceModule, true);
         }
 
         public IEnumerable<BonusInvoice> GetBonusInvoices(ContractorWithBonusesThresholds[] contractorsMapped)

@@ -143,6 +143,11 @@ namespace GALBEVIA.Bonuses.Services.Services
             return _bonusesInvoicesRepository.GetContractorsWithBonusThresholdsAssigned();
         }
 
+        public DiscountGroup[] GetDiscountGroups()
+        {
+            return _bonusesInvoicesRepository.GetDiscountGroups();
+        }
+
         public void SetBonusThresholdActivity(BonusThreshold bonusThreshold, bool setToActive, int contractorId)
         {
             // The passed object is changed in place before saving, so the caller's copy reflects

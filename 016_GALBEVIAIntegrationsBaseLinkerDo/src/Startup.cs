@@ -13,6 +13,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Domain
             Mapper.Initialize(cfg =>
             {
                 cfg.AddProfile<ExternalServicesMapperProfile>();
+                cfg.AddProfile<GALBEVIA.Bonuses.UI.Profiles.BonusesProfile>();
             });
 
 

@@ -58,9 +58,8 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
                                 double netto = 0;
                                 List<InvoiceWithSumOfMoney> invoicesWithSumOfMoney = new List<InvoiceWithSumOfMoney>(); 
 
-                                // Prefix matches and discount-group matches are appended to the
-                                // same list without merging. An invoice matching both contributes
-                                // one entry per source, and each entry is summed.
+                                // Prefix matches and discount-group matches are gathered in one
+                                // list, then merged so an invoice matching both counts once.
                                 if (bonusThreshold.Prefixes.Length > 0)
                                 {
                                     var invoicesWithSumOfMoneyForPrefixes = GetPositionsForBonusThresholdPrefixes(sqlConnection, contractor, bonusThreshold, bonusPeriod);
@@ -84,6 +83,7 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
                                     } 
                                 }
                             
+                                invoicesWithSumOfMoney = invoicesWithSumOfMoney.GroupBy(p => p.InvoiceId).Select(g => g.First()).ToList();
                                 if (invoicesWithSumOfMoney.Count > 0)
                                 {
                                     // This is reloaded for every period, not once per run. Link
@@ -515,9 +515,9 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
             var startDate = bonusThreshold.StartDate;
             var endDate = bonusThreshold.EndDate;
 
-            if (bonusThreshold.BonusThresholdCycleValue == BonusThreshold.BonusThresholdCycleEnum.Weekly.ToString())
+            if (bonusThreshold.BonusThresholdCycleValue == BonusThreshold.BonusThresholdCycleEnum.Once.ToString())
             {
-                // A weekly cycle is not split; the whole threshold range is one period, with its
+                // A one-off cycle is not split; the whole threshold range is one period, with its
                 // dates unchanged.
                 bonusPeriods.Add(new BonusPeriod { StartDate = startDate, EndDate = endDate});
             }
@@ -538,7 +538,7 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
                     date = date.AddMonths(1);             
                 }
             }
-            if (bonusThreshold.BonusThresholdCycleValue == BonusThreshold.BonusThresholdCycleEnum.Three_monthly.ToString())
+            if (bonusThreshold.BonusThresholdCycleValue == BonusThreshold.BonusThresholdCycleEnum.Quarterly.ToString())
             {
                 // decimal is used so the division rounds up. February to June is 5 months, giving
                 // ceiling(5/3) = 2 periods: February to April and May to July. The last period can
@@ -561,7 +561,7 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
                     date = date.AddMonths(1);
                 }
             }
-            if (bonusThreshold.BonusThresholdCycleValue == BonusThreshold.BonusThresholdCycleEnum.Twelve_monthly.ToString())
+            if (bonusThreshold.BonusThresholdCycleValue == BonusThreshold.BonusThresholdCycleEnum.Annually.ToString())
             {
                 // This is the same scheme as quarterly with 12-month blocks. 14 months gives
                 // ceiling(14/12) = 2 yearly periods, the second mostly after the end date.

@@ -303,6 +303,22 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
 
         }
 
+        /// <summary>
+        /// All discount groups a threshold can be given, by name.
+        /// </summary>
+        public DiscountGroup[] GetDiscountGroups()
+        {
+            var query = @"SELECT g_r.gr_id as DiscountGroupId, 
+                                                            g_r.nazwa_grupy as DiscountGroupName 
+                                                            FROM grupa_rabatowa g_r 
+                                                            ORDER BY g_r.nazwa_grupy";
+
+            using (var connection = SVDBManager.OpenConnection())
+            {
+                return connection.Query<DiscountGroup>(query).ToArray();
+            }
+        }
+
         private Prefix[] GetPrefixesForBonusThreshold(IDbConnection conn, BonusThreshold bonusThreshold)
         {
 
