@@ -17,11 +17,13 @@ namespace GALBEVIA.Start
         static readonly Dictionary<string, (string Usage, Func<string[], int> Run)> Verbs = new Dictionary<string, (string, Func<string[], int>)>
         {
             ["help"] = ("help", args => PrintHelp(0)),
+            ["bonuses"] = ("bonuses (opens the Bonusy screen)", Bonuses),
         };
 
         /// <summary>Main window buttons: caption and the module screen it opens.</summary>
         static readonly List<(string Caption, Func<Form> Open)> Screens = new List<(string, Func<Form>)>
         {
+            ("Bonusy", () => new GALBEVIA.Bonuses.UI.BonusesForm(null)),
         };
 
         [STAThread]
