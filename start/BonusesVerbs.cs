@@ -8,7 +8,6 @@ namespace GALBEVIA.Start
         /// <summary>Opens the bonus thresholds screen (jobs 1-2) on its own.</summary>
         static int Bonuses(string[] args)
         {
-            Application.EnableVisualStyles();
             Application.Run(new BonusesForm(null));
             return 0;
         }

@@ -26,8 +26,8 @@ namespace SelroTro.Zwrotnica
                 var html = $"<html><body><h1>{E(d.nazwa_faktury)}</h1><p>Kontrahent: {E(d.nazwa)}</p>" +
                     $"<p>Okres: {d.rabat_okres_poczatkowy:yyyy-MM-dd} - {d.rabat_okres_koncowy:yyyy-MM-dd}</p>" +
                     $"<p>Netto: {E(d.wartosc_netto)}, VAT: {E(d.vat)}%</p><p>Faktury: {E(d.faktury)}</p></body></html>";
-                connection.Execute(@"insert into mbiz.dokument_html (dokument_id, html) values (:id, :html)
-                    on conflict (dokument_id) do update set html = excluded.html", new { id = documentId.ToString(), html });
+                connection.Execute(@"insert into mbiz.dokument_html (doksp_id, html) values (:documentId, :html)
+                    on conflict (doksp_id) do update set html = excluded.html", new { documentId, html });
             }
         }
     }
