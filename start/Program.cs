@@ -34,11 +34,13 @@ namespace GALBEVIA.Start
             ["enova"] = ("enova contractor KONTR_ID | contractors DAY | fiks KONTR_ID | documents DAY [--modified] | payments | get contractor FIKS | get pz NUMBER | get wz NUMBER [--mag] | get correction NUMBER", Enova),
             ["attributes"] = ("attributes   (the attributes and categories screen)", Attributes),
             ["import-attributes-ui"] = ("import-attributes-ui   (the attribute import screen)", ImportAttributesUi),
+            ["bonuses"] = ("bonuses (opens the Bonusy screen)", Bonuses),
         };
 
         /// <summary>Main window buttons: caption and the module screen it opens.</summary>
         static readonly List<(string Caption, Func<Form> Open)> Screens = new List<(string, Func<Form>)>
         {
+            ("Bonusy", () => new GALBEVIA.Bonuses.UI.BonusesForm(null)),
             ("Atrybuty i kategorie artykułów", () => new GALBEVIA.Articles.AttributesAndCategories.GUI.Forms.FrmAttributesAndCategories()),
             ("Import atrybutów", ImportAttributesForm),
         };
