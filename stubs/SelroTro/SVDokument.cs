@@ -67,8 +67,13 @@ namespace SelroTro.MotoDB
                     new { dayDate }).ToDictionary(d => d.Numer, d => d.Id);
         }
 
+        /// <summary>The sale prefixes under the warehouse names the export hands eNova in its callback addresses.</summary>
+        static readonly Dictionary<string, string> SalePrefixes = new Dictionary<string, string> { ["WzF"] = "FA", ["WzP"] = "PG", ["WzKF"] = "FK", ["WzKP"] = "CS" };
+
         EnovaWarehouseDocumentDTO SaleDocumentByNumber(string docNumber, bool correction)
         {
+            string prefix = docNumber.Split(' ')[0];
+            if (SalePrefixes.TryGetValue(prefix, out string salePrefix)) docNumber = salePrefix + docNumber.Substring(prefix.Length);
             using (var conn = SVDBManager.OpenConnection())
                 return Document(conn, "doksp_id", correction, SaleDocument + (correction ? " and d.rodzaj in ('K', 'T')" : ""), docNumber);
         }

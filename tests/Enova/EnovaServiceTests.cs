@@ -189,9 +189,9 @@ namespace GALBEVIA.Tests.Enova
                 contractor["AdresKodPocztowy"], contractor["VATLiczonyOd"], contractor["RachunkiBankowe"][0]["Kod"], contractor["RachunkiBankowe"][0]["NrRachunku"]));
             Assert.Null(service.GetEnovaContractor("NO-SUCH"));
 
-            var invoice = JObject.Parse(service.EnovaWarehouseDocument("FA 6402/2031"));
+            var invoice = JObject.Parse(service.EnovaWarehouseDocument("WzF 6402/2031"));
             Assert.Equal("WzF 6402/2031 F6401 100 True", $"{invoice["Numer"]} {invoice["Kontrahent"]["KontrahentFiks"]} {invoice["Pozycje"][0]["Wartosc"]["WartoscNetto"]} {invoice["ObliczonyOdNetto"]}");
-            var correction = JObject.Parse(service.EnovaWarehouseCorrectionDocument("FK 6403/2031"));
+            var correction = JObject.Parse(service.EnovaWarehouseCorrectionDocument("WzKF 6403/2031"));
             Assert.Equal("WzKF 6403/2031 6402 FA 6402/2031 -1 61.5 -61.5 szt", $"{correction["Numer"]} {correction["SprzedazDokId"]} {correction["SprzedazNumer"]} " +
                 $"{correction["Pozycje"][0]["Ilosc"]} {correction["Pozycje"][0]["Wartosc"]["WartoscBrutto"]} {correction["Pozycje"][0]["Wartosc"]["CenaJednostkowaBrutto"]} " +
                 $"{correction["Pozycje"][0]["Artykul"]["Jm"]}");
