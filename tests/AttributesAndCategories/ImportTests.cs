@@ -36,7 +36,7 @@ namespace GALBEVIA.Tests.AttributesAndCategories
                 var t = db.Tag;
                 var result = Import(Header +
                     $"{t} Akumulator;Akcesoria;{db.Prefix};CB621\n" +
-                    $"{t} Akumulator;12V;{db.Prefix};CB704\n" +
+                    $"{t} AKUMULATOR;12V;{db.Prefix};CB704\n" +
                     $"{t} FILTRY;Oleju;{db.Prefix};HF204\n" +
                     $"{t} FILTRY;Oleju;{db.Prefix};HF303\n" +
                     $"{t} Akumulator;Akcesoria;{db.Prefix};NIEMA\n");

@@ -73,9 +73,9 @@ namespace GALBEVIA.Articles.AttributesAndCategories.API.Handlers
             var attributes = new List<Domain.Model.Attribute>();
             foreach (var categoryWithAttributes in categoriesWithAttributes)
             {
-                // Category keys are matched case-insensitively here; if the input held two keys
-                // differing only in case, SingleOrDefault would throw.
-                var newAttributesNames = categoryAtributeInput.Where(ca => ca.Key.ToLower() == categoryWithAttributes.Key.Name.ToLower()).Select(ca => ca.Value).SingleOrDefault();
+                // Category keys are matched case-insensitively here; input keys differing only in
+                // case share the one category, so their attribute names are joined.
+                var newAttributesNames = categoryAtributeInput.Where(ca => ca.Key.ToLower() == categoryWithAttributes.Key.Name.ToLower()).SelectMany(ca => ca.Value).ToList();
                 // A stored category with no rows in the input gets an empty list, so it adds no
                 // attributes.
                 if (newAttributesNames == null) newAttributesNames = new List<string>();
