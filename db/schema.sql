@@ -317,7 +317,7 @@ create table if not exists mbiz.artykul_motoprofil (
 
 -- issue 11: eNova export and payments. Contractors' FIKS (their number in eNova) and the contractor
 -- data eNova takes; warehouse documents (rodzaj e.g. P PZ, Z WZ, M MM from nr_magazynu to
--- nr_magazynu_docelowego; doksp_id the sale document behind one); payments recorded from eNova.
+-- nr_magazynu_docelowego; doksp_id the sale document behind one); eNova payments are recorded in splata.
 create table if not exists mbiz.kontrahent_fiks (
     kontr_id int primary key,
     fiks text not null
@@ -347,12 +347,6 @@ alter table mbiz.dokument_mag add column if not exists data_modyfikacji timestam
 alter table mbiz.dokument_mag add column if not exists nr_magazynu int;
 alter table mbiz.dokument_mag add column if not exists nr_magazynu_docelowego int;
 alter table mbiz.dokument_mag add column if not exists doksp_id int;
-create table if not exists mbiz.wierzytelnosc_zaplata (
-    id serial primary key,
-    doksp_id int not null,
-    kwota numeric(14,2) not null,
-    data_zaplaty date
-);
 
 -- issue 9: BaseLinker orders, reservations, sale documents, debts
 alter table mbiz.kontrahent add column if not exists dokument text;

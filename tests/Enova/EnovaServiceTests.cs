@@ -156,7 +156,8 @@ namespace GALBEVIA.Tests.Enova
         public void PaymentRegisteredWithEnovaIsRecordedOnItsInvoiceAfterLogin()
         {
             Document("sp", 6301, "FA 6301/2031", "F", "2031-03-01 10:00");
-            Sql("delete from mbiz.wierzytelnosc_zaplata where doksp_id = 6301");
+            Sql(@"delete from mbiz.splata where wierz_id in (select wierz_id from mbiz.wierzytelnosc where doksp_id = 6301);
+                  delete from mbiz.wierzytelnosc where doksp_id = 6301; insert into mbiz.wierzytelnosc (doksp_id, wartosc) values (6301, 123.45)");
             Purge("Zaplaty");
             using (var client = new WebClient())
                 client.UploadString(CLOgolne.EnovaAPIAddress + "api/Payments", "{\"DocumentSymbol\": \"FA 6301/2031\", \"Amount\": 123.45, \"PaymentDate\": \"2031-03-10\"}");
@@ -165,10 +166,10 @@ namespace GALBEVIA.Tests.Enova
             CLOgolne.EnovaAPIToken = "wrong-token";
             try { service.EnovaPaymentsService(); }
             finally { CLOgolne.EnovaAPIToken = token; }
-            Assert.Equal(0, Scalar<int>("select count(*) from mbiz.wierzytelnosc_zaplata where doksp_id = 6301"));
+            Assert.Equal("0.00 N", Scalar<string>("select zaplacono || ' ' || splacone from mbiz.wierzytelnosc where doksp_id = 6301"));
 
             new EnovaService().EnovaPaymentsService();
-            Assert.Equal("123.45 2031-03-10", Scalar<string>("select kwota || ' ' || data_zaplaty from mbiz.wierzytelnosc_zaplata where doksp_id = 6301"));
+            Assert.Equal("123.45 2031-03-10 T", Scalar<string>("select s.kwota || ' ' || s.data::date || ' ' || w.splacone from mbiz.splata s join mbiz.wierzytelnosc w on w.wierz_id = s.wierz_id where w.doksp_id = 6301"));
             Assert.Empty(Messages("Zaplaty"));
         }
 
