@@ -49,8 +49,8 @@ namespace GALBEVIA.Tests.Bonuses
                     (9601, 9601, 1230, 230), (9602, 9601, 1845, 345), (9602, 9603, 615, 115), (9603, 9602, 492, 92), (9604, 9601, 123, 23);");
         }
 
-        static void Sql(string sql) { using (var c = SVDBManager.OpenConnection()) c.Execute(sql); }
-        static T Scalar<T>(string sql) { using (var c = SVDBManager.OpenConnection()) return c.ExecuteScalar<T>(sql); }
+        static void Sql(string sql, object param = null) { using (var c = SVDBManager.OpenConnection()) c.Execute(sql, param); }
+        static T Scalar<T>(string sql, object param = null) { using (var c = SVDBManager.OpenConnection()) return c.ExecuteScalar<T>(sql, param); }
         static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         static object Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
 
@@ -90,9 +90,9 @@ namespace GALBEVIA.Tests.Bonuses
             Assert.Equal(SelroTro.Common.FormMode.Edit, add.FormMode);
 
             var id = add.BonusThreshold.BonusThresholdId;
-            Assert.Equal("T6 dialog|2.50|Quarterly|T6A|9601", Scalar<string>($@"select nazwa_progu || '|' || wartosc_bonusu || '|' || cykl || '|' ||
-                (select string_agg(prefiks, ',') from prog_bonusowy_prefiks where prog_id = {id}) || '|' ||
-                (select string_agg(grupa_rabatowa_id::text, ',') from prog_bonusowy_grupa_rabatowa where prog_id = {id}) from prog_bonusowy where prog_id = {id}"));
+            Assert.Equal("T6 dialog|2.50|Quarterly|T6A|9601", Scalar<string>(@"select nazwa_progu || '|' || wartosc_bonusu || '|' || cykl || '|' ||
+                (select string_agg(prefiks, ',') from prog_bonusowy_prefiks where prog_id = :id) || '|' ||
+                (select string_agg(grupa_rabatowa_id::text, ',') from prog_bonusowy_grupa_rabatowa where prog_id = :id) from prog_bonusowy where prog_id = :id", new { id }));
 
             var edit = new AddOrEditBonusThresholdForm(contractor, add.BonusThreshold);
             prefixes = Field<CheckedListBox>(edit, "prefixesClb");
@@ -100,7 +100,7 @@ namespace GALBEVIA.Tests.Bonuses
             prefixes.SetItemChecked(prefixes.Items.IndexOf("T6A"), false);
             prefixes.SetItemChecked(prefixes.Items.IndexOf("T6B"), true);
             Call(edit, "saveBt_Click", null, EventArgs.Empty);
-            Assert.Equal("T6B", Scalar<string>($"select string_agg(prefiks, ',') from prog_bonusowy_prefiks where prog_id = {id}"));
+            Assert.Equal("T6B", Scalar<string>("select string_agg(prefiks, ',') from prog_bonusowy_prefiks where prog_id = :id", new { id }));
             Assert.Equal("T6A", add.BonusThreshold.Prefixes.Single().PrefixName);
 
             var screen = new BonusesForm(null);
@@ -108,7 +108,7 @@ namespace GALBEVIA.Tests.Bonuses
             var node = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Test 6").Nodes[0];
             Assert.Equal("T6 dialog", node.Text);
             Call(screen, "SetBonusThresholdActivity", node, false);
-            Assert.False(Scalar<bool>($"select aktywny from prog_bonusowy where prog_id = {id}"));
+            Assert.False(Scalar<bool>("select aktywny from prog_bonusowy where prog_id = :id", new { id }));
         }
 
         [Fact]
@@ -163,7 +163,7 @@ namespace GALBEVIA.Tests.Bonuses
             var contractor = Save(Threshold("Once", prefixes: new[] { "T6B" }, groups: new[] { 9602 }));
             var created = _invoices.GenerateBonusInvoices(new[] { contractor }, false).CreatedBonusInvoices.Single();
             Assert.Equal(40, created.Netto);
-            Assert.Equal(1, Scalar<int>($"select count(*) from faktura_bonusowa_faktura where faktura_bonusowa_id = {created.BonusInvoiceId}"));
+            Assert.Equal(1, Scalar<int>("select count(*) from faktura_bonusowa_faktura where faktura_bonusowa_id = :id", new { id = created.BonusInvoiceId }));
         }
 
         [Fact]
@@ -185,7 +185,7 @@ namespace GALBEVIA.Tests.Bonuses
         {
             var contractor = Save(Threshold("Monthly"));
             var created = _invoices.GenerateBonusInvoices(new[] { contractor }, false).CreatedBonusInvoices.OrderBy(i => i.DiscountPeriodStartdate).ToArray();
-            Sql($"insert into prints (document_id, document_type) values ({created[0].BonusInvoiceId}, '}}')");
+            Sql("insert into prints (document_id, document_type) values (:id, '}')", new { id = created[0].BonusInvoiceId });
 
             Assert.False(_invoices.RemoveBonusInvoices(created));
             Assert.Equal(created[0].BonusInvoiceId, _invoices.GetBonusInvoices(new[] { contractor }).Single().BonusInvoiceId);
@@ -195,10 +195,10 @@ namespace GALBEVIA.Tests.Bonuses
             Assert.False(_thresholds.RemovePrefixes(threshold.BonusThresholdId, threshold.Prefixes));
             Assert.Equal(2, Stored().BonusThresholds.Single().Prefixes.Length);
 
-            Sql($"delete from prints where document_id = {created[0].BonusInvoiceId}");
+            Sql("delete from prints where document_id = :id", new { id = created[0].BonusInvoiceId });
             Assert.True(_invoices.RemoveBonusInvoices(created.Take(1).ToArray()));
             Assert.True(_thresholds.RemoveBonusThreshold(threshold));
-            Assert.Equal(0, Scalar<int>($"select count(*) from prog_bonusowy_prefiks where prog_id = {threshold.BonusThresholdId}"));
+            Assert.Equal(0, Scalar<int>("select count(*) from prog_bonusowy_prefiks where prog_id = :id", new { id = threshold.BonusThresholdId }));
             Assert.DoesNotContain(_thresholds.GetAllContractorsWithBonusThresholdsAssigned(), c => c.ContractorId == Contractor);
         }
     }
