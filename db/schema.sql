@@ -411,8 +411,7 @@ create table if not exists mbiz.document_x_external (
 
 create table if not exists mbiz.s_sposob_platnosci (
     nr_sposobu_platnosci int4 primary key,
-    nazwa text not null,
-    termin_dni int4 not null default 0
+    nazwa text not null
 );
 
 create table if not exists mbiz.wierzytelnosc (

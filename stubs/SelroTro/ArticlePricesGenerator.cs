@@ -14,7 +14,6 @@ namespace SelroTro.MotoDB.Sprzedaz
     /// <summary>The price data of one article row.</summary>
     public class ArticleDataRowMapped
     {
-        public int ArticleId { get; }
         public int DiscountGroupId { get; }
         public string Prefix { get; }
         public decimal BasePrice { get; }
@@ -24,7 +23,6 @@ namespace SelroTro.MotoDB.Sprzedaz
 
         public ArticleDataRowMapped(int articleId, int discountGroupId, string prefix, decimal basePrice, int baseSalesCurrencyId, decimal baseSalesPrice, bool basePriceNegativeDiscount)
         {
-            ArticleId = articleId;
             DiscountGroupId = discountGroupId;
             Prefix = prefix;
             BasePrice = basePrice;

@@ -9,20 +9,16 @@ using SelroTro.MotoDB;
 
 namespace SelroTro.ObiektyDanych
 {
-    /// <summary>An article from its '|'-separated row (ZWArtykul): prefix, index, name, ..., id at 8.</summary>
+    /// <summary>An article from its '|'-separated row (ZWArtykul): prefix, index, ...</summary>
     public class CLArtykul
     {
-        public int ArtId { get; }
         public string Prefiks { get; }
         public string Indeks { get; }
-        public string Nazwa { get; }
 
         public CLArtykul(string[] pola)
         {
             Prefiks = pola[0];
             Indeks = pola[1];
-            Nazwa = pola[2];
-            ArtId = int.Parse(pola[8]);
         }
     }
 
@@ -40,15 +36,8 @@ namespace SelroTro.ObiektyDanych
 
     public class CLSposobPlatnosci
     {
-        public int Numer { get; }
-        public string Nazwa { get; }
-        public int TerminDni { get; }
-
         public CLSposobPlatnosci(DataRow row)
         {
-            Numer = Convert.ToInt32(row["nr_sposobu_platnosci"]);
-            Nazwa = row["nazwa"].ToString();
-            TerminDni = Convert.ToInt32(row["termin_dni"]);
         }
     }
 
