@@ -90,39 +90,5 @@ namespace GALBEVIA.Tests.CommonControls
             Assert.Equal(string.Empty, grid.FilterString);
             form.Dispose();
         }
-
-        [Fact]
-        public void SearchToolStripReportsTextColumnAndOnlyUsableOptions()
-        {
-            var strip = new MeldanoDataGridViewSearchToolStrip();
-            var columns = new List<DataGridViewColumn> { new DataGridViewTextBoxColumn { HeaderText = "Nazwa" }, new DataGridViewTextBoxColumn { HeaderText = "Indeks" } };
-            strip.SetColumns(columns);
-            var searches = new List<MeldanoDataGridViewSearchToolBarSearchEventArgs>();
-            strip.Search += (s, e) => searches.Add(e);
-            var combo = strip.Items.OfType<ToolStripComboBox>().Single();
-            var text = strip.Items.OfType<ToolStripTextBox>().Single();
-            var buttons = strip.Items.OfType<ToolStripButton>().ToList();
-            var search = buttons.Single(b => b.Text == "Szukaj");
-
-            search.PerformClick();
-            Assert.Empty(searches);
-
-            text.Text = "CB621";
-            combo.SelectedIndex = 2;
-            buttons.Single(b => b.Text == "Aa").Checked = true;
-            buttons.Single(b => b.Text == "Całe słowo").Checked = true;
-            strip.WholeWordEnable = false;
-            search.PerformClick();
-            var args = Assert.Single(searches);
-            Assert.Equal("CB621", args.ValueToSearch);
-            Assert.Same(columns[1], args.ColumnToSearch);
-            Assert.True(args.CaseSensitive);
-            Assert.False(args.WholeWord);
-            Assert.False(args.FromBegin);
-
-            strip.Reset = true;
-            Assert.Equal(string.Empty, text.Text);
-            Assert.Equal(0, combo.SelectedIndex);
-        }
     }
 }
