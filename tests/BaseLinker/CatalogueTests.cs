@@ -16,6 +16,7 @@ using GALBEVIA.Integrations.BaseLinker.Services.Config;
 using Newtonsoft.Json;
 using SelroTro.MotoDB;
 using Xunit;
+using static GALBEVIA.Tests.Db;
 
 namespace GALBEVIA.Tests.BaseLinker
 {
@@ -30,12 +31,6 @@ namespace GALBEVIA.Tests.BaseLinker
             ConfigLoader.Config_FromJson(Config);
             Assert.NotNull(new StorageService().GetStorages(out var error));
             Assert.Null(error);
-        }
-
-        static void Sql(string sql, object args = null)
-        {
-            using (var conn = SVDBManager.OpenConnection())
-                conn.Execute(sql, args);
         }
 
         /// <summary>Articles 98101 (linked to nothing yet) and 98102 with VAT 23%, both of prefix TST.</summary>

@@ -8,6 +8,7 @@ using GALBEVIA.Integrations.BaseLinker.Services.Config;
 using GALBEVIA.Integrations.BaseLinker.Services.Service;
 using SelroTro.MotoDB;
 using Xunit;
+using static GALBEVIA.Tests.Db;
 
 namespace GALBEVIA.Tests.BaseLinker
 {
@@ -15,18 +16,6 @@ namespace GALBEVIA.Tests.BaseLinker
     public class OrdersTests
     {
         const string Config = "{\"Token\":\"stand-in-token\",\"BaseUrl\":\"http://127.0.0.1:5080/baselinker/connector.php\",\"ContractorId\":99001,\"DeliveryCostArticleId\":99102}";
-
-        static void Sql(string sql, object args = null)
-        {
-            using (var conn = SVDBManager.OpenConnection())
-                conn.Execute(sql, args);
-        }
-
-        static T Scalar<T>(string sql, object args = null)
-        {
-            using (var conn = SVDBManager.OpenConnection())
-                return conn.ExecuteScalar<T>(sql, args);
-        }
 
         /// <summary>The technical contractor 99001, contractor 99002 (NIP 999-000-11-11), article 99101 linked to product 99501, delivery article 99102.</summary>
         static OrdersService Connect()

@@ -12,6 +12,7 @@ using GALBEVIA.Bonuses.UI.Models;
 using SelroTro.Komponenty.TreeList;
 using SelroTro.MotoDB;
 using Xunit;
+using static GALBEVIA.Tests.Db;
 
 namespace GALBEVIA.Tests.Bonuses
 {
@@ -49,8 +50,6 @@ namespace GALBEVIA.Tests.Bonuses
                     (9601, 9601, 1230, 230), (9602, 9601, 1845, 345), (9602, 9603, 615, 115), (9603, 9602, 492, 92), (9604, 9601, 123, 23);");
         }
 
-        static void Sql(string sql, object param = null) { using (var c = SVDBManager.OpenConnection()) c.Execute(sql, param); }
-        static T Scalar<T>(string sql, object param = null) { using (var c = SVDBManager.OpenConnection()) return c.ExecuteScalar<T>(sql, param); }
         static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         static object Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
 

@@ -5,6 +5,7 @@ using Dapper;
 using GALBEVIA.Contest.API;
 using SelroTro.MotoDB;
 using Xunit;
+using static GALBEVIA.Tests.Db;
 
 namespace GALBEVIA.Tests.Contest
 {
@@ -29,12 +30,6 @@ namespace GALBEVIA.Tests.Contest
                       (3901, 3901, 3901, 3901, 3, 2.50), (3902, 3901, null, 3902, 2, 10), (3903, 3901, null, 3903, 1, 99),
                       (3904, 3902, null, 3901, 4, 1.25), (3905, 3903, null, 3901, 1, 100);
                   insert into contest_article (contest_id, article_id) values (3901, 3901), (3901, 3902), (3902, 3902);");
-        }
-
-        static void Sql(string sql)
-        {
-            using (var connection = SVDBManager.OpenConnection())
-                connection.Execute(sql);
         }
 
         [Fact]

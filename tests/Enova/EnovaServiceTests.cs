@@ -11,6 +11,7 @@ using RabbitMQ.Client;
 using SelroTro.MotoDB;
 using SelroTro.Ogolne;
 using Xunit;
+using static GALBEVIA.Tests.Db;
 
 namespace GALBEVIA.Tests.Enova
 {
@@ -21,18 +22,6 @@ namespace GALBEVIA.Tests.Enova
     public class EnovaServiceTests
     {
         readonly EnovaService service = new EnovaService();
-
-        static void Sql(string sql, object parameters = null)
-        {
-            using (var conn = SVDBManager.OpenConnection())
-                conn.Execute(sql, parameters);
-        }
-
-        static T Scalar<T>(string sql, object parameters = null)
-        {
-            using (var conn = SVDBManager.OpenConnection())
-                return conn.ExecuteScalar<T>(sql, parameters);
-        }
 
         static IModel Channel(IConnection connection, string queue)
         {
