@@ -7,5 +7,11 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Events.Args
     /// </summary>
     public class SelectedPrefixChangedEventArgs : EventArgs
     {
+        public SelectedPrefixChangedEventArgs(string prefix)
+        {
+            Prefix = prefix;
+        }
+
+        public string Prefix { get; }
     }
 }
