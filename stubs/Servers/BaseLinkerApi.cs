@@ -24,6 +24,9 @@ namespace Servers
             public ApiError(string code, string message) : base(message) { Code = code; }
         }
 
+        /// <summary>The API's methods: those returning the reply, named in lowerCamelCase (not helpers such as Order).</summary>
+        static bool IsApiMethod(MethodInfo method) => method.ReturnType == typeof(JObject) && char.IsLower(method.Name[0]);
+
         public void Handle(HttpListenerContext context)
         {
             var form = ReadForm(context);
@@ -34,7 +37,7 @@ namespace Servers
                 if (!form.TryGetValue("token", out var token) || token != Token)
                     throw new ApiError("ERROR_BAD_TOKEN", "Invalid user token");
                 var handler = GetType().GetMethod(method ?? "", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (handler == null || handler.ReturnType != typeof(JObject))
+                if (handler == null || !IsApiMethod(handler))
                     throw new ApiError("ERROR_UNKNOWN_METHOD", "An unknown method has been used");
                 var parameters = JObject.Parse(form.TryGetValue("parameters", out var json) && json != "" ? json : "{}");
                 lock (sync)

@@ -20,7 +20,7 @@ namespace Servers
         JObject getStoragesList(JObject parameters)
         {
             var methods = GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                .Where(m => m.ReturnType == typeof(JObject)).Select(m => m.Name).OrderBy(n => n);
+                .Where(IsApiMethod).Select(m => m.Name).OrderBy(n => n);
             var storage = new JObject { ["storage_id"] = StorageId, ["name"] = "Magazyn BaseLinker", ["methods"] = new JArray(methods) };
             return new JObject { ["storages"] = new JArray(storage) };
         }
