@@ -27,6 +27,12 @@ namespace Servers
         /// <summary>The API's methods: those returning the reply, named in lowerCamelCase (not helpers such as Order).</summary>
         static bool IsApiMethod(MethodInfo method) => method.ReturnType == typeof(JObject) && char.IsLower(method.Name[0]);
 
+        /// <summary>
+        /// A new id after the last one, at least the seconds since 2020: ids are not used again after a restart
+        /// (the ERP keeps its links to products and its reservations of orders by them).
+        /// </summary>
+        static int NewId(int last) => Math.Max(last + 1, (int)(DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 1577836800));
+
         public void Handle(HttpListenerContext context)
         {
             var form = ReadForm(context);

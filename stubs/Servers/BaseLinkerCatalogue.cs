@@ -47,7 +47,7 @@ namespace Servers
                 throw new ApiError("ERROR_NAME", "Category name is required");
             if ((id != null && !categories.ContainsKey(id.Value)) || (parent != 0 && !categories.ContainsKey(parent)))
                 throw new ApiError("ERROR_CATEGORY_ID", "Invalid category identifier");
-            id = id ?? ++lastCategoryId;
+            id = id ?? (lastCategoryId = NewId(lastCategoryId));
             categories[id.Value] = new JObject { ["category_id"] = id, ["name"] = parameters["name"], ["parent_id"] = parent };
             return new JObject { ["storage_id"] = StorageId, ["category_id"] = id };
         }
@@ -90,7 +90,7 @@ namespace Servers
                     warnings[bad.index.ToString()] = "Nieprawidłowy format zdjęcia: " + bad.image;
                 fields["images"] = new JArray(good);
             }
-            id = id ?? ++lastProductId;
+            id = id ?? (lastProductId = NewId(lastProductId));
             if (!products.TryGetValue(id.Value, out var product))
                 products[id.Value] = product = new JObject { ["product_id"] = id, ["category_id"] = 0, ["quantity"] = 0 };
             product.Merge(fields);

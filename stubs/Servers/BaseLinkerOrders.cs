@@ -83,8 +83,7 @@ namespace Servers
             var statusId = Int(parameters["order_status_id"]) ?? 1;
             if (!OrderStatuses.Any(s => (int)s["id"] == statusId))
                 throw new ApiError("ERROR_STATUS_ID", "Unknown order status: " + statusId);
-            // Ids are not used again after a restart (the ERP keeps reservations by them): at least the seconds since 2020.
-            var id = Math.Max(orders.Count == 0 ? 1001 : orders.Max(o => (int)o["order_id"]) + 1, (int)(Now - 1577836800));
+            var id = NewId(orders.Count == 0 ? 0 : orders.Max(o => (int)o["order_id"]));
             var dateAdd = Stamp(parameters["date_add"]) is long d && d > 0 ? d : Now;
             var order = new JObject
             {

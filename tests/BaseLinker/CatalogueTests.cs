@@ -20,7 +20,7 @@ using Xunit;
 namespace GALBEVIA.Tests.BaseLinker
 {
     /// <summary>The catalogue jobs through the 018 services, against the stand-in BaseLinker API and the database.</summary>
-    public class CatalogueTests
+    public class CatalogueTests : IDisposable
     {
         const string Config = "{\"Token\":\"stand-in-token\",\"BaseUrl\":\"http://127.0.0.1:5080/baselinker/connector.php\"}";
 
@@ -165,5 +165,10 @@ namespace GALBEVIA.Tests.BaseLinker
             Assert.Empty(response.Products);
             Assert.Equal("1700000000", JsonConvert.SerializeObject(new DateTime(2023, 11, 14, 22, 13, 20, 500, DateTimeKind.Utc), new UnixDateTimeConverter()));
         }
+
+        /// <summary>The storages job saves its config: the one stored before the test (the user's) is put back.</summary>
+        readonly string storedConfig = new ECommerceSettingsService().BaseLinkerConfigJson;
+
+        public void Dispose() => new ECommerceSettingsService().SaveSettings(new Dictionary<string, object> { ["BaseLinkerConfigJson"] = storedConfig });
     }
 }
