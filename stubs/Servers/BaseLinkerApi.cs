@@ -24,6 +24,15 @@ namespace Servers
             public ApiError(string code, string message) : base(message) { Code = code; }
         }
 
+        /// <summary>The API's methods: those returning the reply, named in lowerCamelCase (not helpers such as Order).</summary>
+        static bool IsApiMethod(MethodInfo method) => method.ReturnType == typeof(JObject) && char.IsLower(method.Name[0]);
+
+        /// <summary>
+        /// A new id after the last one, at least the seconds since 2020: ids are not used again after a restart
+        /// (the ERP keeps its links to products and its reservations of orders by them).
+        /// </summary>
+        static int NewId(int last) => Math.Max(last + 1, (int)(DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 1577836800));
+
         public void Handle(HttpListenerContext context)
         {
             var form = ReadForm(context);
@@ -34,7 +43,7 @@ namespace Servers
                 if (!form.TryGetValue("token", out var token) || token != Token)
                     throw new ApiError("ERROR_BAD_TOKEN", "Invalid user token");
                 var handler = GetType().GetMethod(method ?? "", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (handler == null || handler.ReturnType != typeof(JObject))
+                if (handler == null || !IsApiMethod(handler))
                     throw new ApiError("ERROR_UNKNOWN_METHOD", "An unknown method has been used");
                 var parameters = JObject.Parse(form.TryGetValue("parameters", out var json) && json != "" ? json : "{}");
                 lock (sync)

@@ -83,7 +83,7 @@ namespace Servers
             var statusId = Int(parameters["order_status_id"]) ?? 1;
             if (!OrderStatuses.Any(s => (int)s["id"] == statusId))
                 throw new ApiError("ERROR_STATUS_ID", "Unknown order status: " + statusId);
-            var id = orders.Count == 0 ? 1001 : orders.Max(o => (int)o["order_id"]) + 1;
+            var id = NewId(orders.Count == 0 ? 0 : orders.Max(o => (int)o["order_id"]));
             var dateAdd = Stamp(parameters["date_add"]) is long d && d > 0 ? d : Now;
             var order = new JObject
             {
