@@ -8,6 +8,6 @@ if [ ! -f "$exe" ] || [ -n "$(find 0*/src stubs start GALBEVIA.csproj -newer "$e
     dotnet build -nologo -v q GALBEVIA.csproj >&2
 fi
 if [ -z "$DISPLAY" ] && [ $# -eq 0 ]; then
-    exec xvfb-run -a mono "$exe" "$@"
+    exec xvfb-run -a -s "-screen 0 1280x1024x24" mono "$exe" "$@"
 fi
 exec mono "$exe" "$@"

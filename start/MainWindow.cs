@@ -16,7 +16,12 @@ namespace GALBEVIA.Start
             foreach (var screen in screens)
             {
                 var button = new Button { Text = screen.Caption, AutoSize = true };
-                button.Click += (s, e) => screen.Open().Show(this);
+                button.Click += (s, e) =>
+                {
+                    var form = screen.Open();
+                    form.StartPosition = FormStartPosition.CenterScreen;
+                    form.Show(this);
+                };
                 panel.Controls.Add(button);
             }
             Controls.Add(panel);

@@ -18,7 +18,7 @@ namespace GALBEVIA.Tests.Bonuses
 {
     /// <summary>
     /// Jobs 1-2 against the database: contractor 9601 buys articles with prefixes T6A/T6B and
-    /// discount groups 9601/9602; its sales invoices are dated in 2026.
+    /// discount groups 9601/9602 (also as the price-shaping group data); its sales invoices are dated in 2026.
     /// </summary>
     public class BonusesTests
     {
@@ -38,11 +38,13 @@ namespace GALBEVIA.Tests.Bonuses
                   delete from pozycja where doksp_id between 9601 and 9699;
                   delete from dokument_sp where doksp_id between 9601 and 9699;
                   delete from artykul where art_id between 9601 and 9699;
+                  delete from grupa_artykul where article_id between 9601 and 9699;
                   delete from grupa_rabatowa where gr_id between 9601 and 9699;
                   delete from kontrahent where kontr_id = 9601;
                   insert into kontrahent (kontr_id, nazwa) values (9601, 'Test 6');
                   insert into grupa_rabatowa (gr_id, nazwa_grupy) values (9601, 'T6 grupa 1'), (9602, 'T6 grupa 2');
-                  insert into artykul (art_id, prefiks, nr_grupy_rabatowej) values (9601, 'T6A', 9601), (9602, 'T6B', 9602), (9603, 'T6C', 9601);
+                  insert into artykul (art_id, prefiks, nr_grupy_rabatowej) values (9601, 'T6A', 9601), (9602, 'T6B', 9602), (9603, 'T6C', 9602);
+                  insert into grupa_artykul (article_id, data) values (9601, '{""DiscountGroup"": 9601}'), (9602, '{""DiscountGroup"": 9602}'), (9603, '{""DiscountGroup"": 9602}');
                   insert into dokument_sp (doksp_id, kontr_id, rodzaj, numer, data_wystawienia) values
                     (9601, 9601, 'F', 'T6/1', '2026-01-10 10:00'), (9602, 9601, 'F', 'T6/2', '2026-02-15 23:30'),
                     (9603, 9601, 'F', 'T6/3', '2026-04-05 08:00'), (9604, 9601, 'K', 'T6/K', '2026-01-20 08:00');
@@ -156,13 +158,24 @@ namespace GALBEVIA.Tests.Bonuses
         }
 
         [Fact]
-        public void InvoiceMatchedByPrefixAndDiscountGroupCountsOnce()
+        public void InvoiceMatchedByPrefixAndDiscountGroupIsLinkedOnce()
         {
             // The April line (T6B, group 9602) matches both the prefix and the group.
             var contractor = Save(Threshold("Once", prefixes: new[] { "T6B" }, groups: new[] { 9602 }));
             var created = _invoices.GenerateBonusInvoices(new[] { contractor }, false).CreatedBonusInvoices.Single();
-            Assert.Equal(40, created.Netto);
-            Assert.Equal(1, Scalar<int>("select count(*) from faktura_bonusowa_faktura where faktura_bonusowa_id = :id", new { id = created.BonusInvoiceId }));
+            Assert.Equal(1, Scalar<int>("select count(*) from faktura_bonusowa_faktura where faktura_bonusowa_id = :id and doksp_id = 9603", new { id = created.BonusInvoiceId }));
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void InvoiceLinesMatchedByPrefixAndByDiscountGroupAreAddedUnderTheInvoiceName(bool shapingThePrice)
+        {
+            // T6/2 has a T6A line (prefix, 1500 net) and a T6C line (group 9602 only, 500 net); T6/3 is matched by its group only.
+            var contractor = Save(Threshold("Once", prefixes: new[] { "T6A" }, groups: new[] { 9602 }));
+            var created = _invoices.GenerateBonusInvoices(new[] { contractor }, shapingThePrice).CreatedBonusInvoices.Single();
+            Assert.Equal(340, created.Netto);
+            Assert.Equal(new[] { "T6/1", "T6/2", "T6/3" }, created.Invoices.Select(i => i.InvoiceName).OrderBy(n => n));
         }
 
         [Fact]

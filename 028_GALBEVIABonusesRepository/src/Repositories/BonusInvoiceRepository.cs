@@ -59,7 +59,9 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
                                 List<InvoiceWithSumOfMoney> invoicesWithSumOfMoney = new List<InvoiceWithSumOfMoney>(); 
 
                                 // Prefix matches and discount-group matches are gathered in one
-                                // list, then merged so an invoice matching both counts once.
+                                // list, each entry holding that list's lines of the invoice. The
+                                // entries of one invoice are then merged into one by adding their
+                                // sums, so the invoice is linked once and every list's lines count.
                                 if (bonusThreshold.Prefixes.Length > 0)
                                 {
                                     var invoicesWithSumOfMoneyForPrefixes = GetPositionsForBonusThresholdPrefixes(sqlConnection, contractor, bonusThreshold, bonusPeriod);
@@ -83,7 +85,13 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
                                     } 
                                 }
                             
-                                invoicesWithSumOfMoney = invoicesWithSumOfMoney.GroupBy(p => p.InvoiceId).Select(g => g.First()).ToList();
+                                invoicesWithSumOfMoney = invoicesWithSumOfMoney.GroupBy(p => p.InvoiceId).Select(g => new InvoiceWithSumOfMoney
+                                {
+                                    InvoiceId = g.Key,
+                                    InvoiceName = g.Select(p => p.InvoiceName).FirstOrDefault(n => n != null),
+                                    SumOfMoneyGross = g.Sum(p => p.SumOfMoneyGross),
+                                    SumOfVat = g.Sum(p => p.SumOfVat)
+                                }).ToList();
                                 if (invoicesWithSumOfMoney.Count > 0)
                                 {
                                     // This is reloaded for every period, not once per run. Link
@@ -403,14 +411,14 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
         }
 
         /// <summary>
-        /// Works like the prefix query but matches articles by discount-group number. It does not
-        /// select the invoice name, so InvoiceName stays unset for these entries.
+        /// Works like the prefix query but matches articles by discount-group number.
         /// </summary>
         private IEnumerable<InvoiceWithSumOfMoney> GetPositionsForBonusThresholdDiscountGroups(IDbConnection conn, 
             ContractorWithBonusesThresholds contractor, BonusThreshold bonusThreshold, BonusPeriod bonusPeriod)
         {
            string query =
                 @"select dok_sp.doksp_id as InvoiceId, 
+                                                    dok_sp.numer as InvoiceName, 
                                                     sum(p.wartosc_brutto) as SumOfMoneyGross, 
                                                     sum(p.wartosc_vat) as SumOfVat 
                                                     from dokument_sp dok_sp 
@@ -440,6 +448,7 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
 
             string query =
               @"select dok_sp.doksp_id as InvoiceId, 
+                                                    dok_sp.numer as InvoiceName, 
                                                     sum(p.wartosc_brutto) as SumOfMoneyGross, 
                                                     sum(p.wartosc_vat) as SumOfVat, 
                                                     g_a.data as DiscountGroupInfo 
@@ -468,7 +477,7 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
                 var eer = errr.Where(p => p.DiscountGroupInfo.Contains($"DiscountGroup\": {discountGroup.DiscountGroupId}"));
                 var res = eer.ToArray();
                 // One entry is produced per invoice for each group. An invoice in two chosen
-                // groups appears twice, once with each group's sums.
+                // groups appears twice, once with each group's sums; the caller adds them up.
                 HashSet<int> uniqueValues = new HashSet<int>(res.Select(p => p.InvoiceId));
 
                 foreach (int uniqueInvoiceId in uniqueValues)
@@ -479,6 +488,7 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
                     invoiceWithSumOfMoneyList.Add(new InvoiceWithSumOfMoney
                     {
                         InvoiceId = uniqueInvoiceId,
+                        InvoiceName = res.First(p => p.InvoiceId == uniqueInvoiceId).InvoiceName,
                         SumOfMoneyGross = sumOfMoneyGross,
                         SumOfVat = sumOfVat,
                     });
