@@ -30,8 +30,8 @@ fi
 export PGOPTIONS="-c client_min_messages=warning"
 psql() { command psql -h 127.0.0.1 -p 5432 -U postgres -v ON_ERROR_STOP=1 -q "$@"; }
 psql -d postgres -tAc "select 1 from pg_database where datname='galbevia'" | grep -q 1 \
-    || psql -d postgres -c "create database galbevia"
-psql -d galbevia -c "alter database galbevia set search_path = mbiz, public" -f "$root/db/schema.sql" >/dev/null
+    || psql -d postgres -c "create database galbevia" -c "alter database galbevia set search_path = mbiz, public"
+psql -d galbevia -f "$root/db/schema.sql" >/dev/null
 
 # RabbitMQ (Debian's rabbitmq-server, guest/guest) on 127.0.0.1:5672, node rabbit@localhost, if
 # nothing answers there yet; rabbitmqctl needs the same variables (e.g. rabbitmqctl list_queues).

@@ -9,13 +9,14 @@ namespace GALBEVIA.Start
 {
     static partial class Program
     {
-        /// <summary>settings: prints the settings and discount profile names; settings NAME VALUE: saves one.</summary>
+        /// <summary>settings: prints the settings and discount profile names; settings NAME VALUE: saves one, in the setting's type.</summary>
         static int Settings(string[] args)
         {
             var service = new ECommerceSettingsService();
             if (args.Length == 2)
             {
-                service.SetSetting(args[0], args[1]);
+                var type = service.GetType().GetProperty(args[0])?.PropertyType ?? typeof(string);
+                service.SetSetting(args[0], Convert.ChangeType(args[1], type));
                 return 0;
             }
             Print(new[] { service });

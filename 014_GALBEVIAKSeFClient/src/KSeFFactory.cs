@@ -84,6 +84,13 @@ namespace GALBEVIA.KSeF.Client
 
                 Contrahent contrahent = svs.LoadContrahentData(doksp_id);
 
+                // Any failure from here on, including parse and lookup errors, is caught below.
+                // The caller then gets null rather than an exception.
+                if (invoiceData is null || subject is null || contrahent is null)
+                {
+                    throw new Exception(KSeFFactoryErrorCommunicates.LoadingDataError);
+                }
+
                 InvoiceLine[] tblInvoiceLines = svs.LoadInvoicePositions(doksp_id, false);
 
                 Dictionary<int, CLPozycjaObl> listaObl = new Dictionary<int, CLPozycjaObl>();
@@ -103,13 +110,6 @@ namespace GALBEVIA.KSeF.Client
                 oblicz.WykonajObliczenia();
 
                 Dictionary<decimal, TabelaVat> vatTable = PrzygotujTabeleVat(svs.ZwrocTabeleVat(doksp_id), oblicz);
-
-                // Any failure from here on, including parse and lookup errors, is caught below.
-                // The caller then gets null rather than an exception.
-                if (invoiceData is null || subject is null || contrahent is null)
-                {
-                    throw new Exception(KSeFFactoryErrorCommunicates.LoadingDataError);
-                }
 
                 // The buyer's NIP must hold exactly 10 digits once non-digits are removed. "PL
                 // 123-456-78-90" passes. This applies to EU buyers as well.
@@ -226,6 +226,11 @@ namespace GALBEVIA.KSeF.Client
 
                 Contrahent contrahent = svs.LoadContrahentData(dokspId);
 
+                if (invoiceDataKorekcji is null || subject is null || contrahent is null)
+                {
+                    throw new Exception(KSeFFactoryErrorCommunicates.LoadingDataError);
+                }
+
                 InvoiceLine[] tblInvoiceLines = svs.LoadInvoicePositions(dokspId, true);
 
                 Dictionary<int, CLPozycjaObl> listaObl = new Dictionary<int, CLPozycjaObl>();
@@ -246,11 +251,6 @@ namespace GALBEVIA.KSeF.Client
                 // an empty table yields no rate fields and a zero P_15.
                 Dictionary<decimal, TabelaVat> vatTable = svs.ZwrocTabeleVat(dokspId);
 
-
-                if (invoiceDataKorekcji is null || subject is null || contrahent is null)
-                {
-                    throw new Exception(KSeFFactoryErrorCommunicates.LoadingDataError);
-                }
 
                 if (CheckIfIncorrectNIP(contrahent.NIP)) throw new Exception(KSeFFactoryErrorCommunicates.IncorrectNIPError);
                 // The original invoice is loaded through IDPowiazanego, which must parse as an

@@ -11,8 +11,16 @@ namespace SelroTro.Zwrotnica
     {
         public object GetSetting(string name) => new ECommerceSettings().GetSetting(name);
 
-        /// <summary>Stores the value, so that the next read (through a new instance) sees it.</summary>
-        public void SetSetting(string name, object value) => SaveSettings(new Dictionary<string, object> { [name] = value });
+        /// <summary>
+        /// Sets the value through the settings' property (which refuses a name that is no setting and a value
+        /// of another type), then stores it, so that the next read (through a new instance) sees it.
+        /// </summary>
+        public void SetSetting(string name, object value)
+        {
+            var settings = new ECommerceSettings();
+            settings.SetSetting(name, value);
+            settings.SaveSettings(new Dictionary<string, object> { [name] = value });
+        }
 
         public void SaveSettings(Dictionary<string, object> newSettings) => new ECommerceSettings().SaveSettings(newSettings);
 

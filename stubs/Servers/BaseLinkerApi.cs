@@ -31,7 +31,7 @@ namespace Servers
         /// A new id after the last one, at least the seconds since 2020: ids are not used again after a restart
         /// (the ERP keeps its links to products and its reservations of orders by them).
         /// </summary>
-        static int NewId(int last) => Math.Max(last + 1, (int)(DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 1577836800));
+        internal static int NewId(int last) => Math.Max(last + 1, (int)(DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 1577836800));
 
         public void Handle(HttpListenerContext context)
         {

@@ -24,6 +24,7 @@ namespace Servers
 
         readonly object sync = new object();
         readonly Dictionary<string, string> fiksNumbers = new Dictionary<string, string>();
+        int lastFiks;
         readonly HashSet<string> sessions = new HashSet<string>();
         readonly List<JObject> payments = new List<JObject>();
 
@@ -40,7 +41,7 @@ namespace Servers
                 {
                     case "GET Fiks" when path.Length > 4:
                         if (!fiksNumbers.TryGetValue(path[4], out var fiks))
-                            fiksNumbers[path[4]] = fiks = (10001 + fiksNumbers.Count).ToString();
+                            fiksNumbers[path[4]] = fiks = (lastFiks = BaseLinkerApi.NewId(lastFiks)).ToString();
                         Json(context, 200, JsonConvert.SerializeObject(fiks));
                         return;
                     case "POST LoginApi" when bearer == Token:

@@ -29,6 +29,12 @@ namespace GALBEVIA.Tests.ECommerce
             Assert.Equal(name, new ECommerceSettingsService().DiscountProfileName);
             Assert.Equal(!shown, new ECommerceSettingsService().ShowMigrator);
             Assert.Equal("Profil testowy", service.GetDiscountProfileNames()[97001]);
+
+            // A name that is no setting, and a value of another type than the setting's, are refused and not stored.
+            Assert.Throws<InvalidOperationException>(() => service.SetSetting("NoSuchSetting", "x"));
+            Assert.Throws<ArgumentException>(() => service.SetSetting("ShowMigrator", "tak"));
+            using (var conn = SVDBManager.OpenConnection())
+                Assert.Equal(new[] { (!shown).ToString() }, conn.Query<string>("select setting_value from mbiz.ecommerce_settings where setting_key in ('NoSuchSetting', 'ShowMigrator')"));
         }
 
         [Fact]
