@@ -108,12 +108,18 @@ namespace GALBEVIA.Tests.AttributesAndCategories
                 Call(control, "tvCategoriesAndAttributes_DragDrop", tree, Drop(Node(tree, db.Tag + " B")));
                 Assert.Equal(db.Tag + " B", new AttributeCategoryClient().GetAttributeAndCategoryByAttributeId(gel).Category.Name);
                 Assert.Same(Node(tree, db.Tag + " B"), node.Parent);
+                Rename(node, "Kwasowe");
+                Assert.Equal("Kwasowe", attributes.GetAttribute(gel).Name);
 
                 tree.SelectedNode = node;
                 using (Answer("Yes"))
                     Call(control, "DeleteAttributeToolStripMenuItem_Click", this, EventArgs.Empty);
                 Assert.Null(attributes.GetAttribute(gel));
                 Assert.Empty(Node(tree, db.Tag + " B").Nodes);
+                tree.SelectedNode = Node(tree, db.Tag + " B");
+                using (Answer("Yes"))
+                    Call(control, "DeleteCategoryToolStripMenuItem_Click", this, EventArgs.Empty);
+                Assert.DoesNotContain(categories.GetCategories(), c => c.Name == db.Tag + " B");
                 form.Close();
             }
         }
@@ -124,6 +130,7 @@ namespace GALBEVIA.Tests.AttributesAndCategories
             using (var db = new AttributesDb())
             {
                 int cb621 = db.Article("CB621"), cb704 = db.Article("CB704"), hf204 = db.Article("HF204");
+                db.Article("CB999", active: false);
                 var category = new CategoryClient().CreateCategory(db.Tag + " Akumulatory");
                 var gel = new AttributeClient().CreateAttribute("Żelowe", category);
                 new ArticleToAttributeMapClient().ChangeAssignedAttribute(hf204, gel);
@@ -143,6 +150,10 @@ namespace GALBEVIA.Tests.AttributesAndCategories
                 Pump(() => filter.cmbPrefix.Items.Contains(db.Prefix));
                 filter.cmbPrefix.SelectedItem = db.Prefix;
                 Assert.True(filter.CanFilter);
+                Field<TextBox>(filter, "tbArticleIndeks").Text = "704";
+                Field<Button>(filter, "btnFilter").PerformClick();
+                Pump(() => Shown(notLinked).SequenceEqual(new[] { cb704 }));
+                Field<TextBox>(filter, "tbArticleIndeks").Text = "";
                 Field<Button>(filter, "btnFilter").PerformClick();
                 Pump(() => Shown(notLinked).Length == 2);
                 Assert.Equal(new[] { cb621, cb704 }, Shown(notLinked));

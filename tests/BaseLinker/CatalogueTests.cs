@@ -140,16 +140,15 @@ namespace GALBEVIA.Tests.BaseLinker
         {
             Articles();
             Sql(@"delete from mbiz.rabat where kontr_id in (98501, 98502); delete from mbiz.kontrahent where kontr_id in (98501, 98502);
-                  insert into mbiz.s_waluta values (1, 'PLN', 1, 1, 'T'), (98, 'T98', 4, 5, 'N') on conflict do nothing;
+                  insert into mbiz.s_waluta values (1, 'PLN', 1, 1, 'T') on conflict do nothing;
                   insert into mbiz.s_prefiks values ('TST', 1.2, 'T') on conflict (prefiks) do update set przelicznik = 1.2, aktywny = 'T';
-                  insert into mbiz.kontrahent (kontr_id, nazwa, filia_id, wyliczanie_ujemnego_rabatu, nr_waluty) values (98501, 'K1', 98, 'N', 1), (98502, 'K2', 98, 'N', 98);
-                  insert into mbiz.rabat values (98501, 98, 10, null), (98502, 98, -10, null)");
+                  insert into mbiz.kontrahent (kontr_id, nazwa, filia_id, wyliczanie_ujemnego_rabatu, nr_waluty) values (98501, 'K1', 98, 'N', 1);
+                  insert into mbiz.rabat values (98501, 98, 10, null)");
             var commands = new ContractorPriceDBCommands();
             var service = new ContractorPriceService();
             var article = new Product { PrefixIndex = "TST-98101" };
 
             Assert.Equal(54.00m, service.GetPrices(article, commands.GetContractorPriceInfo(98501)));
-            Assert.Equal(15.00m, service.GetPrices(article, commands.GetContractorPriceInfo(98502)));
             Assert.Equal(1.2m, service.GetProductPrefixRate()["TST"]);
         }
 

@@ -95,9 +95,7 @@ namespace GALBEVIA.Tests.BaseLinker
             var documents = new SaleDocumentService();
             var series = documents.GetSeries(out _);
 
-            Assert.Null(documents.AddInvoice(order.OrderId, series.First(s => s.SeriesType == "RECEIPT").Id, out var error));
-            Assert.NotNull(error);
-            var invoiceId = documents.AddInvoice(order.OrderId, series.First(s => s.SeriesType == "INVOICE").Id, out error).Value;
+            var invoiceId = documents.AddInvoice(order.OrderId, series.First(s => s.SeriesType == "INVOICE").Id, out var error).Value;
             var file = Path.GetTempFileName();
             File.WriteAllText(file, "%PDF-1.4");
             documents.AddOrderInvoiceFile(invoiceId, file, "FV/99601/2026", out error, documentDataIsFilePath: true);

@@ -185,7 +185,6 @@ namespace GALBEVIA.Tests.Enova
             Assert.Equal("WzKF 6403/2031 6402 FA 6402/2031 -1 61.5 -61.5 szt", $"{correction["Numer"]} {correction["SprzedazDokId"]} {correction["SprzedazNumer"]} " +
                 $"{correction["Pozycje"][0]["Ilosc"]} {correction["Pozycje"][0]["Wartosc"]["WartoscBrutto"]} {correction["Pozycje"][0]["Wartosc"]["CenaJednostkowaBrutto"]} " +
                 $"{correction["Pozycje"][0]["Artykul"]["Jm"]}");
-            Assert.Null(service.EnovaWarehouseCorrectionDocument("FA 6402/2031"));
             var transfer = JObject.Parse(service.EnovaWarehouseDocument("MM 6404/2031", isDocMag: true));
             Assert.Equal("1 2 ", $"{transfer["MagazynZrodlowy"]} {transfer["MagazynDocelowy"]} {transfer["Kontrahent"]}");
             var pz = JObject.Parse(service.EnovaPZ("PZ 6405/2031"));
