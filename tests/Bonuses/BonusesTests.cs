@@ -43,13 +43,13 @@ namespace GALBEVIA.Tests.Bonuses
                   delete from kontrahent where kontr_id = 9601;
                   insert into kontrahent (kontr_id, nazwa) values (9601, 'Test 6');
                   insert into grupa_rabatowa (gr_id, nazwa_grupy) values (9601, 'T6 grupa 1'), (9602, 'T6 grupa 2');
-                  insert into artykul (art_id, prefiks, nr_grupy_rabatowej) values (9601, 'T6A', 9601), (9602, 'T6B', 9602), (9603, 'T6C', 9602);
-                  insert into grupa_artykul (article_id, data) values (9601, '{""DiscountGroup"": 9601}'), (9602, '{""DiscountGroup"": 9602}'), (9603, '{""DiscountGroup"": 9602}');
+                  insert into artykul (art_id, prefiks, nr_grupy_rabatowej) values (9601, 'T6A', 9601), (9602, 'T6B', 9602), (9603, 'T6C', 9602), (9604, 'T6D', null);
+                  insert into grupa_artykul (article_id, data) values (9601, '{""DiscountGroup"": 9601}'), (9602, '{""DiscountGroup"": 9602}'), (9603, '{""DiscountGroup"": 9602}'), (9604, '{""DiscountGroup"": 96020}');
                   insert into dokument_sp (doksp_id, kontr_id, rodzaj, numer, data_wystawienia) values
                     (9601, 9601, 'F', 'T6/1', '2026-01-10 10:00'), (9602, 9601, 'F', 'T6/2', '2026-02-15 23:30'),
                     (9603, 9601, 'F', 'T6/3', '2026-04-05 08:00'), (9604, 9601, 'K', 'T6/K', '2026-01-20 08:00');
                   insert into pozycja (doksp_id, art_id, wartosc_brutto, wartosc_vat) values
-                    (9601, 9601, 1230, 230), (9602, 9601, 1845, 345), (9602, 9603, 615, 115), (9603, 9602, 492, 92), (9604, 9601, 123, 23);");
+                    (9601, 9601, 1230, 230), (9602, 9601, 1845, 345), (9602, 9603, 615, 115), (9603, 9602, 492, 92), (9603, 9604, 246, 46), (9604, 9601, 123, 23);");
         }
 
         static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
@@ -157,12 +157,15 @@ namespace GALBEVIA.Tests.Bonuses
             Assert.Equal("01-01..04-30=40", Periods(_invoices.GenerateBonusInvoices(new[] { both }, false).CreatedBonusInvoices));
         }
 
-        [Fact]
-        public void InvoiceMatchedByPrefixAndDiscountGroupIsLinkedOnce()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void InvoiceMatchedByPrefixAndDiscountGroupIsLinkedOnce(bool shapingThePrice)
         {
-            // The April line (T6B, group 9602) matches both the prefix and the group.
+            // The April line (T6B, group 9602, 400 net) matches both the prefix and the group; with the T6C line of T6/2 (500) it is 900.
             var contractor = Save(Threshold("Once", prefixes: new[] { "T6B" }, groups: new[] { 9602 }));
-            var created = _invoices.GenerateBonusInvoices(new[] { contractor }, false).CreatedBonusInvoices.Single();
+            var created = _invoices.GenerateBonusInvoices(new[] { contractor }, shapingThePrice).CreatedBonusInvoices.Single();
+            Assert.Equal(90, created.Netto);
             Assert.Equal(1, Scalar<int>("select count(*) from faktura_bonusowa_faktura where faktura_bonusowa_id = :id and doksp_id = 9603", new { id = created.BonusInvoiceId }));
         }
 
@@ -172,10 +175,20 @@ namespace GALBEVIA.Tests.Bonuses
         public void InvoiceLinesMatchedByPrefixAndByDiscountGroupAreAddedUnderTheInvoiceName(bool shapingThePrice)
         {
             // T6/2 has a T6A line (prefix, 1500 net) and a T6C line (group 9602 only, 500 net); T6/3 is matched by its group only.
+            // T6/3's T6D line has the group data of group 96020, which is not group 9602.
             var contractor = Save(Threshold("Once", prefixes: new[] { "T6A" }, groups: new[] { 9602 }));
             var created = _invoices.GenerateBonusInvoices(new[] { contractor }, shapingThePrice).CreatedBonusInvoices.Single();
             Assert.Equal(340, created.Netto);
             Assert.Equal(new[] { "T6/1", "T6/2", "T6/3" }, created.Invoices.Select(i => i.InvoiceName).OrderBy(n => n));
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ThresholdWithDiscountGroupsAndNoPrefixesCountsTheGroupLines(bool shapingThePrice)
+        {
+            var contractor = Save(Threshold("Once", prefixes: new string[0], groups: new[] { 9602 }));
+            Assert.Equal(90, _invoices.GenerateBonusInvoices(new[] { contractor }, shapingThePrice).CreatedBonusInvoices.Single().Netto);
         }
 
         [Fact]

@@ -60,8 +60,9 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
 
                                 // Prefix matches and discount-group matches are gathered in one
                                 // list, each entry holding that list's lines of the invoice. The
-                                // entries of one invoice are then merged into one by adding their
-                                // sums, so the invoice is linked once and every list's lines count.
+                                // discount-group lists leave out the lines the prefix list takes, so
+                                // each line counts once. The entries of one invoice are then merged
+                                // into one by adding their sums, so the invoice is linked once.
                                 if (bonusThreshold.Prefixes.Length > 0)
                                 {
                                     var invoicesWithSumOfMoneyForPrefixes = GetPositionsForBonusThresholdPrefixes(sqlConnection, contractor, bonusThreshold, bonusPeriod);
@@ -411,7 +412,8 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
         }
 
         /// <summary>
-        /// Works like the prefix query but matches articles by discount-group number.
+        /// Works like the prefix query but matches articles by discount-group number, leaving out
+        /// the lines whose article prefix is in the threshold's prefix list.
         /// </summary>
         private IEnumerable<InvoiceWithSumOfMoney> GetPositionsForBonusThresholdDiscountGroups(IDbConnection conn, 
             ContractorWithBonusesThresholds contractor, BonusThreshold bonusThreshold, BonusPeriod bonusPeriod)
@@ -424,6 +426,7 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
                                                     from dokument_sp dok_sp 
                                                     join pozycja p on p.doksp_id = dok_sp.doksp_id  
                                                     join artykul a on p.art_id = a.art_id and a.nr_grupy_rabatowej IN :discountGroupIds 
+                                                    and coalesce(a.prefiks, '') NOT IN :prefixesParameters 
                                                     where dok_sp.kontr_id = :contrahentId and dok_sp.rodzaj = 'F' and DATE(dok_sp.data_wystawienia) >= DATE(:startDate) 
                                                     and DATE(dok_sp.data_wystawienia) <= DATE(:endDate) 
                                                     group by dok_sp.doksp_id";
@@ -431,6 +434,7 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
             return conn.Query<InvoiceWithSumOfMoney>(query, new 
             { 
                 discountGroupIds = bonusThreshold.DiscountGroups.Select(p => p.DiscountGroupId),
+                prefixesParameters = bonusThreshold.Prefixes.Select(p => p.PrefixName),
                 contrahentId = contractor.ContractorId,
                 startDate = bonusPeriod.StartDate,
                 endDate = bonusPeriod.EndDate
@@ -440,7 +444,8 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
         /// <summary>
         /// The SQL does not filter by group. Rows are grouped per invoice and per group-data value,
         /// and the group is matched in memory against that text. An invoice can therefore yield
-        /// several rows, which are summed per invoice below.
+        /// several rows, which are summed per invoice below. Lines whose article prefix is in the
+        /// threshold's prefix list are left out, as in the discount-group query.
         /// </summary>
         private IEnumerable<InvoiceWithSumOfMoney> GetPositionsForBonusThresholdDiscountGroupsShapingThePrice(IDbConnection conn, 
             ContractorWithBonusesThresholds contractor, BonusThreshold bonusThreshold, BonusPeriod bonusPeriod)
@@ -457,6 +462,7 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
                                                     join artykul a on p.art_id = a.art_id 
                                                     join grupa_artykul g_a on g_a.article_id = a.art_id 
                                                     where dok_sp.kontr_id = :contrahentId and dok_sp.rodzaj = 'F' and DATE(dok_sp.data_wystawienia) >= DATE(:startDate) 
+                                                    and coalesce(a.prefiks, '') NOT IN :prefixesParameters 
                                                     and DATE(dok_sp.data_wystawienia) <= DATE(:endDate) 
                                                     group by dok_sp.doksp_id, g_a.data";
 
@@ -467,14 +473,14 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
                 // in-memory filter differs.
                 var errr = conn.Query<InvoiceWithSumOfMoneyAndDiscountGroupInfo>(query, new
                 {
+                    prefixesParameters = bonusThreshold.Prefixes.Select(p => p.PrefixName),
                     contrahentId = contractor.ContractorId,
                     startDate = bonusPeriod.StartDate,
                     endDate = bonusPeriod.EndDate
                 }, buffered: true);
 
-                // This is a plain text match against the group data. With id 5 it looks for
-                // DiscountGroup": 5, so it also matches ids beginning with 5, such as 50.
-                var eer = errr.Where(p => p.DiscountGroupInfo.Contains($"DiscountGroup\": {discountGroup.DiscountGroupId}"));
+                // The group data is matched as text, with the whole id: id 5 does not match 50.
+                var eer = errr.Where(p => System.Text.RegularExpressions.Regex.IsMatch(p.DiscountGroupInfo, $"DiscountGroup\": {discountGroup.DiscountGroupId}(?!\\d)"));
                 var res = eer.ToArray();
                 // One entry is produced per invoice for each group. An invoice in two chosen
                 // groups appears twice, once with each group's sums; the caller adds them up.
