@@ -1,6 +1,9 @@
 using System;
 using System.Linq;
+using GALBEVIA.Articles.AttributesAndCategories.API.Commands;
+using GALBEVIA.Articles.AttributesAndCategories.API.Handlers;
 using GALBEVIA.Articles.AttributesAndCategories.Domain.BusinessRules;
+using GALBEVIA.Articles.AttributesAndCategories.Repository.Infrastructure;
 using SelroTro.Zwrotnica.AttributesAndCategories;
 using Xunit;
 
@@ -71,6 +74,34 @@ namespace GALBEVIA.Tests.AttributesAndCategories
                 Assert.Throws<ArgumentOutOfRangeException>(() => _articles.ChangeAssignedAttribute(article, 0));
                 Assert.Throws<ArgumentOutOfRangeException>(() => _categories.DeleteCategory(0));
                 Assert.Null(db.LinkOf(article));
+            }
+        }
+
+        [Fact]
+        public void HandlersGivenARepositoryCreateAndRename()
+        {
+            using (var db = new AttributesDb())
+            {
+                var categories = new ArticleCategoryCommandHandler(new CategoryDomainRepository());
+                var category = categories.Handle(new CreateCategoryCommand(db.Tag + " Nowa"));
+                categories.Handle(new RenameCategoryCommand(category, db.Tag + " Inna"));
+                new ArticleAttributeCommandHandler(new AttributeDomainRepository()).Handle(new CreateAttributeCommand("Nowy", category));
+                Assert.Equal(new[] { ($"{db.Tag} Inna", "Nowy") }, db.Attributes().Select(a => (a.Category, a.Attribute)));
+            }
+        }
+
+        [Fact]
+        public void IndexAndAttributeNarrowTheCategoryFilter()
+        {
+            using (var db = new AttributesDb())
+            {
+                int cb621 = db.Article("CB621"), cb704 = db.Article("CB704"), hf204 = db.Article("HF204");
+                var category = _categories.CreateCategory(db.Tag + " Akumulatory");
+                var gel = _attributes.CreateAttribute("Żelowe", category);
+                _articles.ChangeAssignedAttribute(new[] { cb621, cb704 }, gel);
+                _articles.ChangeAssignedAttribute(hf204, _attributes.CreateAttribute("Kwasowe", category));
+                Assert.Equal(new[] { cb621 }, _articles.GetFilteredArticles(db.Prefix, "621", null, new[] { category }, null, null).Select(a => a.ArticleId));
+                Assert.Equal(new[] { cb621, cb704 }, _articles.GetFilteredArticles(db.Prefix, null, null, new[] { category }, new[] { gel }, null).Select(a => a.ArticleId).OrderBy(i => i));
             }
         }
     }

@@ -40,6 +40,8 @@ namespace GALBEVIA.Articles.AttributesAndCategories.API.Handlers
         public ArticleCategoryCommandHandler(ICategoryRepository repository)
         {
             _repository = repository;
+            _idGenerator = new CategoryIdGenerator();
+            _nameValidator = new CategoryUniqueNameValidator();
         }
 
 

@@ -29,12 +29,14 @@ namespace GALBEVIA.Articles.AttributesAndCategories.API.Handlers
         }
 
         /// <summary>
-        /// This constructor sets only the repository, leaving the id generator and name validator
-        /// null, so creating an attribute through it fails.
+        /// This constructor takes the given repository; the id generator and name validator are
+        /// the default ones.
         /// </summary>
         public ArticleAttributeCommandHandler(IAttributeRepository repository)
         {
             _repository = repository;
+            _idGenerator = new AttributeIdGenerator();
+            _nameValidator = new AttributeUniqueNameValidator();
         }
 
         public int Handle(CreateAttributeCommand command)

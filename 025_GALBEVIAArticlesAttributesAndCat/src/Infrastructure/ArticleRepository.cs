@@ -259,12 +259,8 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Repository.Infrastructure
                 builder = AddCategoryFilter(builder, categoriesIds);
                 builder = AddAssignedFilter(builder, assigned);
 
-                // Attribute ids are used only when no category list is given; with categories they
-                // are ignored.
-                if (categoriesIds == null)
-                {
-                    builder = AddAttributeFilter(builder, attributesIds);
-                }
+                // Attribute ids narrow the category filter: the two are joined with AND.
+                builder = AddAttributeFilter(builder, attributesIds);
 
                 builder.OrderBy("art.nazwa");
 
@@ -401,7 +397,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Repository.Infrastructure
 
                 if (attributesIds.Length > 0)
                 {
-                    builder.OrWhere("map.attribute_id IN :AttId", new {AttId = attributesIds});
+                    builder.Where("map.attribute_id IN :AttId", new {AttId = attributesIds});
                 }
             }
 
