@@ -54,6 +54,22 @@ namespace GALBEVIA.Tests.AttributesAndCategories
         }
 
         [Fact]
+        public void RowOfCategoriesStoredInTwoCasingsIsLinked()
+        {
+            using (var db = new AttributesDb())
+            {
+                int hf204 = db.Article("HF204");
+                new CategoryClient().CreateCategory(db.Tag + " Filtry");
+                new CategoryClient().CreateCategory(db.Tag + " FILTRY");
+
+                var result = Import(Header + $"{db.Tag} filtry;Oleju;{db.Prefix};HF204\n");
+
+                Assert.Equal("Import Zakończony sukcesem.", result.Completed);
+                Assert.Equal("Oleju", db.LinkOf(hf204));
+            }
+        }
+
+        [Fact]
         public void RefusedFileReportsEveryBrokenRowAndWritesNothing()
         {
             using (var db = new AttributesDb())

@@ -138,7 +138,9 @@ namespace GALBEVIA.Articles.AttributesAndCategories.API.Handlers
                     }
 
                     //2. Indentyfikacja kategorii w atrybucie
-                    var attributeId = categoriesWithAttributes.Where(cat => cat.Key.Name.ToLower() == row.CategoryName.ToLower()).Select(cat => cat.Value).SingleOrDefault()?.Where(a => a.Name == row.AttributeName).Select(a => a.Id).SingleOrDefault();
+                    // Stored categories differing only in case all got the attribute above, so the
+                    // first of them is taken.
+                    var attributeId = categoriesWithAttributes.Where(cat => cat.Key.Name.ToLower() == row.CategoryName.ToLower()).Select(cat => cat.Value).FirstOrDefault()?.Where(a => a.Name == row.AttributeName).Select(a => (int?)a.Id).SingleOrDefault();
 
                     if (articleId != 0 && attributeId != null)
                     {
