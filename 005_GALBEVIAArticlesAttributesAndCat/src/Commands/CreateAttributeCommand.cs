@@ -14,9 +14,9 @@ namespace GALBEVIA.Articles.AttributesAndCategories.API.Commands
 
         public CreateAttributeCommand(string name, int categoryId, int? externalId = null)
         {
-            // Length is read before the whitespace check, so a null name throws
-            // NullReferenceException, not this exception. Fifty characters pass, fifty-one fail.
-            if (name.Length > 50 || String.IsNullOrWhiteSpace(name))
+            // The whitespace check runs before Length is read, so a null name throws this
+            // exception too. Fifty characters pass, fifty-one fail.
+            if (String.IsNullOrWhiteSpace(name) || name.Length > 50)
             {
                 throw new ArgumentOutOfRangeException("Nie można utworzyć atrybutu. Nazwa Atrybutu nie może być dłuższa niż 50 znaków i nie może składać się wyłącznie z białych znaków");
             }

@@ -13,9 +13,8 @@ namespace GALBEVIA.Articles.AttributesAndCategories.API.Commands
 
         public CreateCategoryCommand(string name, int? externalId = null)
         {
-            // A null name fails on Length first; whitespace-only names and names over 50
-            // characters are refused.
-            if (name.Length > 50 || String.IsNullOrWhiteSpace(name))
+            // Null and whitespace-only names and names over 50 characters are refused.
+            if (String.IsNullOrWhiteSpace(name) || name.Length > 50)
             {
                 throw new ArgumentOutOfRangeException("Nie można utworzyć kategorii. Nazwa nie może być dłuższa niż 50 znaków i nie może składać się wyłącznie z białych znaków");
             }

@@ -18,9 +18,9 @@ namespace GALBEVIA.Articles.AttributesAndCategories.API.Commands
                 throw new ArgumentOutOfRangeException("Nie prawidłowy Id Atrybutu");
             }
 
-            // The id is checked first; a null name then throws NullReferenceException through
-            // Length.
-            if (name.Length > 50 || String.IsNullOrWhiteSpace(name))
+            // The id is checked first; a null name then throws this exception, before Length is
+            // read.
+            if (String.IsNullOrWhiteSpace(name) || name.Length > 50)
             {
                 throw new ArgumentOutOfRangeException("Nie można zmienić nazwy atrybutu. Nazwa Atrybutu nie może być dłuższa niż 50 znaków i nie może składać się wyłącznie z białych znaków");
             }

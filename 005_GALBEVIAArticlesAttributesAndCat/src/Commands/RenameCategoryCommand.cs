@@ -13,9 +13,9 @@ namespace GALBEVIA.Articles.AttributesAndCategories.API.Commands
 
         public RenameCategoryCommand(int id, string name)
         {
-            // Because the name is checked first, a null name throws NullReferenceException even
-            // when the id is also invalid.
-            if (name.Length > 50 || String.IsNullOrWhiteSpace(name))
+            // Because the name is checked first, a null name throws this exception even when the
+            // id is also invalid.
+            if (String.IsNullOrWhiteSpace(name) || name.Length > 50)
             {
                 throw new ArgumentOutOfRangeException("Nie można zmienić nazwy kategorii. Nazwa nie może być dłuższa niż 50 znaków i nie może składać się wyłącznie z białych znaków");
             }

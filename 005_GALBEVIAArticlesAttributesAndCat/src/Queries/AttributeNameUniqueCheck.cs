@@ -21,9 +21,8 @@ namespace GALBEVIA.Articles.AttributesAndCategories.API.Queries
         /// </summary>
         public AttributeNameUniqueCheck(string name, int? categoryId)
         {
-            // A null name throws NullReferenceException on the length check before the whitespace
-            // check runs.
-            if (name.Length > 50 || String.IsNullOrWhiteSpace(name))
+            // The blank check runs first, so a null name gets this exception too.
+            if (String.IsNullOrWhiteSpace(name) || name.Length > 50)
             {
                 throw new ArgumentOutOfRangeException(
                     "Nazwa Atrybutu nie może być dłuższa niż 50 znaków i nie może składać się wyłącznie z białych znaków");

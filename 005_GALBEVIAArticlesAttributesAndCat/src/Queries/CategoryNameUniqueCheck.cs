@@ -15,9 +15,8 @@ namespace GALBEVIA.Articles.AttributesAndCategories.API.Queries
 
         public CategoryNameUniqueCheck(string name)
         {
-            // The length is read first, so a null name fails with NullReferenceException instead
-            // of ArgumentOutOfRangeException.
-            if (name.Length > 50 || String.IsNullOrWhiteSpace(name))
+            // The blank check runs first, so a null name gets ArgumentOutOfRangeException too.
+            if (String.IsNullOrWhiteSpace(name) || name.Length > 50)
             {
                 throw new ArgumentOutOfRangeException(
                     "Nazwa Kategori nie może być dłuższa niż 50 znaków i nie może składać się wyłącznie z białych znaków");

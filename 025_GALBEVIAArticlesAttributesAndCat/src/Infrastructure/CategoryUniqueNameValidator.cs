@@ -34,9 +34,9 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Repository.Infrastructure
 
                 var template = sqlBuilder.AddTemplate(sqlQuery);
 
-                // LIKE is case-sensitive in PostgreSQL, unlike the ILIKE used in the read queries,
-                // and % or _ in name act as wildcards.
-                sqlBuilder.Where("category_name LIKE :CategoryNameToCheck",
+                // An exact, case-sensitive match, unlike the ILIKE used in the read queries, so % or
+                // _ in name match only themselves.
+                sqlBuilder.Where("category_name = :CategoryNameToCheck",
                     new { CategoryNameToCheck = name });
 
                 sqlBuilder.Where(selrotro ? "external_id IS NOT NULL" : "external_id IS NULL");

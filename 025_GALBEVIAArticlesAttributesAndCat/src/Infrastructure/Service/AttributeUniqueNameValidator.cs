@@ -34,8 +34,8 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Repository.Infrastructure.Se
 
                 var template = sqlBuilder.AddTemplate(sqlQuery);
 
-                // Case-sensitive LIKE with unescaped wildcards, as in the category check.
-                sqlBuilder.Where(@"attribute_name LIKE :AttribNameToCheck",
+                // Case-sensitive exact match, as in the category check.
+                sqlBuilder.Where(@"attribute_name = :AttribNameToCheck",
                     new { AttribNameToCheck = name });
 
                 // Imported and local attributes are checked separately, so one name can exist in
