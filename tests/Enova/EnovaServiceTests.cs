@@ -190,5 +190,19 @@ namespace GALBEVIA.Tests.Enova
             var pz = JObject.Parse(service.EnovaPZ("PZ 6405/2031"));
             Assert.Equal("PZ 6405/2031 F6401 100", $"{pz["NumerPz"]} {pz["Kontrahent"]["KontrahentFiks"]} {pz["Pozycje"][0]["Wartosc"]["WartoscNetto"]}");
         }
+
+        /// <summary>The street line (street, then building) splits at its last number, whatever the street name holds.</summary>
+        [Theory]
+        [InlineData("Aleja 3 Maja", "3", "Aleja 3 Maja|3|")]
+        [InlineData("Osiedle A", "5 A", "Osiedle A|5|")]
+        [InlineData("   ", null, "||")]
+        public void ContractorStreetLineSplitsIntoStreetAndBuilding(string street, string building, string expected)
+        {
+            Contractor(6105, "F6105", "2031-01-10 10:00");
+            Sql("update mbiz.kontrahent set ulica = :street, nr_domu = :building, nr_lokalu = null where kontr_id = 6105", new { street, building });
+
+            var contractor = JObject.Parse(service.GetEnovaContractor("F6105"));
+            Assert.Equal(expected, $"{contractor["AdresUlica"]}|{contractor["AdresNrDomu"]}|{contractor["AdresNrLokalu"]}");
+        }
     }
 }

@@ -63,8 +63,8 @@ namespace GALBEVIA.Enova.Export
                 _svKontrahent.AssignContractorFiks(contractorId, fiks);
 
                 _svLog.ZapiszBlad("FetchContractorFiks", $"Wysyłanie kontrahenta do kolejki eNova", new Exception());
-                // The private overload catches and logs its own exceptions. A failed send
-                // therefore does not stop this method from returning the FIKS.
+                // The private overload logs and passes on its exceptions. A failed send therefore
+                // makes this method return "", though the FIKS stays assigned.
                 SendContractorToQueueEnova(fiks, url, port, virtualHost, username, password);
 
                 _svLog.ZapiszBlad("FetchContractorFiks", $"Zakończono proces pobierania numeru FIKS dla kontrahenta o ID {contractorId}", new Exception());
@@ -145,8 +145,7 @@ namespace GALBEVIA.Enova.Export
         /// </summary>
         private void SendContractorToQueueEnova(string fiks, string url, int port, string virtualHost, string username, string password)
         {
-            // Exceptions are logged and swallowed, so callers cannot tell whether the message was
-            // sent.
+            // Exceptions are logged and passed on, so callers learn that the message was not sent.
             try
             {
                 _svLog.ZapiszBlad("SendContractorToQueueEnova", $"Serializacja kontrahenta o numerze FIKS: {fiks}", new Exception());
@@ -163,6 +162,7 @@ namespace GALBEVIA.Enova.Export
             catch (Exception exception)
             {
                 _svLog.ZapiszBlad("SendContractorToQueueEnova", $"Wystąpił błąd podczas próby pobrania numeru fiks dla kontrahenta o numerze FIKS: {fiks}", exception);
+                throw;
             }
         }
 
@@ -291,22 +291,21 @@ namespace GALBEVIA.Enova.Export
                     switch (docType)
                     {
                         case "FA":
-                            // Replace changes every occurrence, not only the prefix. Example: "FA
-                            // 12/05" becomes "WzF 12/05", and the URL becomes
-                            // "WSEnova.asmx/ReturnWz?docNumber=WzF 12/05".
-                            docNumber = docNumber.Replace("FA", "WzF");
+                            // Only the prefix is changed. Example: "FA 12/05" becomes "WzF 12/05",
+                            // and the URL becomes "WSEnova.asmx/ReturnWz?docNumber=WzF 12/05".
+                            docNumber = "WzF" + docNumber.Substring(2);
                             docType = "Wz";
                             break;
                         case "PG":
-                            docNumber = docNumber.Replace("PG", "WzP");
+                            docNumber = "WzP" + docNumber.Substring(2);
                             docType = "Wz";
                             break;
                         case "FK":
-                            docNumber = docNumber.Replace("FK", "WzKF");
+                            docNumber = "WzKF" + docNumber.Substring(2);
                             docType = "WzK";
                             break;
                         case "CS":
-                            docNumber = docNumber.Replace("CS", "WzKP");
+                            docNumber = "WzKP" + docNumber.Substring(2);
                             docType = "WzK";
                             break;
                     }

@@ -4,6 +4,7 @@ using GALBEVIA.Enova.Repository.Models;
 using GALBEVIA.Enova.Repository.Models.PositionModels;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace GALBEVIA.Enova.Service
 {
@@ -60,7 +61,7 @@ namespace GALBEVIA.Enova.Service
         internal static void SeparateStreetAndBuilding(EnovaContractor contractor, string adresUlica)
         {
             // Adres ulica - street address, nr domu - building number, nr lokalu - apartment number
-            if (string.IsNullOrEmpty(adresUlica)) { return; }
+            if (string.IsNullOrWhiteSpace(adresUlica)) { return; }
             string nrDomu = null;
             string nrLokalu = null;
             string adresUl = null;
@@ -77,13 +78,13 @@ namespace GALBEVIA.Enova.Service
             // Prevent numbers from being included in the street name
             if (!nr.Any(x => char.IsNumber(x)) && parts.Count > 1)
             {
-                // Replace removes every " " + token occurrence in the line, not only the trailing
-                // one.
-                adresUl = adresUlica.Replace(" " + nr, "");
+                // Only the trailing " " + token is removed, not the same characters inside the
+                // street name.
+                adresUl = Regex.Replace(adresUlica, " " + Regex.Escape(nr) + " *$", "");
                 nr = parts[parts.Count - 2].Trim();
-                adresUl = adresUl.Replace(" " + nr, "").Trim();
+                adresUl = Regex.Replace(adresUl, " " + Regex.Escape(nr) + " *$", "").Trim();
             }
-            else { adresUl = adresUlica.Replace(" " + parts[parts.Count - 1], ""); }
+            else { adresUl = Regex.Replace(adresUlica, " " + Regex.Escape(parts[parts.Count - 1]) + " *$", ""); }
 
             if (nr.Contains('/'))
             {
@@ -254,10 +255,10 @@ namespace GALBEVIA.Enova.Service
             {
                 switch (dto.Rodzaj)
                 {
-                    case "F": docNumber = dto.Numer.Replace("FA", "WzF"); break;
-                    case "G": docNumber = dto.Numer.Replace("PG", "WzP"); break;
-                    case "K": docNumber = dto.Numer.Replace("FK", "WzKF"); break;
-                    case "T": docNumber = dto.Numer.Replace("CS", "WzKP"); break;
+                    case "F": docNumber = Regex.Replace(dto.Numer, "^FA", "WzF"); break;
+                    case "G": docNumber = Regex.Replace(dto.Numer, "^PG", "WzP"); break;
+                    case "K": docNumber = Regex.Replace(dto.Numer, "^FK", "WzKF"); break;
+                    case "T": docNumber = Regex.Replace(dto.Numer, "^CS", "WzKP"); break;
                     default: docNumber = dto.Numer; break;
                 }
             }

@@ -68,8 +68,7 @@ namespace GALBEVIA.Enova.Service
         }
 
         /// <summary>
-        /// Publishes one message with publisher confirms; a failed confirm is only logged and the
-        /// method still returns normally.
+        /// Publishes one message with publisher confirms; a failed confirm is logged and thrown.
         /// </summary>
         internal void SendMessage(string username, string password, string queueName, string message)
         {
@@ -103,7 +102,7 @@ namespace GALBEVIA.Enova.Service
                 {
                     _svLog.ZapiszBlad("SendMessage", $"Nie udało się potwierdzić wysłania wiadomości do kolejki {queueName}.", new Exception());
 
-                    return;
+                    throw new Exception($"Nie udało się potwierdzić wysłania wiadomości do kolejki {queueName}.");
                 }
 
                 _svLog.ZapiszBlad("SendMessage", $"Poprawnie wysłano wiadomość do kolejki {queueName}.", new Exception());
