@@ -371,8 +371,8 @@ namespace GALBEVIA.KSeF.Client
                 {
                     DaneIdentyfikacyjne = CreateSubject2(FormatNIP(company.wlasciciel.nip), company.nazwa),
                     Adres = CreatePolishAddressOfSubject(company.adresDzialalnosci.budynek, company.adresDzialalnosci.miasto, company.adresDzialalnosci.kod, company.adresDzialalnosci.ulica, company.adresDzialalnosci.lokal),
-                    JST = FakturaPodmiot2JST.Item1,
-                    GV = FakturaPodmiot2GV.Item1
+                    JST = FakturaPodmiot2JST.Item2,
+                    GV = FakturaPodmiot2GV.Item2
                 };
             }
 
@@ -411,19 +411,21 @@ namespace GALBEVIA.KSeF.Client
                 {
                     Adres = tAdres,
                     DaneIdentyfikacyjne = tPodmiot2,
-                    JST = FakturaPodmiot2JST.Item1,
-                    GV = FakturaPodmiot2GV.Item1
+                    JST = FakturaPodmiot2JST.Item2,
+                    GV = FakturaPodmiot2GV.Item2
                 };
             }
 
             tPodmiot2.Nazwa = subject.Nazwa;
-            tPodmiot2.NrID = subject.NIP;
+            // A domestic buyer's NIP goes into the NIP field; any other buyer's id into NrID.
+            if (subject.RodzajKraj == "K") tPodmiot2.NIP = FormatNIP(subject.NIP);
+            else tPodmiot2.NrID = subject.NIP;
             return new FakturaPodmiot2
             {
                 DaneIdentyfikacyjne = tPodmiot2,
                 Adres = CreatePolishAddressOfSubject(nr_domu, subject.Miejscowosc, subject.KodPocztowy, ulica, nr_lokalu),
-                JST = FakturaPodmiot2JST.Item1,
-                GV = FakturaPodmiot2GV.Item1
+                JST = FakturaPodmiot2JST.Item2,
+                GV = FakturaPodmiot2GV.Item2
             };
         }
 
@@ -436,6 +438,7 @@ namespace GALBEVIA.KSeF.Client
             nr_domu = null;
             nr_lokalu = null;
             ulica = null;
+            if (string.IsNullOrWhiteSpace(subject.Ulica_Nr)) return;
             List<string> list = new List<string>();
             string[] array = subject.Ulica_Nr.Split(' ');
             foreach (string item in array)
@@ -443,21 +446,23 @@ namespace GALBEVIA.KSeF.Client
                 if (item != "" && item != " ") list.Add(item);
             }
 
-            // The address is split on single spaces and empty tokens are dropped. An empty
-            // Ulica_Nr leaves the list empty, so this indexer throws and the invoice is not built.
+            // The address is split on single spaces and empty tokens are dropped. An empty or
+            // blank Ulica_Nr has returned above with every part null.
             // If the last token has no digit, the token before it is taken as the number. For
             // example, "Długa 12 A" gives the number "12" and the street "Długa". "Długa 12/3"
             // gives house "12" and flat "3".
             string text = list[list.Count - 1];
             if (!text.Any((char x) => char.IsNumber(x)) && list.Count > 1)
             {
-                ulica = subject.Ulica_Nr.Replace(" " + text, "");
+                // Only the trailing " " + token is removed, not the same characters inside the
+                // street name.
+                ulica = Regex.Replace(subject.Ulica_Nr, " " + Regex.Escape(text) + " *$", "");
                 text = list[list.Count - 2].Trim();
-                ulica = ulica.Replace(" " + text, "").Trim();
+                ulica = Regex.Replace(ulica, " " + Regex.Escape(text) + " *$", "").Trim();
             }
             else
             {
-                ulica = subject.Ulica_Nr.Replace(" " + list[list.Count - 1], "");
+                ulica = Regex.Replace(subject.Ulica_Nr, " " + Regex.Escape(list[list.Count - 1]) + " *$", "");
             }
 
             if (text.Contains('/'))
@@ -762,7 +767,8 @@ namespace GALBEVIA.KSeF.Client
         }
 
         /// <summary>
-        /// The fixed annotations mark no exemption, no new means of transport and no margin scheme.
+        /// The fixed annotations mark no exemption, no new means of transport, no margin scheme and
+        /// no split payment.
         /// </summary>
         private FakturaFaAdnotacje CreateInvoiceAnnotations(string kontrRodzajKraj)
         {
@@ -792,7 +798,7 @@ namespace GALBEVIA.KSeF.Client
             if (kontrRodzajKraj == "U") adnotacje.P_18 = TWybor1_2.Item1;
             else adnotacje.P_18 = TWybor1_2.Item2;
 
-            adnotacje.P_18A = TWybor1_2.Item1;
+            adnotacje.P_18A = TWybor1_2.Item2;
 
             return adnotacje;
         }

@@ -11,7 +11,8 @@ namespace GALBEVIA.Tests.KSeF
 {
     /// <summary>
     /// FA(3) XML of sale documents put into the database here: an EUR invoice (23% and 8%, 5%
-    /// discount), its correction, a buyer without NIP and a receipt invoice.
+    /// discount), its correction, a buyer without NIP, a receipt invoice and a buyer the register
+    /// does not confirm.
     /// </summary>
     public class KSeFFactoryTests
     {
@@ -32,14 +33,16 @@ insert into mbiz.filia values (91001, 'Hurtownia T12', '526-000-12-46', 'Przemys
 insert into mbiz.kontrahent (kontr_id, nazwa, nip, ulica, nr_domu, nr_lokalu, miejscowosc, kod_pocztowy, aktywny) values
   (91001, 'Serwis T12', 'PL 779-100-20-30', 'Długa', '12', '3', 'Gdańsk', '80950', true),
   (91002, 'Osoba T12', null, 'Polna', '1', null, 'Wólka', '05-800', true),
-  (91003, 'Sklep T12', '779-100-20-31', 'Krótka', '5', null, 'Opole', '45', false);
+  (91003, 'Sklep T12', '779-100-20-31', 'Krótka', '5', null, 'Opole', '45', false),
+  (91004, 'Hurt T12', '779-100-20-32', 'Aleja 3 Maja', '3', null, 'Opole', '45-001', false);
 insert into mbiz.dokument_sp (doksp_id, numer, rodzaj, data_wystawienia, data_sprzedazy, termin_platnosci, miejsce_wystawienia, filia_id, kontr_id, waluta, kurs, skonto, doksp_id_pow, nr_ksef) values
   (91001, 'T12 FA 1', 'F', '2026-11-20 10:15', '2026-11-18', '2026-12-04', 'Poznań', 91001, 91001, 'EUR', 4.25, 5, null, null),
   (91002, 'T12 KOR 1', 'K', '2026-12-02 09:00', '2026-11-18', '2026-12-16', 'Poznań', 91001, 91001, 'EUR', 4.25, 5, 91001, null),
   (91003, 'T12 FA 2', 'F', '2026-11-21 10:00', '2026-11-21', '2026-12-05', 'Poznań', 91001, 91002, 'PLN', 1, 0, null, null),
   (91004, 'T12 FA 3', 'F', '2026-11-21 10:00', '2026-11-21', '2026-12-05', 'Poznań', 91001, 91003, 'PLN', 1, 0, null, null),
   (91005, 'T12 FVO 1', 'F', '2026-11-22 10:00', '2026-11-22', '2026-12-06', 'Poznań', 91001, 91001, 'PLN', 1, 0, 91006, null),
-  (91006, 'T12 PAR 1', 'P', '2026-11-22 09:00', '2026-11-22', '2026-11-22', 'Poznań', 91001, 91001, 'PLN', 1, 0, null, null);
+  (91006, 'T12 PAR 1', 'P', '2026-11-22 09:00', '2026-11-22', '2026-11-22', 'Poznań', 91001, 91001, 'PLN', 1, 0, null, null),
+  (91007, 'T12 FA 4', 'F', '2026-11-23 10:00', '2026-11-23', '2026-12-07', 'Poznań', 91001, 91004, 'PLN', 1, 0, null, null);
 insert into mbiz.pozycja (poz_id, doksp_id, lp, poz_id_pow, indeks, nazwa, jm, gtu, ilosc, cena, nr_stawki_vat) values
   (91001, 91001, 1, null, 'KL-100', 'Klocki', 'kpl', 'GTU_07', 4, 25.99, 91001),
   (91002, 91001, 2, null, 'FO-200', 'Filtr', 'szt', null, 10, 7.35, 91001),
@@ -49,7 +52,8 @@ insert into mbiz.pozycja (poz_id, doksp_id, lp, poz_id_pow, indeks, nazwa, jm, g
   (91006, 91003, 1, null, 'FO-200', 'Filtr', 'szt', null, 1, 30.00, 91001),
   (91007, 91004, 1, null, 'FO-200', 'Filtr', 'szt', null, 1, 30.00, 91001),
   (91008, 91006, 1, null, 'FO-200', 'Filtr', 'szt', null, 2, 10.00, 91001),
-  (91009, 91005, 1, 91008, 'FO-200', 'Filtr', 'szt', null, 2, 10.00, 91001);");
+  (91009, 91005, 1, 91008, 'FO-200', 'Filtr', 'szt', null, 2, 10.00, 91001),
+  (91010, 91007, 1, null, 'FO-200', 'Filtr', 'szt', null, 1, 30.00, 91001);");
         }
 
         static XElement Xml(KsefXml.Faktura faktura) => XElement.Parse(new KSeFFactory().SaveInvoiceXMLToDataBase(faktura));
@@ -125,6 +129,27 @@ insert into mbiz.pozycja (poz_id, doksp_id, lp, poz_id_pow, indeks, nazwa, jm, g
             finally { Console.SetOut(output); }
             Assert.Equal(new[] { "Nie można wysłać faktury do systemu KSeF dla kontrahenta nie posiadającego numeru NIP", "Kod pocztowy jest niepoprawny lub nie został podany" },
                 messages.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries));
+        }
+
+        /// <summary>An ordinary buyer, confirmed by the register (91001) or not (91007), is no local-government unit nor VAT group member; no split payment.</summary>
+        [Theory]
+        [InlineData(91001)]
+        [InlineData(91007)]
+        public void OrdinaryInvoiceMarksNoLocalUnitNoVatGroupAndNoSplitPayment(int dokspId)
+        {
+            var faktura = Xml(new KSeFFactory().UtworzFakture(dokspId, false));
+            var buyer = faktura.Element(Ns + "Podmiot2");
+
+            Assert.Equal(new[] { "2", "2", "2" }, new[] { V(buyer, "JST"), V(buyer, "GV"), V(faktura.Element(Ns + "Fa").Element(Ns + "Adnotacje"), "P_18A") });
+        }
+
+        [Fact]
+        public void DomesticBuyerNotConfirmedByTheRegisterHasItsNipAndWholeStreet()
+        {
+            var buyer = Xml(new KSeFFactory().UtworzFakture(91007, false)).Element(Ns + "Podmiot2");
+
+            Assert.Equal(new[] { "7791002032", null, "Aleja 3 Maja 3 45-001 Opole" },
+                new[] { V(buyer.Element(Ns + "DaneIdentyfikacyjne"), "NIP"), V(buyer.Element(Ns + "DaneIdentyfikacyjne"), "NrID"), V(buyer.Element(Ns + "Adres"), "AdresL1") });
         }
     }
 }
