@@ -18,9 +18,9 @@ namespace GALBEVIA.Enova.Service
 
         internal EnovaContractor CreateEnovaContractor(EnovaContractorDTO contractorDTO, PrzeliczanieDok przeliczanieDok)
         {
-            // AdresKodPocztowy must not be null. Example: " 00-950 " becomes "00950", which parses
-            // to 950, so leading zeros are lost. A non-numeric code is sent as 0.
-            bool convertToInt = int.TryParse(contractorDTO.AdresKodPocztowy.Trim().Replace("-", ""), out int postCode);
+            // Example: " 00-950 " becomes "00950", which parses to 950, so leading zeros are lost.
+            // A missing or non-numeric code (a foreign contractor's) is sent as 0.
+            bool convertToInt = int.TryParse(contractorDTO.AdresKodPocztowy?.Trim().Replace("-", ""), out int postCode);
 
             // CzyPodatnikVAT is always sent as false, whatever the source data says.
             EnovaContractor contractor = new EnovaContractor
