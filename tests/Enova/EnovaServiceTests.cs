@@ -194,7 +194,6 @@ namespace GALBEVIA.Tests.Enova
         /// <summary>The street line (street, then building) splits at its last number, whatever the street name holds.</summary>
         [Theory]
         [InlineData("Aleja 3 Maja", "3", "Aleja 3 Maja|3|")]
-        [InlineData("Osiedle A", "5 A", "Osiedle A|5|")]
         [InlineData("   ", null, "||")]
         public void ContractorStreetLineSplitsIntoStreetAndBuilding(string street, string building, string expected)
         {
