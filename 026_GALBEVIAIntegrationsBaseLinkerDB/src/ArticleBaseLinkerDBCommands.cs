@@ -131,11 +131,10 @@ namespace GALBEVIA.Integrations.BaseLinker.DB
                     // ILIKE ignores case, while the NOT LIKE branch compares case-sensitively, so
                     // an excluded phrase must match the stored case.
                     if (!criteria.Name_IsDifferent) {
-                        // OrWhere calls are joined with OR to each other and not with AND, so a
-                        // row only has to match one of the optional filters.
-                        builder.OrWhere("a.Nazwa ILIKE :ArtName", new { ArtName = concatSearchPhraseWithSqlPattern });
+                        // Where calls are joined with AND, so a row has to match every filter.
+                        builder.Where("a.Nazwa ILIKE :ArtName", new { ArtName = concatSearchPhraseWithSqlPattern });
                     } else {
-                        builder.OrWhere("a.Nazwa NOT LIKE :ArtName", new { ArtName = concatSearchPhraseWithSqlPattern });
+                        builder.Where("a.Nazwa NOT LIKE :ArtName", new { ArtName = concatSearchPhraseWithSqlPattern });
                     }
                 }
 
@@ -144,22 +143,22 @@ namespace GALBEVIA.Integrations.BaseLinker.DB
                     var concatSearchPhraseWithSqlPattern = $"%{criteria.PrefixIndex}%";
 
                     if (!criteria.PrefixIndex_IsDifferent) {
-                        builder.OrWhere("a.prefiks_indeks ILIKE :PFX", new { PFX = concatSearchPhraseWithSqlPattern });
+                        builder.Where("a.prefiks_indeks ILIKE :PFX", new { PFX = concatSearchPhraseWithSqlPattern });
                     } else {
-                        builder.OrWhere("a.prefiks_indeks NOT LIKE :PFX", new { PFX = concatSearchPhraseWithSqlPattern });
+                        builder.Where("a.prefiks_indeks NOT LIKE :PFX", new { PFX = concatSearchPhraseWithSqlPattern });
                     }
                 }
 
                 // ArticleId is nullable here, and both null and zero mean no filter.
                 if (criteria.ArticleId != null && criteria.ArticleId != 0) {
-                    builder.OrWhere("ab.art_id = :ArtId", new { ArtId = criteria.ArticleId });
+                    builder.Where("ab.art_id = :ArtId", new { ArtId = criteria.ArticleId });
                 }
 
 
                 // A category id of "0" is treated as no filter.
                 if (!string.IsNullOrEmpty(criteria.CategoryId) && criteria.CategoryId != "0") {                    
                     var concatSearchPhraseWithSqlPattern = $"%{criteria.CategoryId}%";
-                    builder.OrWhere("ab.category_id ILIKE :CAT", new { CAT = concatSearchPhraseWithSqlPattern });
+                    builder.Where("ab.category_id ILIKE :CAT", new { CAT = concatSearchPhraseWithSqlPattern });
                 }
 
 
@@ -174,7 +173,7 @@ namespace GALBEVIA.Integrations.BaseLinker.DB
                     } else if (concatSearchPhraseWithSqlPattern == "%EXIST%") {
                         builder.Where("ab.product_id is NOT NULL");
                     } else {
-                        builder.OrWhere("ab.product_id LIKE :PRD", new { PRD = concatSearchPhraseWithSqlPattern }); 
+                        builder.Where("ab.product_id LIKE :PRD", new { PRD = concatSearchPhraseWithSqlPattern }); 
                     }                    
                 }
 
@@ -251,9 +250,33 @@ namespace GALBEVIA.Integrations.BaseLinker.DB
                 var builder = new SqlBuilder();
                 var template = builder.AddTemplate(sqlStringBuilder.ToString(), new { PageIndex = pageIndex, PageSize = pageSize });
 
-                // This variant adds only the type filter. The name, prefix, id, category, product
-                // and sort arguments are not applied to the query.
+                // The same filters and sortings as the object variant, each joined with AND.
                 builder.Where("a.rodzaj = 'T'");
+                builder.Where("a.aktywny = 'T'");
+                if (!string.IsNullOrEmpty(criteria.Name)) {
+                    builder.Where(criteria.Name_IsDifferent ? "a.Nazwa NOT LIKE :ArtName" : "a.Nazwa ILIKE :ArtName", new { ArtName = $"%{criteria.Name}%" });
+                }
+                if (!string.IsNullOrEmpty(criteria.PrefixIndex)) {
+                    builder.Where(criteria.PrefixIndex_IsDifferent ? "a.prefiks_indeks NOT LIKE :PFX" : "a.prefiks_indeks ILIKE :PFX", new { PFX = $"%{criteria.PrefixIndex}%" });
+                }
+                if (criteria.ArticleId != null && criteria.ArticleId != 0) {
+                    builder.Where("ab.art_id = :ArtId", new { ArtId = criteria.ArticleId });
+                }
+                if (!string.IsNullOrEmpty(criteria.CategoryId) && criteria.CategoryId != "0") {
+                    builder.Where("ab.category_id ILIKE :CAT", new { CAT = $"%{criteria.CategoryId}%" });
+                }
+                if (criteria.ProductId == "NOTEXIST") {
+                    builder.Where("ab.product_id is NULL");
+                } else if (criteria.ProductId == "EXIST") {
+                    builder.Where("ab.product_id is NOT NULL");
+                } else if (!string.IsNullOrEmpty(criteria.ProductId)) {
+                    builder.Where("ab.product_id LIKE :PRD", new { PRD = $"%{criteria.ProductId}%" });
+                }
+                foreach (var sorting in sortings ?? new List<SortDescriptor>()) {
+                    if (!string.IsNullOrWhiteSpace(sorting.Field) && Regex.IsMatch(sorting.Field, "^[A-Za-z0-9_.\"]+$") && sorting.Direction != SortingDirection.None) {
+                        builder.OrderBy(sorting.Direction == SortingDirection.Descending ? $"{sorting.Field} DESC" : sorting.Field);
+                    }
+                }
 
                 // The non-empty-name guard applies only when no article id, name or prefix was
                 // supplied.
@@ -366,11 +389,12 @@ namespace GALBEVIA.Integrations.BaseLinker.DB
 				}
 
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				new SVLog().ZapiszBlad("GetBaseLinkerArticlesForGivenProducts", "Wystąpił błąd podczas odczytu artykułów po Id produktów", ex);
 			}
 
-			// Callers must handle null, because it is returned on any error.
+			// Callers must handle null, because it is returned (and logged) on any error.
 			return null;
 		}
 

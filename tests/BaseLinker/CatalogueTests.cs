@@ -8,6 +8,7 @@ using GALBEVIA.Integrations.BaseLinker.Common.Entities;
 using GALBEVIA.Integrations.BaseLinker.Common.Enums;
 using GALBEVIA.Integrations.BaseLinker.Common.NewtonsSoftHack;
 using GALBEVIA.Integrations.BaseLinker.Common.Search;
+using GALBEVIA.Integrations.BaseLinker.Common.Sort;
 using GALBEVIA.Integrations.BaseLinker.DB.Cmd;
 using GALBEVIA.Integrations.BaseLinker.Parameters.Products.Update;
 using GALBEVIA.Integrations.BaseLinker.Responses.Products;
@@ -120,6 +121,25 @@ namespace GALBEVIA.Tests.BaseLinker
             Assert.Null(service.GetSingleArticle_BaseLinkerCommand(98102));
         }
 
+        [Theory]
+        [InlineData(CacheType.Object)]
+        [InlineData(CacheType.DataTable)]
+        public void PageKeepsOnlyActiveLinksMatchingEveryFilterInTheirOrder(CacheType cacheType)
+        {
+            Articles();
+            var service = new ArticleBaseLinkerService();
+            service.InsertOrUpdateArticle_BaseLinkerCommand(new ArticleBaseLinkerBase(98101, "98001", "7"));
+            service.InsertOrUpdateArticle_BaseLinkerCommand(new ArticleBaseLinkerBase(98102, "98002", "7"));
+            IEnumerable<int> Page(ArticleBaseLinkerSearchCriteria criteria, SortingDirection direction = SortingDirection.None) =>
+                service.GetArticle_BaseLinkerPageCommand(criteria, 0, 50, new List<SortDescriptor> { new SortDescriptor(direction, "Name") }, cacheType).Select(l => l.ArtId);
+
+            Assert.Equal(new[] { 98102 }, Page(new ArticleBaseLinkerSearchCriteria { Name = "testowy", PrefixIndex = "TST-98102" }));
+            Assert.Equal(new[] { 98102 }, Page(new ArticleBaseLinkerSearchCriteria { Name = "testowy", PrefixIndex = "TST-98101", PrefixIndex_IsDifferent = true }));
+            Assert.Equal(new[] { 98102, 98101 }, Page(new ArticleBaseLinkerSearchCriteria { PrefixIndex = "TST-9810" }, SortingDirection.Descending));
+            Sql("update mbiz.artykul set aktywny = 'N' where art_id = 98101");
+            Assert.Equal(new[] { 98102 }, Page(new ArticleBaseLinkerSearchCriteria { PrefixIndex = "TST-9810" }));
+        }
+
         [Fact]
         public void StockSumsTheArticlesWarehousesUnderItsRules()
         {
@@ -133,6 +153,16 @@ namespace GALBEVIA.Tests.BaseLinker
 
             Assert.Equal("12", new StocksBaseLinkerService().CalculateArticleStock("98101", out var warehouses));
             Assert.Equal(new[] { "98=5", "CHORZOW=9" }, warehouses.Select(w => $"{w.ID}={w.ActualStockQuantity}").OrderBy(w => w));
+        }
+
+        [Fact]
+        public void StocksLeaveOutWarehousesNotCalculated()
+        {
+            Articles();
+            Sql("insert into mbiz.magazyn values (98101, 98, 10, 2, 3), (98101, 97, 4, 0, 0)");
+            var warehouses = new List<Warehouse> { new Warehouse { ID = "98", StoreType = StoreType.Local, Calculate = true }, new Warehouse { ID = "97", StoreType = StoreType.Local } };
+
+            Assert.Equal(new[] { "98" }, new StocksBaseLinkerService().GetStocks(warehouses, "98101", StoreType.Local).Keys);
         }
 
         [Fact]

@@ -68,8 +68,8 @@ namespace GALBEVIA.Integrations.BaseLinker.DB.Cmd
         {
             Dictionary<string, int> stocks = new Dictionary<string, int>();
 
-            // Sprawdź czy mamy uwzględnić tylko te magazyny, które są takiego typu jak wskazany
-            if (warehouses.Any(wh => wh.StoreType != storeType))
+            // Sprawdź czy mamy uwzględnić tylko te magazyny, które są takiego typu jak wskazany i są liczone
+            if (warehouses.Any(wh => wh.StoreType != storeType || !wh.Calculate))
             {
                 warehouses = GetWarehouses(warehouses, storeType).ToList();
             }
