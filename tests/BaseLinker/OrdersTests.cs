@@ -115,6 +115,15 @@ namespace GALBEVIA.Tests.BaseLinker
         }
 
         [Fact]
+        public void LatestDocumentIsTheOneWithTheWholeNumber()
+        {
+            Sql(@"delete from mbiz.dokument_sp where doksp_id in (99801, 99802);
+                  insert into mbiz.dokument_sp (doksp_id, numer, rodzaj) values (99801, 'FV/9980/2026', 'F'), (99802, 'KFV/9980/2026', 'F')");
+
+            Assert.Equal(99801, SaleDocumentNumbersService.GetLatestDocumentId(new OrderProcessingDocumentNumbers { InvoiceNumber = "FV/9980/2026" }));
+        }
+
+        [Fact]
         public void OrderWithoutInvoiceWaitsForItsReceipt()
         {
             var order = Added(Connect(), NewOrder("tso-anon", null, "99501"));

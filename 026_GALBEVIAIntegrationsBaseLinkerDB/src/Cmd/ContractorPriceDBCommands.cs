@@ -119,9 +119,8 @@ namespace GALBEVIA.Integrations.BaseLinker.DB.Cmd
                 int magazyn_id = magazynDB.ZwrocGlownyMagazynFilii(filia_id);
 
                 #endregion
-                // A missing article gives null here, and reading its fields below then throws
-                // NullReferenceException.
-                ArticlePriceDetails priceData = GetPriceDetails(PrefixIndex);
+                // A missing article throws here, naming the prefix index.
+                ArticlePriceDetails priceData = GetPriceDetails(PrefixIndex) ?? throw new ArgumentException("Brak artykułu " + PrefixIndex, nameof(PrefixIndex));
 
                 ArticleDataRowMapped articleRow =
                     new ArticleDataRowMapped(priceData.ArticleId,

@@ -172,9 +172,10 @@ namespace GALBEVIA.Integrations.BaseLinker.DB.Cmd
             StringBuilder sqlQUERY = new StringBuilder();         
             sqlQUERY.AppendLine("UPDATE document_x_external ");
             sqlQUERY.AppendLine("SET ");
+            sqlQUERY.AppendLine("    external_id =:ExternalId,");
 
             // A number is written only together with its date; a number without a date is left out
-            // instead of being stored undated.
+            // instead of being stored undated (with none, only external_id is set to itself).
             if (!string.IsNullOrEmpty(processingNumbers.RZNumber))
             {
                 if (processingNumbers.RZNumberCreationDate.HasValue)
@@ -256,25 +257,25 @@ namespace GALBEVIA.Integrations.BaseLinker.DB.Cmd
             // number is used.
             if (!string.IsNullOrEmpty(dokNumbers.InvoiceNumber))
             {
-                // Substring match, so for example "FV/12" also matches "FV/123"; the highest id
-                // among the matches is taken as the newest.
-                numberPattern = "%" + dokNumbers.InvoiceNumber + "%";
-                sql.AppendLine("SELECT doksp_id FROM dokument_sp WHERE numer LIKE :numberPattern ORDER BY doksp_id DESC");
+                // Whole-number match, so for example "FV/12" does not match "FV/123"; the highest
+                // id among the matches is taken as the newest.
+                numberPattern = dokNumbers.InvoiceNumber;
+                sql.AppendLine("SELECT doksp_id FROM dokument_sp WHERE numer = :numberPattern ORDER BY doksp_id DESC");
             }
             else if (!string.IsNullOrEmpty(dokNumbers.ReceipeNumber))
             {   
-                numberPattern = "%" + dokNumbers.ReceipeNumber + "%";
-                sql.AppendLine("SELECT doksp_id FROM dokument_sp WHERE numer LIKE :numberPattern ORDER BY doksp_id DESC");
+                numberPattern = dokNumbers.ReceipeNumber;
+                sql.AppendLine("SELECT doksp_id FROM dokument_sp WHERE numer = :numberPattern ORDER BY doksp_id DESC");
             }
             else if (!string.IsNullOrEmpty(dokNumbers.WZNumber))
             {   
-                numberPattern = "%" + dokNumbers.WZNumber + "%";
-                sql.AppendLine("SELECT dokmag_id FROM dokument_mag WHERE numer LIKE :numberPattern ORDER BY dokmag_id DESC");
+                numberPattern = dokNumbers.WZNumber;
+                sql.AppendLine("SELECT dokmag_id FROM dokument_mag WHERE numer = :numberPattern ORDER BY dokmag_id DESC");
             }
             else if (!string.IsNullOrEmpty(dokNumbers.RZNumber))
             {   
-                numberPattern = "%" + dokNumbers.RZNumber + "%";
-                sql.AppendLine("SELECT dokmag_id FROM dokument_mag WHERE numer LIKE :numberPattern ORDER BY dokmag_id DESC");
+                numberPattern = dokNumbers.RZNumber;
+                sql.AppendLine("SELECT dokmag_id FROM dokument_mag WHERE numer = :numberPattern ORDER BY dokmag_id DESC");
             } 
             #endregion
 
