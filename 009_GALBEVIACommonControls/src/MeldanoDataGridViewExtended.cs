@@ -112,7 +112,7 @@ namespace GALBEVIA.Common.Controls
         [Category("Meldano Filter")]
         [Description("Opóźnienie w milisekundach po jakim będzie wywołwane zdarzenie zakończenia" +
             " zmiany tekstu filtra (FilterTextChangedComplete) , używana do inicjalizacji wewnętrznego Timer-a.")]
-        [DefaultValue(typeof(int), "300")]
+        [DefaultValue(typeof(int), "250")]
         public int Delay
         {
             get => tbFilter.Delay;
@@ -431,12 +431,13 @@ namespace GALBEVIA.Common.Controls
         #region Events handling
         /// <summary>
         /// The picker opens next to the options button. The button's Location is taken to screen
-        /// coordinates, and its width is added so that X is at the button's right edge.
+        /// coordinates through the panel that holds it, and its width is added so that X is at the
+        /// button's right edge.
         /// </summary>
         private void btnShowHideGridColumns_Click(object sender, EventArgs e)
         {
             //Position from where show 
-            Point point = PointToScreen(btnShowHideGridColumns.Location);
+            Point point = btnShowHideGridColumns.Parent.PointToScreen(btnShowHideGridColumns.Location);
             point.X = point.X + btnShowHideGridColumns.Width;
             // The grid's own column collection is passed, so changes made in the picker act on the
             // live grid columns.

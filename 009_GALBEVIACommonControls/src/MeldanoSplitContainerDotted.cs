@@ -6,9 +6,9 @@ namespace GALBEVIA.Common.Controls
 {
     public class MeldanoSplitContainerDotted : SplitContainer
     {
-        private int _dotDiameter;
+        private int _dotDiameter = 7;
 
-        private int _dotsDistance;
+        private int _dotsDistance = 14;
 
         private Brush _dotsBrush;
         private readonly int _DefaultMinDotDiameter= 7;
@@ -47,8 +47,7 @@ namespace GALBEVIA.Common.Controls
         }
 
         /// <summary>
-        /// Starts at zero; nothing sets the backing field until this setter runs, and the setter
-        /// raises anything below 7 to 7.
+        /// Starts at the minimum of 7, and the setter raises anything below 7 to 7.
         /// </summary>
         public virtual int DotDiameter
         {
@@ -121,10 +120,10 @@ namespace GALBEVIA.Common.Controls
             // Centre of the splitter, shifted one pixel up and left; with a 10-pixel-wide splitter
             // at Left 200 this gives X = 204.
             Point point = new Point(base.SplitterRectangle.Left - 1 + base.SplitterRectangle.Width / 2, base.SplitterRectangle.Top - 1 + base.SplitterRectangle.Height / 2);
-            if (base.Orientation == Orientation.Vertical)
+            if (base.Orientation == Orientation.Horizontal)
             {
-                // In vertical orientation the three dots run horizontally at X, X - distance and X
-                // + distance, each vertically centred on the splitter.
+                // In horizontal orientation the splitter bar is wide and low, so the three dots run
+                // along it at X, X - distance and X + distance, each vertically centred on it.
                 e.Graphics.FillEllipse(this.DotsBrush, point.X, point.Y - this.DotDiameter / 2, this.DotDiameter, this.DotDiameter);
                 e.Graphics.FillEllipse(this.DotsBrush, point.X - this.DotsDistance, point.Y - this.DotDiameter / 2, this.DotDiameter, this.DotDiameter);
                 e.Graphics.FillEllipse(this.DotsBrush, point.X + this.DotsDistance, point.Y - this.DotDiameter / 2, this.DotDiameter, this.DotDiameter);

@@ -24,9 +24,9 @@ namespace GALBEVIA.Common.Controls
             }
             set
             {
-                // Only stores the value; the timer interval was taken from the initial 100 in the
-                // constructor, so changing this later has no effect on timing.
+                // The timer's interval follows the value, so the completion event waits this long.
                 this._delay = value;
+                this.timer.Interval = value;
             }
         }
 
@@ -45,7 +45,7 @@ namespace GALBEVIA.Common.Controls
         {
             get
             {
-                // The timer interval is the real delay source, unlike Delay.
+                // The timer interval is the real delay source; Delay sets it too.
                 return TimeSpan.FromMilliseconds(timer.Interval);
             }
             set

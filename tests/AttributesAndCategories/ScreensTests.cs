@@ -1,15 +1,18 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using GALBEVIA.Articles.AttributesAndCategories.GUI.Controls;
+using GALBEVIA.Articles.AttributesAndCategories.GUI.Events.Args;
 using GALBEVIA.Articles.AttributesAndCategories.GUI.Events.Notifiers;
 using GALBEVIA.Articles.AttributesAndCategories.GUI.Forms;
 using GALBEVIA.Articles.AttributesAndCategories.GUI.Model;
 using SelroTro.Zwrotnica.AttributesAndCategories;
 using Xunit;
+using FilterView = GALBEVIA.Articles.AttributesAndCategories.API.Filters.Filter;
 
 namespace GALBEVIA.Tests.AttributesAndCategories
 {
@@ -37,14 +40,17 @@ namespace GALBEVIA.Tests.AttributesAndCategories
             Assert.True(done());
         }
 
-        /// <summary>Answers every message box shown while it runs with the button of that text.</summary>
-        static IDisposable Answer(string button)
+        /// <summary>Answers every message box shown while it runs with the button of that text (their captions into shown).</summary>
+        static IDisposable Answer(string button, List<string> shown = null)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
                 foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    shown?.Add(box.Text);
                     box.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
+                }
             };
             timer.Start();
             return timer;
@@ -122,6 +128,58 @@ namespace GALBEVIA.Tests.AttributesAndCategories
                 Assert.DoesNotContain(categories.GetCategories(), c => c.Name == db.Tag + " B");
                 form.Close();
             }
+        }
+
+        [Fact]
+        public void FilterRestoredWithCategoryAndAttributeKeepsBoth()
+        {
+            using (var db = new AttributesDb())
+            {
+                var categories = new CategoryClient();
+                var attributes = new AttributeClient();
+                var category = categories.CreateCategory(db.Tag + " Akumulatory");
+                var gel = attributes.CreateAttribute("Żelowe", category);
+                attributes.CreateAttribute("Kwasowe", category);
+                attributes.CreateAttribute("Papierowe", categories.CreateCategory(db.Tag + " Filtry"));
+
+                var filter = new UcFilter();
+                var form = new Form();
+                form.Controls.Add(filter);
+                form.Show();
+                Pump(() => filter.cmbCategoryName.Items.Count > 2 && filter.cmbAttributeName.Items.Count > 3);
+                FilterEventArgs raised = null;
+                filter.Filter += (s, e) => raised = e;
+
+                // The category's own attributes (placeholder and two) are listed, the saved attribute chosen among them.
+                filter.SetFilterControls(new FilterView(null, null, null, category, gel, null));
+                Pump(() => raised != null && filter.cmbAttributeName.Items.Count == 3);
+                Application.DoEvents();
+                Assert.Equal((category, gel), (raised.CategoryId.Value, raised.AttributeId.Value));
+                Assert.Equal(category, filter.CategoryId);
+                Assert.Equal(gel, filter.AttributeId);
+                Assert.Equal(gel, filter.cmbAttributeName.SelectedValue);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void ArticleGridClosesItsWaitWindowAndShowsTheErrorWhenTheLoadFails()
+        {
+            var grid = new UcArticlesGrid { Dock = DockStyle.Fill };
+            var form = new Form { Width = 600, Height = 400 };
+            form.Controls.Add(grid);
+            form.Show();
+            // The service call fails, as with a lost connection: the grid's client is gone.
+            typeof(UcArticlesGrid).GetField("_clientArticleService", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(grid, null);
+            var shown = new List<string>();
+            using (Answer("OK", shown))
+            {
+                Call(grid, "SetFilter", new FilterView("CEN", null, null, null, null, null), true);
+                Pump(() => shown.Count == 1 && !Application.UseWaitCursor);
+            }
+            Assert.Equal("Pobieranie danych", shown.Single());
+            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Controls.OfType<Label>().Any(l => l.Text == "Pobieranie danych"));
+            form.Close();
         }
 
         [Fact]

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -89,6 +91,28 @@ namespace GALBEVIA.Tests.CommonControls
             Assert.Equal(5, VisibleNames(grid).Length);
             Assert.Equal(string.Empty, grid.FilterString);
             form.Dispose();
+        }
+
+        [Fact]
+        public void FilterBoxWaitsTheDelayItIsGiven()
+        {
+            using (var box = new MeldanoTimedTextBox { Delay = 300 })
+                Assert.Equal(TimeSpan.FromMilliseconds(300), box.TextChangedCompleteDelay);
+        }
+
+        [Fact]
+        public void DottedSplitterDrawsItsThreeDotsDownAVerticalBar()
+        {
+            using (var split = new MeldanoSplitContainerDotted { Orientation = Orientation.Vertical, Size = new Size(400, 200) })
+            using (var bitmap = new Bitmap(400, 200))
+            {
+                split.SplitterDistance = 200;
+                Assert.Equal((7, 14), (split.DotDiameter, split.DotsDistance));
+                split.DrawToBitmap(bitmap, new Rectangle(0, 0, 400, 200));
+                // The middle dot and one 14 pixels above and below it, all on the 10-pixel bar.
+                int x = split.SplitterRectangle.Left - 1 + split.SplitterRectangle.Width / 2, y = split.SplitterRectangle.Top - 1 + split.SplitterRectangle.Height / 2 + 3;
+                Assert.All(new[] { y - 14, y, y + 14 }, dotY => Assert.Equal(SystemColors.ControlDarkDark.ToArgb(), bitmap.GetPixel(x, dotY).ToArgb()));
+            }
         }
     }
 }

@@ -149,10 +149,20 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
                 }, CancellationToken.None, TaskCreationOptions.PreferFairness, _controlScheduler);
 
             // The grid is bound only from here, after the data has loaded. The wait dialog and
-            // wait cursor opened by the first task are closed in PopulateDataGridExtended.
+            // wait cursor opened by the first task are closed in PopulateDataGridExtended, or here
+            // when the load failed, and the failure is shown.
             Task task = Task.Factory.StartNew(() =>
             {
-                PopulateDataGridExtended(getArticlesTask.Result);
+                try
+                {
+                    PopulateDataGridExtended(getArticlesTask.Result);
+                }
+                catch (AggregateException ex)
+                {
+                    SelroTro.Ogolne.PleaseWaitSmall.Close();
+                    Application.UseWaitCursor = false;
+                    MessageBox.Show(ex.InnerException.Message, @"Pobieranie danych", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
             }, CancellationToken.None, TaskCreationOptions.PreferFairness, _controlScheduler);
 
         }

@@ -96,18 +96,22 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
             tbArticleName.Text = viewFilter.ArticleName;
 
             // The combo boxes must already be bound, because SelectedIndex = 0 throws on an empty
-            // list. The category is set last, and its change handler reloads the attributes, which
-            // selects the attribute placeholder again.
+            // list. The category is set first, and its change handler queues the reload of its
+            // attributes, which selects the attribute placeholder again; so the attribute is set,
+            // and the filter raised, on the same scheduler once that list is filled.
             SetPrefix(viewFilter);
-
-            SetAttributeId(viewFilter);
 
             SetCategoryId(viewFilter);
 
-            if (notify)
+            Task.Factory.StartNew(() =>
             {
-                NotifyFilter();
-            }
+                SetAttributeId(viewFilter);
+
+                if (notify)
+                {
+                    NotifyFilter();
+                }
+            }, CancellationToken.None, TaskCreationOptions.PreferFairness, _controlScheduler);
         }
 
         private void SetAttributeId(FilterView viewFilter)

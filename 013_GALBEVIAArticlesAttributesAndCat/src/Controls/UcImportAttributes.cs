@@ -37,14 +37,14 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
         {
             OpenFileDialog file = new OpenFileDialog();
             // Open the dialog in the folder of the current file when it exists, otherwise fall
-            // back to the executable path.
+            // back to the executable's folder.
             if (!string.IsNullOrWhiteSpace(initialPath) && File.Exists(initialPath))
             {
                 file.InitialDirectory = Path.GetDirectoryName(initialPath);
             }
             else
             {
-                file.InitialDirectory = Application.ExecutablePath.ToString();
+                file.InitialDirectory = Path.GetDirectoryName(Application.ExecutablePath);
             }
             file.Filter = "CSV files (*.csv)|*.csv|All files (*.*)|*.*";
             file.FilterIndex = 1;
@@ -79,7 +79,9 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
             this.rtbArributeImportLog.Text = String.Empty;
 
             // A new worker is built per run, replacing the designer one, so handlers attach only
-            // to this instance and a later run never fires them twice.
+            // to this instance and a later run never fires them twice. The run's import is made
+            // here, before the worker starts, so Abort always reaches this run's import.
+            this._import = new AttributeImport();
             bgWorkerImportAttribute = new BackgroundWorker();
             bgWorkerImportAttribute.WorkerSupportsCancellation = true;
             bgWorkerImportAttribute.WorkerReportsProgress = true;
@@ -132,7 +134,6 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
         {
             try
             {
-                this._import = new AttributeImport();
                 this._import.ImportProgressChanged +=_import_ImportProgressChanged;
                 this._import.ImportCompleted += _import_ImportCompleted;
                 bgWorkerImportAttribute.ReportProgress(0, "Rozpoczynam import Atrybutów ze ścieżki:\n "+this._importFilePath);
