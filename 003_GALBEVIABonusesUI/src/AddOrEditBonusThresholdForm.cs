@@ -53,7 +53,8 @@ namespace GALBEVIA.Bonuses.UI
 
         /// <summary>
         /// The original is mapped to a new entity of its own, so the service compares the stored
-        /// prefixes and groups with the chosen ones, not one shared list with itself.
+        /// prefixes and groups with the chosen ones, not one shared list with itself. A threshold
+        /// with bonus invoices is not saved: the dialog says so and stays open.
         /// </summary>
         private void saveBt_Click(object sender, EventArgs e)
         {
@@ -74,7 +75,11 @@ namespace GALBEVIA.Bonuses.UI
 
             var original = _originalBonusThreshold == null ? null : Mapper.Map<BonusThreshold>(_originalBonusThreshold);
             var entity = Mapper.Map<BonusThreshold>(edited);
-            _bonusThresholdService.CreateOrUpdateBonusThreshold(original, entity, _contractor.ContractorId);
+            if (!_bonusThresholdService.CreateOrUpdateBonusThreshold(original, entity, _contractor.ContractorId))
+            {
+                new SelroTro.Ogolne.CLKomunikaty().Informacja("Możliwość edycji jest zablokowana dla progu cenowego dla którego istnieją już faktury bonusowe. Przed edycją skasuj wszystkie powiązane dokumenty.");
+                return;
+            }
             edited.BonusThresholdId = entity.BonusThresholdId;
 
             BonusThreshold = edited;

@@ -20,9 +20,10 @@ namespace GALBEVIA.Bonuses.Services.Services
         }
 
         /// <summary>
-        /// Creates new threshold if it doesn't exist or updates an existing one
+        /// Creates new threshold if it doesn't exist or updates an existing one; returns false, with
+        /// nothing changed, for an existing threshold that has rebate invoices
         /// </summary>
-        public void CreateOrUpdateBonusThreshold(BonusThreshold existingBonusThreshold, BonusThreshold newBonusThreshold, int contrahentId)
+        public bool CreateOrUpdateBonusThreshold(BonusThreshold existingBonusThreshold, BonusThreshold newBonusThreshold, int contrahentId)
         {
             // A null existing threshold means create; otherwise the new values overwrite the
             // existing record under its id.
@@ -39,6 +40,11 @@ namespace GALBEVIA.Bonuses.Services.Services
             }
             else
             {
+                if (_bonusesInvoicesRepository.CountBonusInvoicesForTreshold(existingBonusThreshold.BonusThresholdId) > 0)
+                {
+                    return false;
+                }
+
                 var prefixComparer = new PrefixComparer();
                 var discountGroupComparer = new DiscountGroupComparer();
 
@@ -51,9 +57,6 @@ namespace GALBEVIA.Bonuses.Services.Services
                 // in both lists is neither removed nor re-added.
                 var prefixesToRemove = existingBonusThreshold.Prefixes.Except(newBonusThreshold.Prefixes, prefixComparer).ToArray();
                 var prefixesToAssign = newBonusThreshold.Prefixes.Except(existingBonusThreshold.Prefixes, prefixComparer).ToArray();
-                // Removal is skipped silently, returning false, when invoices exist, while the
-                // later additions still run, so the threshold can end up with both old and new
-                // links.
                 RemovePrefixes(newBonusThreshold.BonusThresholdId, prefixesToRemove);
                 AddPrefixes(newBonusThreshold.BonusThresholdId, prefixesToAssign);
 
@@ -62,6 +65,7 @@ namespace GALBEVIA.Bonuses.Services.Services
                 RemoveDiscountGroups(newBonusThreshold.BonusThresholdId, discountGroupsToRemove);
                 AddDiscountGroups(newBonusThreshold.BonusThresholdId, discountGroupsToAssign);
             }
+            return true;
         }
 
         public bool RemoveContractor(ContractorWithBonusesThresholds contractor)

@@ -206,6 +206,17 @@ namespace GALBEVIA.Tests.Bonuses
         }
 
         [Fact]
+        public void ThresholdWithSettlementsIsNotEdited()
+        {
+            var stored = Save(Threshold("Once", prefixes: new[] { "T6A" }));
+            _invoices.GenerateBonusInvoices(new[] { stored }, false);
+            _thresholds.CreateOrUpdateBonusThreshold(stored.BonusThresholds.Single(), Threshold("Monthly", prefixes: new[] { "T6B" }, groups: new[] { 9601 }), Contractor);
+
+            var after = Stored().BonusThresholds.Single();
+            Assert.Equal("Once|T6A|0", $"{after.BonusThresholdCycleValue}|{string.Join(",", after.Prefixes.Select(p => p.PrefixName))}|{after.DiscountGroups.Length}");
+        }
+
+        [Fact]
         public void PrintedSettlementAndThresholdWithSettlementsAreNotDeleted()
         {
             var contractor = Save(Threshold("Monthly"));
