@@ -212,7 +212,7 @@ namespace GALBEVIA.Bonuses.UI
                 return;
             }
 
-            var selectedInvoicesForm =
+            using var selectedInvoicesForm =
                 new InvoicesForBonusInvoiceForm(GetSelectedBonusInvoices(selectedItems));
             selectedInvoicesForm.ShowDialog();
         }
@@ -236,8 +236,9 @@ namespace GALBEVIA.Bonuses.UI
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception exc)
             {
+                MessageBox.Show(exc.Message);
             }
         }
 

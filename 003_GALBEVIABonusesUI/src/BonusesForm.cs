@@ -109,7 +109,7 @@ namespace GALBEVIA.Bonuses.UI
       ContractorWithBonusesThresholdsUI contractorWithBonusThreshold = null;
       if (clickedNode == null)
       {
-        SelroTro.Kontrahenci.FmWyborKontr frmKontrahent = new SelroTro.Kontrahenci.FmWyborKontr(0);
+        using SelroTro.Kontrahenci.FmWyborKontr frmKontrahent = new SelroTro.Kontrahenci.FmWyborKontr(0);
         frmKontrahent.ShowDialog();
         if (frmKontrahent.DialogResult != DialogResult.OK)
           return;
@@ -137,7 +137,7 @@ namespace GALBEVIA.Bonuses.UI
         contractorWithBonusThreshold = clickedNode.Tag as ContractorWithBonusesThresholdsUI;
       else
         return;
-      var frmBonusThreshold = new AddOrEditBonusThresholdForm(contractorWithBonusThreshold, null);
+      using var frmBonusThreshold = new AddOrEditBonusThresholdForm(contractorWithBonusThreshold, null);
       frmBonusThreshold.ShowDialog();
       // The tree is updated only when the dialog ends in Edit mode. Any other mode leaves the tree
       // untouched.
@@ -164,7 +164,7 @@ namespace GALBEVIA.Bonuses.UI
           _showBlockEditMessage = false;
         }
         var contractor = selectedNode.Parent.Tag as ContractorWithBonusesThresholdsUI;
-        var frmBonusThreshold = new AddOrEditBonusThresholdForm(contractor, bonusThreshold);
+        using var frmBonusThreshold = new AddOrEditBonusThresholdForm(contractor, bonusThreshold);
         frmBonusThreshold.ShowDialog();
         if (frmBonusThreshold.FormMode == SelroTro.Common.FormMode.Edit)
         {
@@ -292,7 +292,7 @@ namespace GALBEVIA.Bonuses.UI
         if (contrahentsWithBonusesThresholdsTrv.SelectedNode?.Tag is ContractorWithBonusesThresholdsUI)
         {
           contrahentsWithBonusesThresholdsTrv.ContextMenuStrip = onRightClickContractorCms;
-          onRightClickContractorCms.Show(this, new Point(e.X, e.Y));
+          onRightClickContractorCms.Show(contrahentsWithBonusesThresholdsTrv, new Point(e.X, e.Y));
         }
         else if (contrahentsWithBonusesThresholdsTrv.SelectedNode?.Tag is BonusThresholdUI)
         {
@@ -301,7 +301,7 @@ namespace GALBEVIA.Bonuses.UI
           setBonusThresholdToActiveTsmi.Visible = !bonusThreshold.IsActive;
           setBonusThresholdToInactiveTsmi.Visible = bonusThreshold.IsActive;
           contrahentsWithBonusesThresholdsTrv.ContextMenuStrip = onRightClickBonusThresholdCms;
-          onRightClickBonusThresholdCms.Show(this, new Point(e.X, e.Y));
+          onRightClickBonusThresholdCms.Show(contrahentsWithBonusesThresholdsTrv, new Point(e.X, e.Y));
         }
         else
         {
@@ -321,7 +321,7 @@ namespace GALBEVIA.Bonuses.UI
         if (contrahentsWithBonusesThresholdsTrv.SelectedNode?.Tag is ContractorWithBonusesThresholdsUI)
         {
           contrahentsWithBonusesThresholdsTrv.ContextMenuStrip = onRightClickContractorCms;
-          onRightClickContractorCms.Show(this, new Point(e.X, e.Y));
+          onRightClickContractorCms.Show(contrahentsWithBonusesThresholdsTrv, new Point(e.X, e.Y));
         }
         else if (contrahentsWithBonusesThresholdsTrv.SelectedNode?.Tag is BonusThresholdUI)
         {
@@ -329,7 +329,7 @@ namespace GALBEVIA.Bonuses.UI
           setBonusThresholdToActiveTsmi.Visible = !bonusThreshold.IsActive;
           setBonusThresholdToInactiveTsmi.Visible = bonusThreshold.IsActive;
           contrahentsWithBonusesThresholdsTrv.ContextMenuStrip = onRightClickBonusThresholdCms;
-          onRightClickBonusThresholdCms.Show(this, new Point(e.X, e.Y));
+          onRightClickBonusThresholdCms.Show(contrahentsWithBonusesThresholdsTrv, new Point(e.X, e.Y));
         }
         else
         {
@@ -403,7 +403,7 @@ namespace GALBEVIA.Bonuses.UI
         return;
       }
       // true opens the invoices form for generating a settlement. The view button passes false.
-      var bonusInvoicesForm = new BonusInvoicesForm(contractorsWithBonusesThresholds, true);
+      using var bonusInvoicesForm = new BonusInvoicesForm(contractorsWithBonusesThresholds, true);
       bonusInvoicesForm.ShowDialog();
     }
 
@@ -477,7 +477,7 @@ namespace GALBEVIA.Bonuses.UI
         MessageBox.Show("Zaznacz przynajmniej 1 kontrahenta lub próg bonusowy.");
         return;
       }
-      var bonusInvoicesForm = new BonusInvoicesForm(contractorsWithBonusesThresholds, false);
+      using var bonusInvoicesForm = new BonusInvoicesForm(contractorsWithBonusesThresholds, false);
       bonusInvoicesForm.ShowDialog();
     }
   }
