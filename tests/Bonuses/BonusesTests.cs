@@ -191,6 +191,18 @@ namespace GALBEVIA.Tests.Bonuses
             Assert.Equal(90, _invoices.GenerateBonusInvoices(new[] { contractor }, shapingThePrice).CreatedBonusInvoices.Single().Netto);
         }
 
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void InvoiceWithLinesOfTwoGroupsIsCountedAndLinkedOnce(bool shapingThePrice)
+        {
+            // T6/2 has a group 9601 line (1500 net) and a group 9602 line (500 net); with T6/1 (1000) and T6/3's T6B line (400) it is 3400.
+            var contractor = Save(Threshold("Once", prefixes: new string[0], groups: new[] { 9601, 9602 }));
+            var created = _invoices.GenerateBonusInvoices(new[] { contractor }, shapingThePrice).CreatedBonusInvoices.Single();
+            Assert.Equal(340, created.Netto);
+            Assert.Equal(1, Scalar<int>("select count(*) from faktura_bonusowa_faktura where faktura_bonusowa_id = :id and doksp_id = 9602", new { id = created.BonusInvoiceId }));
+        }
+
         [Fact]
         public void UpdateWritesOnlyTheDifferenceOfPrefixesAndGroups()
         {
