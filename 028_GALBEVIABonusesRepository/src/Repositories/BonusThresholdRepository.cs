@@ -149,8 +149,7 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
             {
                 using (var connection = SVDBManager.OpenConnection())
                 {
-                    // The INSERT is not given the transaction object, so the Dapper call runs
-                    // outside it at the ADO.NET level.
+                    // The INSERT is given the transaction object, so the Dapper call runs in it.
                     using (var transaction = connection.BeginTransaction())
                     {
                         var result = connection.ExecuteScalar(createBonusThreshold, new
@@ -163,7 +162,7 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
                             bonusThreshold.EndDate,
                             bonusThreshold.BonusThresholdCycleValue,
                             contractorId
-                        });
+                        }, transaction);
 
                         transaction.Commit();
 
@@ -243,7 +242,7 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
                         contractorId,
                         bonusThreshold.BonusThresholdId,
                         bonusThreshold.IsActive
-                    });
+                    }, transaction);
 
                     transaction.Commit();
                 }
