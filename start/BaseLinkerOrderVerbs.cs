@@ -83,7 +83,7 @@ namespace GALBEVIA.Start
                     break;
                 case "push":
                     var numbers = SaleDocumentNumbersService.GetDocumentNumbersWithExternalIds(new[] { args[2] }).First();
-                    new OrdersService().GetDocumentSpAndUpdateBLInfoIfRequired(int.Parse(args[1]), numbers);
+                    error = new OrdersService().GetDocumentSpAndUpdateBLInfoIfRequired(int.Parse(args[1]), numbers);
                     Print(SaleDocumentNumbersService.GetDocumentNumbersWithExternalIds(new[] { args[2] }));
                     break;
                 default:
@@ -108,7 +108,7 @@ namespace GALBEVIA.Start
             var service = new DebtService();
             var document = CLDokumentSp.ZwrocDokumentSp(int.Parse(args[0]));
             Print(new[] { service.GetDebtInfo(document.DokspId) });
-            var order = new OrdersService().GetOrders(null, null, 0, out var error, null).FirstOrDefault(o => o.ExtraField1 == document.Numer);
+            var order = new OrdersService().GetOrders(null, null, 0, out var error, null)?.FirstOrDefault(o => o.ExtraField1 == document.Numer);
             Check(error);
             if (order == null)
             {

@@ -98,7 +98,7 @@ namespace GALBEVIA.Start
                     Console.WriteLine($"deleted product_id={deleted.ProductId}, links cleared: {new ArticleBaseLinkerService().ClearArticle_BaseLinkerCommand(deleted)}");
                     return 0;
                 default:
-                    PrintProducts(service.GetProducts());
+                    PrintProducts(service.GetProducts() ?? throw new Exception("getProductsList nie powiodło się"));
                     return 0;
             }
         }

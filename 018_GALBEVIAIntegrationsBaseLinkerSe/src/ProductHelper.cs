@@ -109,8 +109,8 @@ namespace GALBEVIA.Integrations.BaseLinker.Services
         }
 
         /// <summary>
-        /// Pages from 1 until an empty page comes back. A failed or unparseable response neither
-        /// advances the page nor stops the loop, so the same page is requested again indefinitely.
+        /// Pages from 1 until an empty page comes back. A failed or unparseable response stops the
+        /// paging and returns null, as GetProducts does.
         /// </summary>
         public static IEnumerable<IProduct> GetAllProducts()
         {
@@ -138,6 +138,8 @@ namespace GALBEVIA.Integrations.BaseLinker.Services
                         goon = false;
                     }
                 }
+                else
+                    return null;
             }
 
             return baseLinkerProducts;

@@ -167,7 +167,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Services
 
         public List<IProduct> GetProducts()
         {
-            return ProductHelper.GetAllProducts().ToList();
+            return ProductHelper.GetAllProducts()?.ToList();
         }
              
 

@@ -83,7 +83,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Services
 
         /// <summary>
         /// An article-specific configuration, when stored, takes precedence over the shared one. A
-        /// non-numeric id skips both, leaves the settings empty and _instanceConfigInUse unchanged.
+        /// non-numeric id has no configuration of its own, so the shared one applies.
         /// </summary>
         public string CalculateArticleStock(string id, out List<Warehouse> warehousesRelated)
         {
@@ -93,9 +93,8 @@ namespace GALBEVIA.Integrations.BaseLinker.Services
             warehousesRelated = null;
             var service = new ArticleBaseLinkerService();
 
-            if(int.TryParse(id, out artId))
             {
-                string whConfig = service.GetSingleArticleStockConfig_BaseLinkerCommand(artId);
+                string whConfig = int.TryParse(id, out artId) ? service.GetSingleArticleStockConfig_BaseLinkerCommand(artId) : null;
 
                 if (!string.IsNullOrEmpty(whConfig))
                 {

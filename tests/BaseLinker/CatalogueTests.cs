@@ -7,8 +7,10 @@ using GALBEVIA.Integrations.BaseLinker.Common.Config;
 using GALBEVIA.Integrations.BaseLinker.Common.Entities;
 using GALBEVIA.Integrations.BaseLinker.Common.Enums;
 using GALBEVIA.Integrations.BaseLinker.Common.NewtonsSoftHack;
+using GALBEVIA.Integrations.BaseLinker.Common.Parameters;
 using GALBEVIA.Integrations.BaseLinker.Common.Search;
 using GALBEVIA.Integrations.BaseLinker.DB.Cmd;
+using GALBEVIA.Integrations.BaseLinker.Parameters.Products;
 using GALBEVIA.Integrations.BaseLinker.Parameters.Products.Update;
 using GALBEVIA.Integrations.BaseLinker.Responses.Products;
 using GALBEVIA.Integrations.BaseLinker.Services;
@@ -55,6 +57,29 @@ namespace GALBEVIA.Tests.BaseLinker
             Assert.Null(new StorageService().GetStorages(out var error));
             Assert.Contains("ERROR_BAD_TOKEN", error);
             Connect();
+        }
+
+        [Fact]
+        public void ProductCallsToAnAddressWhereNothingListensGiveTheirError()
+        {
+            Connect();
+            var url = ConfigCommon.BaseUrl;
+            ConfigCommon.BaseUrl = "http://127.0.0.1:1/connector.php";
+            try
+            {
+                var service = new ProductService();
+                service.AddProduct(new Product(), ConfigCommon.DefaultStorageId, "Produkt", 0, new ArticleBaseLinker { ArtId = 98101 }, out var error);
+                Assert.Contains("komunikacji z BaseLinker-em", error);
+                Assert.Null(service.DeleteProduct("1", "0", out error));
+                Assert.Contains("komunikacji z BaseLinker-em", error);
+                var all = System.Threading.Tasks.Task.Run(() => ProductHelper.GetAllProducts());
+                Assert.True(all.Wait(TimeSpan.FromSeconds(30)));
+                Assert.Null(all.Result);
+            }
+            finally
+            {
+                ConfigCommon.BaseUrl = url;
+            }
         }
 
         [Fact]
@@ -136,6 +161,13 @@ namespace GALBEVIA.Tests.BaseLinker
         }
 
         [Fact]
+        public void StockOfANonNumericIdFollowsTheSharedRules()
+        {
+            Articles();
+            Assert.Equal(new StocksBaseLinkerService().CalculateArticleStock("98102"), new StocksBaseLinkerService().CalculateArticleStock("TST-98102"));
+        }
+
+        [Fact]
         public void ContractorPriceIsDiscountedInTheContractorsCurrency()
         {
             Articles();
@@ -159,6 +191,10 @@ namespace GALBEVIA.Tests.BaseLinker
             Assert.Empty(response.Products);
             Assert.Equal("1700000000", JsonConvert.SerializeObject(new DateTime(2023, 11, 14, 22, 13, 20, 500, DateTimeKind.Utc), new UnixDateTimeConverter()));
         }
+
+        [Fact]
+        public void ProductFeaturesAreSent() =>
+            Assert.Contains("\"features\": [", new AddProductParams(ConfigCommon.DefaultStorageId, "Produkt", 0) { Features = new List<Feature> { new Feature("Producent", "Bosch") } }.ToJson());
 
         /// <summary>The storages job saves its config: the one stored before the test (the user's) is put back.</summary>
         readonly string storedConfig = new ECommerceSettingsService().BaseLinkerConfigJson;

@@ -1,5 +1,6 @@
 using GALBEVIA.Integrations.BaseLinker.Common.Entities;
 using GALBEVIA.Integrations.BaseLinker.Common.ExtensionMethods;
+using GALBEVIA.Integrations.BaseLinker.Common.Helpers;
 using Xunit;
 
 namespace GALBEVIA.Tests.BaseLinker
@@ -59,5 +60,15 @@ namespace GALBEVIA.Tests.BaseLinker
             Assert.Equal(expected, warehouse.ApplyWarehouseRules());
             Assert.Equal(expected, warehouse.BaseLinkerStockQuantity);
         }
+
+        [Fact]
+        public void StatusColourIsWrittenAsHex() =>
+            Assert.Equal("#fafa0a", new OrderStatus(1, "Nowe", "Nowe", System.Drawing.Color.FromArgb(250, 250, 10)).Color);
+
+        [Theory]
+        [InlineData(",")]
+        [InlineData(".")]
+        public void FractionIsReadWithTheGivenSeparator(string separator) =>
+            Assert.Equal(12.5m, FractionHelper.ToFraction(12, 5, separator));
     }
 }

@@ -1,7 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading.Tasks;
 using Dapper;
+using GALBEVIA.Integrations.BaseLinker.Common.Config;
 using GALBEVIA.Integrations.BaseLinker.Common.Entities;
 using GALBEVIA.Integrations.BaseLinker.Common.Enums;
 using GALBEVIA.Integrations.BaseLinker.Services.Config;
@@ -85,6 +89,42 @@ namespace GALBEVIA.Tests.BaseLinker
 
             Assert.Contains("99999", result.Errors.Single());
             Assert.Equal(0, Scalar<int>("select count(*) from dokument_mag where external_id = :id", new { id = order.OrderId.ToString() }));
+        }
+
+        /// <summary>An API that answers the first request with one order and every later one with HTTP 500.</summary>
+        [Fact]
+        public void OrdersThatCannotBeFetchedGiveTheirError()
+        {
+            var service = Connect();
+            var free = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            var url = ConfigCommon.BaseUrl;
+            ConfigCommon.BaseUrl = $"http://127.0.0.1:{((IPEndPoint)free.LocalEndpoint).Port}/";
+            free.Stop();
+            var listener = new HttpListener();
+            listener.Prefixes.Add(ConfigCommon.BaseUrl);
+            listener.Start();
+            Task.Run(() =>
+            {
+                for (var served = 0; ; served++)
+                {
+                    var response = listener.GetContext().Response;
+                    response.StatusCode = served == 0 ? 200 : 500;
+                    response.Close(Encoding.UTF8.GetBytes(served == 0 ? "{\"status\":\"SUCCESS\",\"orders\":[{\"order_id\":5}]}" : ""), false);
+                }
+            });
+            try
+            {
+                Assert.Equal(new[] { 5 }, service.GetOrders(null, null, 0, out var error, null).Select(o => o.OrderId));
+                Assert.Contains("komunikacji z BaseLinker-em", error);
+                Assert.Null(service.GetOrders(null, null, 0, out error, null));
+                Assert.Contains("komunikacji z BaseLinker-em", error);
+            }
+            finally
+            {
+                listener.Close();
+                ConfigCommon.BaseUrl = url;
+            }
         }
 
         [Fact]

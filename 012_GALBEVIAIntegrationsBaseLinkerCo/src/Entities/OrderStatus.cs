@@ -34,15 +34,14 @@ namespace GALBEVIA.Integrations.BaseLinker.Common.Entities
         }
 
         /// <summary>
-        /// System.Drawing.Color.ToString gives text such as "Color [Red]", not a "#rrggbb" value;
-        /// use the string overload when a hex colour is needed.
+        /// The colour is written as a "#rrggbb" value.
         /// </summary>
         public OrderStatus(int id, string name, string nameForCustomer, System.Drawing.Color color)
         {
             this.Id = id;
             this.Name = name;
             this.NameForCustomer = nameForCustomer;
-            this.Color = color.ToString();
+            this.Color = string.Format("#{0:x2}{1:x2}{2:x2}", color.R, color.G, color.B);
         }
 
         public OrderStatus(int id, string name, string nameForCustomer, String color)

@@ -22,7 +22,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Common.Helpers
 
             try
             {
-                return Convert.ToDecimal(string.Format("{0}{1}{2}", numerator, decimalSeparator, denominator));
+                return Convert.ToDecimal(string.Format("{0}{1}{2}", numerator, decimalSeparator, denominator), new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = decimalSeparator });
             }
             catch (Exception)
             {

@@ -83,6 +83,9 @@ namespace GALBEVIA.Integrations.BaseLinker.Cmd
             // If Content is not valid JSON, or is empty, r may be null or deserialising may throw.
             // The status check below assumes a parsed object.
             var response = ExecuteRequest(param, "addProduct");
+            // A reply other than HTTP OK becomes an error response without parsing the body.
+            if (response.StatusCode != HttpStatusCode.OK)
+                return new AddProductResponse() { Status = Status.ERROR, ErrorMessage = ResponseHelper.HandleCommunicationError(response) };
 
             var r = JsonConvert.DeserializeObject<AddProductResponse>(response.Content);
 
@@ -161,6 +164,9 @@ namespace GALBEVIA.Integrations.BaseLinker.Cmd
             // The result is a status string, either the SUCCESS constant or an error message.
             // Callers compare it against Status.SUCCESS.
             var response = ExecuteRequest(param, "deleteProduct");
+            // A reply other than HTTP OK gives the communication error without parsing the body.
+            if (response.StatusCode != HttpStatusCode.OK)
+                return ResponseHelper.HandleCommunicationError(response);
 
             var resoult = JsonConvert.DeserializeObject<DeleteProductResponse>(response.Content);
 

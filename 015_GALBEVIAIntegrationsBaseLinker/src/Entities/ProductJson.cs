@@ -118,7 +118,6 @@ namespace GALBEVIA.Integrations.BaseLinker.Entities
         /// 
         /// see: https://doc.baselinker.com/storage_api/addProduct.html
         /// </summary>
-        [JsonIgnore]
         [JsonProperty(PropertyName = "features", NullValueHandling = NullValueHandling.Ignore)]
         public override System.Collections.Generic.List<Common.Parameters.Feature> Features { get => base.Features; set => base.Features = value; }
 
@@ -131,8 +130,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Entities
         {
             // Null strings and arrays are left out, and so are numeric fields at zero. So a
             // quantity, price, tax rate, weight or category of 0 is never sent. The service then
-            // applies its own default instead of a literal 0. Features has JsonIgnore, so it never
-            // appears in this JSON, whatever its JsonProperty says.
+            // applies its own default instead of a literal 0.
             return JsonConvert.SerializeObject(this);
         }
     }

@@ -165,6 +165,8 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
         public List<Order> GetOrders(DateTime? dateFrom, DateTime? dateConfirmationFrom, int? orderIdFrom, out string error, int? statusId, bool getUnconfirmed = false)
         {
             var allOrdersInDateRange = GetOrdersInternal(dateFrom, dateConfirmationFrom, orderIdFrom, out error, statusId, getUnconfirmed);
+            if (allOrdersInDateRange == null)
+                return null;
             int pobranoZamowienDlaPrzedzialu = allOrdersInDateRange.Count;
             // The loop ends only when a page adds no new orders. A page that returns just orders
             // already held counts as zero, which stops it.
@@ -174,11 +176,13 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                 Thread.Sleep(500);
                 int id_ostatnio = allOrdersInDateRange.OrderByDescending(o => o.OrderId).Select(o => o.OrderId).First();
 
-                // When a later page fails, error is overwritten with that page's error, so the
-                // caller sees the most recent failure and not the first one.
+                // When a later page fails, error is set to that page's error and the orders
+                // fetched so far are returned.
                 var otherOrdersInDateRange = GetOrdersInternal(null, null, id_ostatnio, out string xerror, statusId, getUnconfirmed);
                 if (!string.IsNullOrEmpty(xerror))
                     error = xerror;
+                if (otherOrdersInDateRange == null)
+                    break;
 
                 // Except removes orders that are already in the list, such as the boundary order
                 // at id_ostatnio if the service returns it again. Without this, the loop would
@@ -192,14 +196,15 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
         /// <summary>
         /// Copies the sale document number into opn according to its kind, stores it, and pushes it
         /// to the order's ExtraField1. "F" fills the invoice fields and "G" fills the receipt
-        /// fields. A doksp_id of 0 sends WZNumber instead. A null opn does nothing.
+        /// fields. A doksp_id of 0 sends WZNumber instead. A null opn does nothing. Returns the
+        /// error of the remote update, or null.
         /// </summary>
-        public void GetDocumentSpAndUpdateBLInfoIfRequired(int doksp_id, OrderProcessingDocumentNumbers opn)
+        public string GetDocumentSpAndUpdateBLInfoIfRequired(int doksp_id, OrderProcessingDocumentNumbers opn)
         {
-            string error = "";
+            string error = null;
             if (opn == null)
             {
-                return;
+                return null;
             }
 
             if (doksp_id != 0)
@@ -217,8 +222,8 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                 }
 
                 // The document numbers are stored before being sent out, so the stored record
-                // exists even if the remote update fails. The error from SetOrderFields is not
-                // passed back to the caller.
+                // exists even if the remote update fails. The error from SetOrderFields is
+                // returned to the caller.
                 new ZWIntegrations().UpdateDocumentXExternal(opn);
 
                 if(sp.Rodzaj == "F")
@@ -240,7 +245,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                 new OrdersService().SetOrderFields(Convert.ToInt32(opn.ExternalId), opn.WZNumber, out error); 
             }
            
-            
+            return error;
         }
 
         public List<ArticleBaseLinker> GetAllArticlesConnectedWithBaseLinker()
@@ -324,7 +329,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                     // field 8 is the article id. For example, "AB|123|...|77" matches SKU "AB123"
                     // and links article 77.
                     string[] articleElements = articleData[i].Split('|');
-                    var product = productDataResponse.Products.Where(a => a.Value.SKU == articleElements[0].ToString() + articleElements[1].ToString()).FirstOrDefault().Value;
+                    var product = productDataResponse?.Products.Where(a => a.Value.SKU == articleElements[0].ToString() + articleElements[1].ToString()).FirstOrDefault().Value;
                     if (product != null)
                     {
                         int artId = int.Parse(articleElements[8]);
@@ -367,8 +372,8 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
             }
         }
         /// <summary>
-        /// Returns null together with an error when the request fails. GetOrders calls .Count on
-        /// this result, so a failed first fetch throws there.
+        /// Returns null together with an error when the request fails. GetOrders then returns null
+        /// with that error.
         /// </summary>
         private List<Order> GetOrdersInternal(DateTime? dateFrom, DateTime? dateConfirmationFrom, int? orderIdFrom, out string error, int? statusId, bool getUnconfirmed = false)
         {
@@ -761,8 +766,9 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
 
                     CHECK_IF_TOKEN_USAGE_ALLOWED_IN_CURRENT_CONTEXT();
 
-                    string error1;
-                    SetOrderFields(order.OrderId, errorDetails.ProcessingNumbers.RZNumber, out error1);
+                    string error1 = null;
+                    if (errorDetails.ProcessingNumbers.RZNumber != null)
+                        SetOrderFields(order.OrderId, errorDetails.ProcessingNumbers.RZNumber, out error1);
                     if(!String.IsNullOrEmpty(error1))
                     {
                         errorDetails.AddError(error1);
