@@ -50,8 +50,8 @@ namespace GALBEVIA.Integrations.BaseLinker.Common.ExtensionMethods
                 throw new ArgumentNullException($"{DateTime.Now} Nie można walidować nie istniejącego zamówienia");
             }
 
-            // An empty but non-null product list passes this check.
-            if (order.Products == null)
+            // A missing or empty product list fails this check.
+            if (order.Products == null || !order.Products.Any())
             {
                 orderProcessingDetailsErrors = new OrderProcessingDetails(order.OrderId, $"{DateTime.Now} ,Nie można utworzyć rezerwacji - brak produktów. ");
                 return false;

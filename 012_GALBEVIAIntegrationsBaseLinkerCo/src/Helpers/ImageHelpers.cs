@@ -140,6 +140,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Common.Helpers
                 if (!File.Exists(tempPath))
                     return null;
 
+                _tempFiles.Add(tempPath);
                 return tempPath;
             }
         }

@@ -194,8 +194,13 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
 
             if (documentDataIsFilePath)
             {
-                // FileToBase64 returns null for a missing file, so the sent value is then just
-                // "data:" with no content and no error is raised here.
+                // FileToBase64 returns null for a missing file, which is reported as the error and
+                // nothing is sent.
+                if (!File.Exists(documentData))
+                {
+                    error = "Nie odnaleziono pliku: " + documentData;
+                    return;
+                }
                 data = "data:" + FileToBase64(documentData);
             }
             else

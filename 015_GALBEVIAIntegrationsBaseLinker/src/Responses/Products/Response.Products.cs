@@ -121,7 +121,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Responses.Products
         /// <summary>
         /// Json.NET builds resp through the parameterless constructor, so this constructor is not
         /// re-entered. Any failure, including a null resp from empty content, is swallowed and
-        /// leaves Status null, Counter 0 and Warnings null.
+        /// leaves Status ERROR, Counter 0 and Warnings null.
         /// </summary>
         public UpdateProductsQuantityResponse(string content)
         {
@@ -134,7 +134,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Responses.Products
             }
             catch (Exception)
             {
-
+                this.Status = BaseLinker.Status.ERROR;
             }
         }
         /// <summary>
