@@ -63,7 +63,7 @@ namespace SelroTro.MotoDB
             using (var conn = SVDBManager.OpenConnection())
                 return conn.Query<(string Numer, int Id)>(
                     $@"select numer, doksp_id from dokument_sp where numer is not null and (:dayDate::date is null or date({date}) = :dayDate::date)
-                    union all select numer, dokmag_id from dokument_mag where numer is not null and (:dayDate::date is null or date({date}) = :dayDate::date)",
+                    union all select numer, dokmag_id from dokument_mag where numer is not null and (:dayDate::date is null or date({date}) = :dayDate::date) order by 2",
                     new { dayDate }).ToDictionary(d => d.Numer, d => d.Id);
         }
 
