@@ -196,12 +196,13 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
             {
                 // FileToBase64 returns null for a missing file, which is reported as the error and
                 // nothing is sent.
-                if (!File.Exists(documentData))
+                data = FileToBase64(documentData);
+                if (data == null)
                 {
                     error = "Nie odnaleziono pliku: " + documentData;
                     return;
                 }
-                data = "data:" + FileToBase64(documentData);
+                data = "data:" + data;
             }
             else
             {
