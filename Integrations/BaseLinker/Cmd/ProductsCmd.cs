@@ -80,18 +80,18 @@ namespace GALBEVIA.Integrations.BaseLinker.Cmd
         /// <returns>parsed API response, or an error response with the error message</returns>
         public AddProductResponse AddProduct(AddProductParams param)
         {
-            // If Content is not valid JSON, or is empty, r may be null or deserialising may throw.
+            // If Content is not valid JSON, or is empty, addProductResponse may be null or deserialising may throw.
             // The status check below assumes a parsed object.
             var response = ExecuteRequest(param, "addProduct");
             // A reply other than HTTP OK becomes an error response without parsing the body.
             if (response.StatusCode != HttpStatusCode.OK)
                 return new AddProductResponse() { Status = Status.ERROR, ErrorMessage = ResponseHelper.HandleCommunicationError(response) };
 
-            var r = JsonConvert.DeserializeObject<AddProductResponse>(response.Content);
+            var addProductResponse = JsonConvert.DeserializeObject<AddProductResponse>(response.Content);
 
             // Only an exact SUCCESS status passes the service's answer through unchanged.
-            if (r.Status == Status.SUCCESS)
-                return r;
+            if (addProductResponse.Status == Status.SUCCESS)
+                return addProductResponse;
             else
             {
                 // On failure, a fresh response carries only the status and message. Any other
@@ -168,10 +168,10 @@ namespace GALBEVIA.Integrations.BaseLinker.Cmd
             if (response.StatusCode != HttpStatusCode.OK)
                 return ResponseHelper.HandleCommunicationError(response);
 
-            var resoult = JsonConvert.DeserializeObject<DeleteProductResponse>(response.Content);
+            var deleteResponse = JsonConvert.DeserializeObject<DeleteProductResponse>(response.Content);
 
             // If the body does not parse, the result may be null and reading Status will fail.
-            return resoult.Status == Status.SUCCESS ? Status.SUCCESS : ResponseHelper.HandleErrorResponse(response);
+            return deleteResponse.Status == Status.SUCCESS ? Status.SUCCESS : ResponseHelper.HandleErrorResponse(response);
         }
         /// <summary>
         /// Removes selected product variant, which was earlier assigned to product.
