@@ -96,9 +96,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Cmd
             {
                 // On failure, a fresh response carries only the status and message. Any other
                 // fields the service returned are dropped.
-                var errorResponse = ResponseHelper.HandleErrorResponse(response);
-
-                return new AddProductResponse() { Status = Status.ERROR, ErrorMessage = errorResponse };
+                return new AddProductResponse() { Status = Status.ERROR, ErrorMessage = ResponseHelper.HandleErrorResponse(response) };
             }
         }
 
