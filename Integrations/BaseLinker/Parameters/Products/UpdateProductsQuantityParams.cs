@@ -29,7 +29,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Parameters.Products
             // Each product becomes a bare array of its property values in declaration order. For
             // example, product "123", variant 456, quantity 10 becomes ["123",456,10]. Reordering
             // ProductUpdateQuantity's properties changes the payload.
-            var dict = JArray
+            var productValues = JArray
                 .FromObject(this.products)
                 .Select(x => x.Values().ToList())
                 .ToList();
@@ -43,7 +43,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Parameters.Products
                 .Single();
             // The storage id is the first key, followed by the "products" array.
             o.AddFirst(new Newtonsoft.Json.Linq.JProperty(storageIdPropertyName, StorageId));
-            o.Add("products", JToken.FromObject(dict));     
+            o.Add("products", JToken.FromObject(productValues));     
          
             return JsonConvert.SerializeObject(o);
         }
