@@ -30,11 +30,11 @@ namespace GALBEVIA.Integrations.BaseLinker.Parameters.Orders
         /// <summary>
         /// The first argument fills LogTypes, not a list of log ids.
         /// </summary>
-        public GetJournalListParams(int[] eventLogIds, int? lastLogId, int? orderId)
+        public GetJournalListParams(int[] logTypes, int? lastLogId, int? orderId)
         {
             LastLogId = lastLogId;
             OrderId = orderId;
-            LogTypes = eventLogIds;
+            LogTypes = logTypes;
         }
     }
 }
