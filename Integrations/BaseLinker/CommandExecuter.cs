@@ -25,7 +25,7 @@ namespace GALBEVIA.Integrations.BaseLinker
             if (!ConfigCommon.Loaded)
                 return new NoConfigLoadedRespose();
             if (!ConfigCommon.AvaiableMethods.Any(amn => amn == apiMethodName))
-                return ExecuteRequestFistConfig(param, apiMethodName);
+                return ExecuteRequestFirstConfig(param, apiMethodName);
   
             var client = new RestClient(ConfigCommon.BaseUrl);           
             // -1 is the infinite timeout value, so a reply that never arrives blocks this call.
@@ -53,7 +53,7 @@ namespace GALBEVIA.Integrations.BaseLinker
         /// Loads the allowed-method list from getStoragesList. Until this succeeds, every other
         /// method name gets null from ExecuteRequest.
         /// </summary>
-        private IRestResponse ExecuteRequestFistConfig(BaseLinkerRequestParams param, string apiMethodName)
+        private IRestResponse ExecuteRequestFirstConfig(BaseLinkerRequestParams param, string apiMethodName)
         {
             if (apiMethodName != "getStoragesList")
                 return null;
