@@ -136,10 +136,10 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
 
         public Order GetSingleOrder(int orderId, out string error)
         {
-            var addOrder = new GetOrdersParams(orderId);
+            var getOrdersParams = new GetOrdersParams(orderId);
 
             error = null;
-            var ordersGetResult = new OrdersCmd().GetOrders(addOrder);
+            var ordersGetResult = new OrdersCmd().GetOrders(getOrdersParams);
 
             if (ordersGetResult.StatusCode != HttpStatusCode.OK)
             {
@@ -178,9 +178,9 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
 
                 // When a later page fails, error is set to that page's error and the orders
                 // fetched so far are returned.
-                var otherOrdersInDateRange = GetOrdersInternal(null, null, id_ostatnio, out string xerror, statusId, getUnconfirmed);
-                if (!string.IsNullOrEmpty(xerror))
-                    error = xerror;
+                var otherOrdersInDateRange = GetOrdersInternal(null, null, id_ostatnio, out string pageError, statusId, getUnconfirmed);
+                if (!string.IsNullOrEmpty(pageError))
+                    error = pageError;
                 if (otherOrdersInDateRange == null)
                     break;
 
@@ -305,10 +305,10 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
             if (articleDataTable != null)
                 articleData = articleDataTable.ToList();
 
-            var GetProductsDataParams = new GetProductsDataParams();
-            GetProductsDataParams.products_ids = articlesId.ToArray();
+            var productsDataParams = new GetProductsDataParams();
+            productsDataParams.products_ids = articlesId.ToArray();
 
-            var productDataResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<GetProductDataResponse>(new ProductsCmd().GetProductsData(GetProductsDataParams).Content);
+            var productDataResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<GetProductDataResponse>(new ProductsCmd().GetProductsData(productsDataParams).Content);
 
 
 
@@ -377,14 +377,14 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
         /// </summary>
         private List<Order> GetOrdersInternal(DateTime? dateFrom, DateTime? dateConfirmationFrom, int? orderIdFrom, out string error, int? statusId, bool getUnconfirmed = false)
         {
-            var addOrder = new GetOrdersParams(dateFrom, dateConfirmationFrom, orderIdFrom)
+            var getOrdersParams = new GetOrdersParams(dateFrom, dateConfirmationFrom, orderIdFrom)
             {
                 GetUnconfirmedOrders = getUnconfirmed,
                 StatusId = statusId
             };
 
             error = null;
-            var ordersGetResult = new OrdersCmd().GetOrders(addOrder);
+            var ordersGetResult = new OrdersCmd().GetOrders(getOrdersParams);
 
             if (ordersGetResult.StatusCode != HttpStatusCode.OK)
             {
@@ -527,13 +527,13 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                 // count check below compares against the distinct ids.
                 int[] productIds = order.Products.Select(op => Convert.ToInt32(op.ProductId)).Distinct().ToArray();
 
-                var result1 = new ZWIntegrations().GetBaseLinkerArticlesForGivenProducts(productIds);
+                var linkedArticles = new ZWIntegrations().GetBaseLinkerArticlesForGivenProducts(productIds);
 
                 // A count mismatch is how missing links are detected. Only when the mismatch
                 // produces a message is the order reported and skipped.
-                if (result1.Length != productIds.Length)
+                if (linkedArticles.Length != productIds.Length)
                 {
-                   var error = CheckOrderProductsLinked(productIds, result1, order);
+                   var error = CheckOrderProductsLinked(productIds, linkedArticles, order);
 
                     if (!String.IsNullOrEmpty(error))
                     {
@@ -549,7 +549,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                 {
                     // Single requires exactly one linked article per ProductId, so a duplicate
                     // link throws here. The trim only affects this comparison.
-                    orderProduct.ArticleId = result1.Where(abl => abl.ProductId == orderProduct.ProductId.Trim()).Select(abl => abl.ArtId).Single();
+                    orderProduct.ArticleId = linkedArticles.Where(abl => abl.ProductId == orderProduct.ProductId.Trim()).Select(abl => abl.ArtId).Single();
                 }
 
                 AddDeliveryServicePrice(order);
@@ -604,11 +604,11 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
             if (!ConfigCommon.Loaded)
                 ConfigLoader.Load();
 
-            var siToteczkaError = SetOrderProductArticleIds(orders);
+            var linkingErrors = SetOrderProductArticleIds(orders);
 
-            if (siToteczkaError != null)
+            if (linkingErrors != null)
             {
-                return siToteczkaError;
+                return linkingErrors;
             }
 
             List<OrderProcessingDetails> result = new List<OrderProcessingDetails>();
@@ -766,12 +766,12 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
 
                     CHECK_IF_TOKEN_USAGE_ALLOWED_IN_CURRENT_CONTEXT();
 
-                    string error1 = null;
+                    string orderFieldsError = null;
                     if (errorDetails.ProcessingNumbers.RZNumber != null)
-                        SetOrderFields(order.OrderId, errorDetails.ProcessingNumbers.RZNumber, out error1);
-                    if(!String.IsNullOrEmpty(error1))
+                        SetOrderFields(order.OrderId, errorDetails.ProcessingNumbers.RZNumber, out orderFieldsError);
+                    if(!String.IsNullOrEmpty(orderFieldsError))
                     {
-                        errorDetails.AddError(error1);
+                        errorDetails.AddError(orderFieldsError);
                     }
                    
                     return errorDetails;
@@ -790,9 +790,9 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                 {
                     if (String.IsNullOrEmpty(order.ExtraField1))
                     {
-                        var rzNumber = reservations.Where(e => e.BaseLinkerOrderId == order.OrderId).FirstOrDefault();
+                        var reservation = reservations.Where(e => e.BaseLinkerOrderId == order.OrderId).FirstOrDefault();
                         string error;
-                        SetOrderFields(order.OrderId, rzNumber.ProcessingNumbers.RZNumber, out error);
+                        SetOrderFields(order.OrderId, reservation.ProcessingNumbers.RZNumber, out error);
                     }
                     return reservations[0];
 
