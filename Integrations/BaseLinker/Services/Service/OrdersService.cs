@@ -30,7 +30,6 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using SelroTro.MotoDB.Online;
 using SelroTro.Zwrotnica;
 
 namespace GALBEVIA.Integrations.BaseLinker.Services.Service
@@ -218,7 +217,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                 else if (sp.Rodzaj == "G")
                 {
                     opn.ReceipeNumber = sp.Numer;
-                    opn.ReceipeNumberCreationDate = sp.DataWystawienia; ;
+                    opn.ReceipeNumberCreationDate = sp.DataWystawienia;
                 }
 
                 // The document numbers are stored before being sent out, so the stored record
@@ -329,16 +328,13 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                     // field 8 is the article id. For example, "AB|123|...|77" matches SKU "AB123"
                     // and links article 77.
                     string[] articleElements = articleData[i].Split('|');
-                    var product = productDataResponse?.Products.Where(a => a.Value.SKU == articleElements[0].ToString() + articleElements[1].ToString()).FirstOrDefault().Value;
+                    var product = productDataResponse?.Products.Where(a => a.Value.SKU == articleElements[0] + articleElements[1]).FirstOrDefault().Value;
                     if (product != null)
                     {
                         int artId = int.Parse(articleElements[8]);
-                        string productID = product.Id;
-                        var categoryId = product.CategoryId;
-                        string categoryID = categoryId.ToString();
 
 
-                        new ZWIntegrations().InsertOrUpdateArticle_BaseLinkerCommand(new ArticleBaseLinkerBase(artId, productID, categoryID), true);
+                        new ZWIntegrations().InsertOrUpdateArticle_BaseLinkerCommand(new ArticleBaseLinkerBase(artId, product.Id, product.CategoryId.ToString()), true);
                        
                         articlesToAddList[i].IsAvailableInStorage = true;
                     }
@@ -628,9 +624,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                 if (ConfigCommon.DeliveryCostArticleId != -1 && ConfigCommon.DeliveryCostArticleId != 0)
                 {
                     var deliveryCostArticle = new ZWIntegrations().GetSimpleArticle(ConfigCommon.DeliveryCostArticleId);
-                    var productsToList = order.Products.ToList().Where(x => x.ArticleId != deliveryCostArticle.Id).ToArray();
-
-                    order.Products = productsToList.ToArray();
+                    order.Products = order.Products.Where(x => x.ArticleId != deliveryCostArticle.Id).ToArray();
                 }
             }
             return result;
@@ -659,7 +653,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
 
                 // Uses the first supplier row for the technical contractor's branch. If there is
                 // no row, Rows[0] throws.
-                CLDostawcaOnLine dol = new CLDostawcaOnLine(zwz.ZwrocDostawceMPF((int)oodata.FiliaId).Rows[0]);
+                CLDostawcaOnLine dol = new CLDostawcaOnLine(zwz.ZwrocDostawceMPF(oodata.FiliaId).Rows[0]);
 
                 new PurchaseProductOnlineFacade().PurchaseproductOnline(
                     Mapper,
@@ -688,7 +682,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
             var dataRow = zwk.ZaladujKontrahenta(ConfigCommon.ContractorId).Rows[0];
             oodata.FiliaId = Int32.Parse(dataRow["filia_id"].ToString());
             oodata.KontrId = Int32.Parse(dataRow["kontr_id"].ToString());
-            oodata.CzyFiliaJestNadrzedna = zwInne.CzyFiliaJestNadrzedna((int)oodata.FiliaId);
+            oodata.CzyFiliaJestNadrzedna = zwInne.CzyFiliaJestNadrzedna(oodata.FiliaId);
             oodata.CzyBaselinker = true;
             return oodata;
         }
