@@ -77,8 +77,8 @@ namespace GALBEVIA.Integrations.BaseLinker.Services
 
         public string CalculateArticleStock(string id)
         {
-            List<Warehouse> foo;
-            return CalculateArticleStock(id , out foo);
+            List<Warehouse> warehousesRelated;
+            return CalculateArticleStock(id , out warehousesRelated);
         }
 
         /// <summary>

@@ -54,9 +54,9 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
         {
             SetStaticSeries();
             // Same rule for receipts: First() throws when no RECEIPT series exists.
-            var invoiceSeries = SaleDocumentSeriesList.Series.Where(s => s.SeriesType == "RECEIPT").First();
+            var receiptSeries = SaleDocumentSeriesList.Series.Where(s => s.SeriesType == "RECEIPT").First();
 
-            return invoiceSeries;
+            return receiptSeries;
         }
         /// <summary>
         /// Series are cached in a static list and fetched only while it is null; once set, they are
