@@ -159,21 +159,21 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Config
 
             // Only public static non-const fields of ConfigCommon whose names match a JSON key are
             // set by reflection; renaming a field breaks the match with stored config.
-            foreach (FieldInfo property in (typeof(ConfigCommon).GetFields(BindingFlags.Static | BindingFlags.Public)))
+            foreach (FieldInfo field in (typeof(ConfigCommon).GetFields(BindingFlags.Static | BindingFlags.Public)))
             {
-                if (property.IsLiteral == true)
+                if (field.IsLiteral == true)
                 {
                     continue;
                 }
 
-                var jToken = jObject.SelectToken(property.Name);
+                var jToken = jObject.SelectToken(field.Name);
 
                 if (jToken == null)
                 {
                     continue;
                 }
 
-                property.SetValue(null, jToken.ToObject(property.FieldType));
+                field.SetValue(null, jToken.ToObject(field.FieldType));
             }
             Common.Config.ConfigCommon.Loaded = true;
 
