@@ -63,8 +63,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Config
         }
         public string ToJson()
         {
-            var settingsJson = JsonConvert.SerializeObject(this);
-            return settingsJson;
+            return JsonConvert.SerializeObject(this);
         }
     }
     /// <summary>
@@ -221,8 +220,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Config
         }
         public string ToJson()
         {
-            var settingsJson = JsonConvert.SerializeObject(this);
-            return settingsJson;
+            return JsonConvert.SerializeObject(this);
         }
         public void SaveToDb()
         {
@@ -272,8 +270,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Config
                 // the default warehouse list.
                 if (property.Name == "WarehousesSettings")
                 {
-                    var obj = JsonConvert.DeserializeObject<List<Warehouse>>(jToken.ToString());
-                    this.WarehousesSettings = obj;
+                    this.WarehousesSettings = JsonConvert.DeserializeObject<List<Warehouse>>(jToken.ToString());
                     continue;
                 }
                 // Properties are set in declaration order, so an Ignore flag read as true after

@@ -82,8 +82,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                 if (debt.Value <= paidValue)
                     isPaid = true;
 
-                decimal one = Decimal.One;
-                cLSplata.ZapiszSplate(id, one, isPaid, paymentMethodNumber);
+                cLSplata.ZapiszSplate(id, Decimal.One, isPaid, paymentMethodNumber);
             }
         }
 
