@@ -98,18 +98,18 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                 return null;
             }
 
-            var jObj = JsonConvert.DeserializeObject<GetSeriesResponse>(response.Content);
+            var responseObject = JsonConvert.DeserializeObject<GetSeriesResponse>(response.Content);
 
             // An HTTP 200 can still carry a failure status in the body, which is checked
             // separately.
-            if (jObj.Status != Status.SUCCESS)
+            if (responseObject.Status != Status.SUCCESS)
             {
                 error = ResponseHelper.HandleErrorResponse(response);
 
                 return null;
             }
 
-            return jObj.Series.ToList();
+            return responseObject.Series.ToList();
         }
         /// <summary>
         /// All filters are optional; only the ones set are placed on the request.
@@ -139,13 +139,13 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
 
             try
             {
-                GetInvoicesResponse jObj = JsonConvert.DeserializeObject<GetInvoicesResponse>(response.Content);
-                if (jObj.Status != Status.SUCCESS)
+                GetInvoicesResponse responseObject = JsonConvert.DeserializeObject<GetInvoicesResponse>(response.Content);
+                if (responseObject.Status != Status.SUCCESS)
                 {
                     error = ResponseHelper.HandleErrorResponse(response);
                     return null;
                 }
-                return jObj.Invoices.ToList();
+                return responseObject.Invoices.ToList();
             }
             catch (Exception ex)
             {
@@ -171,9 +171,9 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                 return null;
             }
 
-            var jObj = JsonConvert.DeserializeObject<AddInvoiceResponse>(response.Content);
+            var responseObject = JsonConvert.DeserializeObject<AddInvoiceResponse>(response.Content);
 
-            if (jObj.Status != Status.SUCCESS)
+            if (responseObject.Status != Status.SUCCESS)
             {
                 error = ResponseHelper.HandleErrorResponse(response);
 
@@ -181,7 +181,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
             }
 
             // May be null even on success if the response carries no invoice id.
-            return jObj.InvoiceId;
+            return responseObject.InvoiceId;
         }
         /// <summary>
         /// The file is sent as a string prefixed with "data:". When documentDataIsFilePath is true
@@ -225,9 +225,9 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                 return;
             }
 
-            var jObj = JsonConvert.DeserializeObject<AddOrderInvoiceFileResponse>(response.Content);
+            var responseObject = JsonConvert.DeserializeObject<AddOrderInvoiceFileResponse>(response.Content);
 
-            if (jObj.Status != Status.SUCCESS)
+            if (responseObject.Status != Status.SUCCESS)
             {
                 error = ResponseHelper.HandleErrorResponse(response);
 
@@ -251,16 +251,16 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                 return null;
             }
 
-            var jObj = JsonConvert.DeserializeObject<GetNewReceiptsResponse>(response.Content);
+            var responseObject = JsonConvert.DeserializeObject<GetNewReceiptsResponse>(response.Content);
 
-            if (jObj.Status != Status.SUCCESS)
+            if (responseObject.Status != Status.SUCCESS)
             {
                 error = ResponseHelper.HandleErrorResponse(response);
 
                 return null;
             }
 
-            return jObj.OrdersReceipt.ToList();
+            return responseObject.OrdersReceipt.ToList();
         }
         public Receipt GetReceipt(int? receiptId, int? orderId, out string error)
         {
@@ -280,16 +280,16 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                 return null;
             }
 
-            var jObj = JsonConvert.DeserializeObject<Receipt>(response.Content);
+            var responseObject = JsonConvert.DeserializeObject<Receipt>(response.Content);
 
-            if (jObj.Status != Status.SUCCESS)
+            if (responseObject.Status != Status.SUCCESS)
             {
                 error = ResponseHelper.HandleErrorResponse(response);
 
                 return null;
             }
 
-            return jObj;
+            return responseObject;
         }
         /// <summary>
         /// printerError lets a failed print be reported together with the receipt number and date.
@@ -314,9 +314,9 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                 return;
             }
 
-            var jObj = JsonConvert.DeserializeObject<SetOrderReceiptResponse>(response.Content);
+            var responseObject = JsonConvert.DeserializeObject<SetOrderReceiptResponse>(response.Content);
 
-            if (jObj.Status != Status.SUCCESS)
+            if (responseObject.Status != Status.SUCCESS)
             {
                 error = ResponseHelper.HandleErrorResponse(response);
 
