@@ -644,7 +644,7 @@ namespace GALBEVIA.Integrations.BaseLinker.DB
                 // Ids are queried in chunks of 1000 so each IN list stays bounded, e.g. 2500 ids
                 // take 3 queries of 1000, 1000 and 500. Each chunk opens its own connection.
                 int take = 1000;
-                List<SimpleArticle> sa = new List<SimpleArticle>();
+                List<SimpleArticle> simpleArticles = new List<SimpleArticle>();
 
                 // An empty artIds array skips the loop and returns an empty array, but a null
                 // artIds throws inside the try and ends with null.
@@ -653,11 +653,11 @@ namespace GALBEVIA.Integrations.BaseLinker.DB
 
                     using (var conn = SVDBManager.OpenConnection()) {                        
                         // Articles without a matching VAT rate row are dropped by the inner join.
-                        sa.AddRange(conn.Query<SimpleArticle>(sql.ToString(), new { articleIds = range }).ToList());
+                        simpleArticles.AddRange(conn.Query<SimpleArticle>(sql.ToString(), new { articleIds = range }).ToList());
                     }
                 }
 
-                return sa.ToArray();
+                return simpleArticles.ToArray();
 
             } catch (Exception ex) {
                 // The error is logged and swallowed, and the rows collected from earlier chunks

@@ -127,7 +127,7 @@ namespace GALBEVIA.Integrations.BaseLinker.DB.Cmd
 
             // Local IDs must be numeric strings, because Convert.ToInt32 throws on anything else.
             // This happens outside the try block, so that exception reaches the caller.
-            List<int> magazinesIds = warehouses.Select(whl => Convert.ToInt32(whl.ID)).ToList();
+            List<int> warehouseIds = warehouses.Select(whl => Convert.ToInt32(whl.ID)).ToList();
             
             
             using (IDbConnection connection = SVDBManager.OpenConnection())
@@ -136,7 +136,7 @@ namespace GALBEVIA.Integrations.BaseLinker.DB.Cmd
                 {
                     // Dapper expands the list bound to "IN :magazines" into one parameter per ID.
                     // The warehouse number becomes the text key of the JSON object.
-                    return connection.Query(sbQuery.ToString(), new { article_id = int.Parse(article_id), magazines = magazinesIds }).ToDictionary(stock => (string)stock.nr_magazynu.ToString(), stock => (int)stock.stan);
+                    return connection.Query(sbQuery.ToString(), new { article_id = int.Parse(article_id), magazines = warehouseIds }).ToDictionary(stock => (string)stock.nr_magazynu.ToString(), stock => (int)stock.stan);
                 }
                 catch (Exception E)
                 {
@@ -151,12 +151,12 @@ namespace GALBEVIA.Integrations.BaseLinker.DB.Cmd
 
         private Dictionary<string, int> GetMotoProfilStocks(IEnumerable<Warehouse> warehouses,string article_id)
         {
-            Dictionary<string,int> stocksNames = new Dictionary<string,int> ();
+            Dictionary<string,int> stocks = new Dictionary<string,int> ();
             
             //jeżeli nie zażyczymy stocków z MP to zwróc pustą listę
             if (warehouses == null || warehouses.Count() == 0)
             {
-                return stocksNames;
+                return stocks;
             }
 
             using (IDbConnection connection = SVDBManager.OpenConnection())
@@ -190,7 +190,7 @@ namespace GALBEVIA.Integrations.BaseLinker.DB.Cmd
                     var queryResult = connection.Query(sbQuery.ToString(), new { article_id = int.Parse(article_id) }).SingleOrDefault() as IDictionary<string, object>;
                    
                     if (queryResult == null)
-                        return stocksNames;
+                        return stocks;
 
                     foreach (var wh in warehouses)
                     {
@@ -201,7 +201,7 @@ namespace GALBEVIA.Integrations.BaseLinker.DB.Cmd
                         var stockValue = (int)queryResult["stan_magazyn_" + storeName.ToLower()];
                         // Add throws on a duplicate ID; by then the query itself has already
                         // failed, because the same column would appear twice.
-                        stocksNames.Add(storeName, stockValue);
+                        stocks.Add(storeName, stockValue);
                     }
                    
                 }
@@ -210,7 +210,7 @@ namespace GALBEVIA.Integrations.BaseLinker.DB.Cmd
                     this._log.ZapiszBlad(nameof(this.GetMotoProfilStocks), $"{E.Message}, Sprawdź konfigurację stanów magazynowych BaseLinker-a", E);
                 }
             }
-            return stocksNames;
+            return stocks;
         }
 
         private Dictionary<string, int> GetAlternativeProvidersStocks(IEnumerable<Warehouse> warehousesAltProvider, string id)
