@@ -48,9 +48,7 @@ namespace GALBEVIA.Integrations.BaseLinker.DB.Cmd
             {
                 using (var connection = SVDBManager.OpenConnection())
                 {
-                    var articleDataRow = connection.Query<ArticlePriceDetails>(query, parms);
-
-                    return articleDataRow.FirstOrDefault();
+                    return connection.Query<ArticlePriceDetails>(query, parms).FirstOrDefault();
                 }
             }
             catch (Exception)
@@ -171,9 +169,7 @@ namespace GALBEVIA.Integrations.BaseLinker.DB.Cmd
                 {
                     // QuerySingle throws unless exactly one contractor row matches, so an unknown
                     // id is logged and thrown rather than returned as null.
-                    var contractorPrice = dbConnection.QuerySingle<ContractorPriceInfo>(sql.ToString(), parms);
-
-                    return contractorPrice;
+                    return dbConnection.QuerySingle<ContractorPriceInfo>(sql.ToString(), parms);
                 }
             }
             catch (Exception e)
