@@ -30,7 +30,6 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using SelroTro.MotoDB.Online;
 using SelroTro.Zwrotnica;
 
 namespace GALBEVIA.Integrations.BaseLinker.Services.Service
@@ -136,10 +135,10 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
 
         public Order GetSingleOrder(int orderId, out string error)
         {
-            var addOrder = new GetOrdersParams(orderId);
+            var getOrdersParams = new GetOrdersParams(orderId);
 
             error = null;
-            var ordersGetResult = new OrdersCmd().GetOrders(addOrder);
+            var ordersGetResult = new OrdersCmd().GetOrders(getOrdersParams);
 
             if (ordersGetResult.StatusCode != HttpStatusCode.OK)
             {
@@ -178,9 +177,9 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
 
                 // When a later page fails, error is set to that page's error and the orders
                 // fetched so far are returned.
-                var otherOrdersInDateRange = GetOrdersInternal(null, null, id_ostatnio, out string xerror, statusId, getUnconfirmed);
-                if (!string.IsNullOrEmpty(xerror))
-                    error = xerror;
+                var otherOrdersInDateRange = GetOrdersInternal(null, null, id_ostatnio, out string pageError, statusId, getUnconfirmed);
+                if (!string.IsNullOrEmpty(pageError))
+                    error = pageError;
                 if (otherOrdersInDateRange == null)
                     break;
 
@@ -218,7 +217,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                 else if (sp.Rodzaj == "G")
                 {
                     opn.ReceipeNumber = sp.Numer;
-                    opn.ReceipeNumberCreationDate = sp.DataWystawienia; ;
+                    opn.ReceipeNumberCreationDate = sp.DataWystawienia;
                 }
 
                 // The document numbers are stored before being sent out, so the stored record
@@ -305,10 +304,10 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
             if (articleDataTable != null)
                 articleData = articleDataTable.ToList();
 
-            var GetProductsDataParams = new GetProductsDataParams();
-            GetProductsDataParams.products_ids = articlesId.ToArray();
+            var productsDataParams = new GetProductsDataParams();
+            productsDataParams.products_ids = articlesId.ToArray();
 
-            var productDataResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<GetProductDataResponse>(new ProductsCmd().GetProductsData(GetProductsDataParams).Content);
+            var productDataResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<GetProductDataResponse>(new ProductsCmd().GetProductsData(productsDataParams).Content);
 
 
 
@@ -329,16 +328,13 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                     // field 8 is the article id. For example, "AB|123|...|77" matches SKU "AB123"
                     // and links article 77.
                     string[] articleElements = articleData[i].Split('|');
-                    var product = productDataResponse?.Products.Where(a => a.Value.SKU == articleElements[0].ToString() + articleElements[1].ToString()).FirstOrDefault().Value;
+                    var product = productDataResponse?.Products.Where(a => a.Value.SKU == articleElements[0] + articleElements[1]).FirstOrDefault().Value;
                     if (product != null)
                     {
                         int artId = int.Parse(articleElements[8]);
-                        string productID = product.Id;
-                        var categoryId = product.CategoryId;
-                        string categoryID = categoryId.ToString();
 
 
-                        new ZWIntegrations().InsertOrUpdateArticle_BaseLinkerCommand(new ArticleBaseLinkerBase(artId, productID, categoryID), true);
+                        new ZWIntegrations().InsertOrUpdateArticle_BaseLinkerCommand(new ArticleBaseLinkerBase(artId, product.Id, product.CategoryId.ToString()), true);
                        
                         articlesToAddList[i].IsAvailableInStorage = true;
                     }
@@ -377,14 +373,14 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
         /// </summary>
         private List<Order> GetOrdersInternal(DateTime? dateFrom, DateTime? dateConfirmationFrom, int? orderIdFrom, out string error, int? statusId, bool getUnconfirmed = false)
         {
-            var addOrder = new GetOrdersParams(dateFrom, dateConfirmationFrom, orderIdFrom)
+            var getOrdersParams = new GetOrdersParams(dateFrom, dateConfirmationFrom, orderIdFrom)
             {
                 GetUnconfirmedOrders = getUnconfirmed,
                 StatusId = statusId
             };
 
             error = null;
-            var ordersGetResult = new OrdersCmd().GetOrders(addOrder);
+            var ordersGetResult = new OrdersCmd().GetOrders(getOrdersParams);
 
             if (ordersGetResult.StatusCode != HttpStatusCode.OK)
             {
@@ -527,13 +523,13 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                 // count check below compares against the distinct ids.
                 int[] productIds = order.Products.Select(op => Convert.ToInt32(op.ProductId)).Distinct().ToArray();
 
-                var result1 = new ZWIntegrations().GetBaseLinkerArticlesForGivenProducts(productIds);
+                var linkedArticles = new ZWIntegrations().GetBaseLinkerArticlesForGivenProducts(productIds);
 
                 // A count mismatch is how missing links are detected. Only when the mismatch
                 // produces a message is the order reported and skipped.
-                if (result1.Length != productIds.Length)
+                if (linkedArticles.Length != productIds.Length)
                 {
-                   var error = CheckOrderProductsLinked(productIds, result1, order);
+                   var error = CheckOrderProductsLinked(productIds, linkedArticles, order);
 
                     if (!String.IsNullOrEmpty(error))
                     {
@@ -549,7 +545,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                 {
                     // Single requires exactly one linked article per ProductId, so a duplicate
                     // link throws here. The trim only affects this comparison.
-                    orderProduct.ArticleId = result1.Where(abl => abl.ProductId == orderProduct.ProductId.Trim()).Select(abl => abl.ArtId).Single();
+                    orderProduct.ArticleId = linkedArticles.Where(abl => abl.ProductId == orderProduct.ProductId.Trim()).Select(abl => abl.ArtId).Single();
                 }
 
                 AddDeliveryServicePrice(order);
@@ -604,11 +600,11 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
             if (!ConfigCommon.Loaded)
                 ConfigLoader.Load();
 
-            var siToteczkaError = SetOrderProductArticleIds(orders);
+            var linkingErrors = SetOrderProductArticleIds(orders);
 
-            if (siToteczkaError != null)
+            if (linkingErrors != null)
             {
-                return siToteczkaError;
+                return linkingErrors;
             }
 
             List<OrderProcessingDetails> result = new List<OrderProcessingDetails>();
@@ -628,9 +624,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                 if (ConfigCommon.DeliveryCostArticleId != -1 && ConfigCommon.DeliveryCostArticleId != 0)
                 {
                     var deliveryCostArticle = new ZWIntegrations().GetSimpleArticle(ConfigCommon.DeliveryCostArticleId);
-                    var productsToList = order.Products.ToList().Where(x => x.ArticleId != deliveryCostArticle.Id).ToArray();
-
-                    order.Products = productsToList.ToArray();
+                    order.Products = order.Products.Where(x => x.ArticleId != deliveryCostArticle.Id).ToArray();
                 }
             }
             return result;
@@ -659,7 +653,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
 
                 // Uses the first supplier row for the technical contractor's branch. If there is
                 // no row, Rows[0] throws.
-                CLDostawcaOnLine dol = new CLDostawcaOnLine(zwz.ZwrocDostawceMPF((int)oodata.FiliaId).Rows[0]);
+                CLDostawcaOnLine dol = new CLDostawcaOnLine(zwz.ZwrocDostawceMPF(oodata.FiliaId).Rows[0]);
 
                 new PurchaseProductOnlineFacade().PurchaseproductOnline(
                     Mapper,
@@ -688,7 +682,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
             var dataRow = zwk.ZaladujKontrahenta(ConfigCommon.ContractorId).Rows[0];
             oodata.FiliaId = Int32.Parse(dataRow["filia_id"].ToString());
             oodata.KontrId = Int32.Parse(dataRow["kontr_id"].ToString());
-            oodata.CzyFiliaJestNadrzedna = zwInne.CzyFiliaJestNadrzedna((int)oodata.FiliaId);
+            oodata.CzyFiliaJestNadrzedna = zwInne.CzyFiliaJestNadrzedna(oodata.FiliaId);
             oodata.CzyBaselinker = true;
             return oodata;
         }
@@ -766,12 +760,12 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
 
                     CHECK_IF_TOKEN_USAGE_ALLOWED_IN_CURRENT_CONTEXT();
 
-                    string error1 = null;
+                    string orderFieldsError = null;
                     if (errorDetails.ProcessingNumbers.RZNumber != null)
-                        SetOrderFields(order.OrderId, errorDetails.ProcessingNumbers.RZNumber, out error1);
-                    if(!String.IsNullOrEmpty(error1))
+                        SetOrderFields(order.OrderId, errorDetails.ProcessingNumbers.RZNumber, out orderFieldsError);
+                    if(!String.IsNullOrEmpty(orderFieldsError))
                     {
-                        errorDetails.AddError(error1);
+                        errorDetails.AddError(orderFieldsError);
                     }
                    
                     return errorDetails;
@@ -790,9 +784,9 @@ namespace GALBEVIA.Integrations.BaseLinker.Services.Service
                 {
                     if (String.IsNullOrEmpty(order.ExtraField1))
                     {
-                        var rzNumber = reservations.Where(e => e.BaseLinkerOrderId == order.OrderId).FirstOrDefault();
+                        var reservation = reservations.Where(e => e.BaseLinkerOrderId == order.OrderId).FirstOrDefault();
                         string error;
-                        SetOrderFields(order.OrderId, rzNumber.ProcessingNumbers.RZNumber, out error);
+                        SetOrderFields(order.OrderId, reservation.ProcessingNumbers.RZNumber, out error);
                     }
                     return reservations[0];
 
