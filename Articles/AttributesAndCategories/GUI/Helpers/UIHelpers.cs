@@ -27,17 +27,17 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Helpers
         {
             // Pairs are added in name order, for example 20 with "Akcesoria". Two categories with
             // the same Id make Add throw an ArgumentException.
-            Dictionary<int, string> dicT = new Dictionary<int, string>();
+            Dictionary<int, string> categories = new Dictionary<int, string>();
 
             // Each call makes a new client and fetches the data again; nothing is cached.
             var categoryClientModels = new CategoryClient().GetCategories().OrderBy(c => c.Name);
 
             foreach (var item in categoryClientModels)
             {
-                dicT.Add(item.Id, item.Name);
+                categories.Add(item.Id, item.Name);
             }
 
-            return dicT;
+            return categories;
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Helpers
         /// </summary>
         public static Dictionary<int, string> GetAttributes(int? categoryId)
         {
-            Dictionary<int, string> dicT = new Dictionary<int, string>();
+            Dictionary<int, string> attributes = new Dictionary<int, string>();
 
             // Starts as an empty sequence, so the variable has a type before one of the two
             // branches fills it.
@@ -64,10 +64,10 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Helpers
             foreach (var item in attributeClientModels.OrderBy(a => a.Name))
             {
                 // A repeated attribute Id makes Add throw an ArgumentException.
-                dicT.Add(item.Id, item.Name);
+                attributes.Add(item.Id, item.Name);
             }
 
-            return dicT;
+            return attributes;
         }
 
         /// <summary>
