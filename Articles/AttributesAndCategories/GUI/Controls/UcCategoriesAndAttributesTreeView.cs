@@ -570,18 +570,18 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
         }
 
         /// <summary>
-        /// Walks up node2's ancestors. It is true when node1 is any ancestor, not only the direct
+        /// Walks up node's ancestors. It is true when ancestor is any of them, not only the direct
         /// parent.
         /// </summary>
-        private bool ContainsNode(TreeNode node1, TreeNode node2) //check if node1 is parent of node2
+        private bool ContainsNode(TreeNode ancestor, TreeNode node) //check if ancestor is parent of node
         {
-            if(node2?.Parent == null)
+            if(node?.Parent == null)
                 return false;
 
-            if (node2.Parent.Equals(node1))
+            if (node.Parent.Equals(ancestor))
                 return true;
 
-            return ContainsNode(node1, node2.Parent);
+            return ContainsNode(ancestor, node.Parent);
         }
 
         private bool CheckMovePermission(TreeNode draggedNode, TreeNode targetNode)
