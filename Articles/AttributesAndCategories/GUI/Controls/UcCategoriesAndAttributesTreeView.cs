@@ -46,7 +46,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
         private CategoryService _clientCategoryService;
 
         private TaskScheduler _controlScheduler;
-        private Color notEditable = Color.Blue;
+        private Color notEditableColor = Color.Blue;
 
         /// <summary>
         /// Set in BeforeLabelEdit and read back when a category rename is rejected. It keeps the
@@ -141,7 +141,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
                 nodeCategory.Add(new TreeNode(category.Name, attributes)
                 {
                     Tag = category,
-                    ForeColor = category.IsEditable ? Color.Black : notEditable
+                    ForeColor = category.IsEditable ? Color.Black : notEditableColor
                 });
             }
 
@@ -153,13 +153,13 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
 
         private TreeNode[] PopulateAttributes(int categoryId)
         {
-            var clientModel = new AttributeGuiModelCollection(_clientAttributeService.GetAttributesByCategoryId(categoryId));
+            var attributes = new AttributeGuiModelCollection(_clientAttributeService.GetAttributesByCategoryId(categoryId));
 
 
-            return clientModel.Select(a => new TreeNode(a.Name)
+            return attributes.Select(a => new TreeNode(a.Name)
             {
                 Tag = a,
-                ForeColor = a.IsEditable ? Color.Black : notEditable
+                ForeColor = a.IsEditable ? Color.Black : notEditableColor
             }).ToArray();
         }
 
