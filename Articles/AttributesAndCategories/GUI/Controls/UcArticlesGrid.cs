@@ -304,11 +304,11 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
 
 			// The first selected row is used rather than the clicked index, because a multi-row
 			// selection keeps the rows already chosen.
-			var mouseClickedRow = vdgvArticles.DataGrid.Rows.GetFirstRow(DataGridViewElementStates.Selected);
-			if (mouseClickedRow < 0)
+			var selectedRowIndex = vdgvArticles.DataGrid.Rows.GetFirstRow(DataGridViewElementStates.Selected);
+			if (selectedRowIndex < 0)
 				return; // no Row selected
 
-			var rowValue = vdgvArticles.DataGrid.Rows[mouseClickedRow].DataBoundItem as IArticleViewModel;
+			var rowValue = vdgvArticles.DataGrid.Rows[selectedRowIndex].DataBoundItem as IArticleViewModel;
 
 			if (rowValue == null)
 				return;
@@ -338,11 +338,11 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
 		{
 			// The single-item handlers act on the first selected row. The mouse-up handler makes
 			// sure the right-clicked row is part of the selection.
-			var mouseClickedRow = vdgvArticles.DataGrid.Rows.GetFirstRow(DataGridViewElementStates.Selected);
-			if (mouseClickedRow < 0)
+			var selectedRowIndex = vdgvArticles.DataGrid.Rows.GetFirstRow(DataGridViewElementStates.Selected);
+			if (selectedRowIndex < 0)
 				return; // no Row selected
 
-			var rowValue = vdgvArticles.DataGrid.Rows[mouseClickedRow].DataBoundItem as IArticleViewModel;
+			var rowValue = vdgvArticles.DataGrid.Rows[selectedRowIndex].DataBoundItem as IArticleViewModel;
 			if (rowValue == null)
 				return;
 
@@ -366,11 +366,11 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
 		// delete single
 		private void ctsMenuItemDeleteAttributeAssigment_Click(object sender, EventArgs e)
 		{
-			var mouseClickedRow = vdgvArticles.DataGrid.Rows.GetFirstRow(DataGridViewElementStates.Selected);
-			if (mouseClickedRow < 0)
+			var selectedRowIndex = vdgvArticles.DataGrid.Rows.GetFirstRow(DataGridViewElementStates.Selected);
+			if (selectedRowIndex < 0)
 				return; // no Row selected
 
-			var rowValue = vdgvArticles.DataGrid.Rows[mouseClickedRow].DataBoundItem as IArticleViewModel;
+			var rowValue = vdgvArticles.DataGrid.Rows[selectedRowIndex].DataBoundItem as IArticleViewModel;
 			if (rowValue == null)
 				return;
 
@@ -392,14 +392,14 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
 		{
             try
             {
-                var mouseClickedRows = vdgvArticles.DataGrid.SelectedRows.Cast<DataGridViewRow>();
+                var selectedRows = vdgvArticles.DataGrid.SelectedRows.Cast<DataGridViewRow>();
 
-                if (mouseClickedRows == null)
+                if (selectedRows == null)
                     return;
 
                 // Every selected row is cast to IArticleViewModel; the lambdas that follow read
                 // its members.
-                var rowsValue = mouseClickedRows.Select(r => r.DataBoundItem as IArticleViewModel);
+                var rowsValue = selectedRows.Select(r => r.DataBoundItem as IArticleViewModel);
                 var anyRowWithAssignedAttribute = rowsValue.Any(av =>
                 {
                     if (av.AttributeId != null)
@@ -441,13 +441,13 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
 		{
             try
             {
-                var mouseClickedRows = vdgvArticles.DataGrid.SelectedRows.Cast<DataGridViewRow>();
+                var selectedRows = vdgvArticles.DataGrid.SelectedRows.Cast<DataGridViewRow>();
 
-                if (mouseClickedRows == null)
+                if (selectedRows == null)
                     return; // nothing selected
 
                 // get selected Articles using idices
-                var rowsValue = mouseClickedRows.Select(r => r.DataBoundItem as IArticleViewModel);
+                var rowsValue = selectedRows.Select(r => r.DataBoundItem as IArticleViewModel);
 
                 // display confirmation dlg
                 if (MessageBox.Show(@"Usunąć przypisanie Atrybutu do Wybranych Artykułów?", @"Usuwanie przypisania atybutu/ów",
