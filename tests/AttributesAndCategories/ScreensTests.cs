@@ -219,7 +219,7 @@ namespace GALBEVIA.Tests.AttributesAndCategories
                 // Only a selection made in a tree filters the linked tab; any other sender renames it.
                 CategorySelectionChangedNotifier.NotifySelectionChanged(this, category);
                 Assert.Equal("Artykuły Przypisane ( " + db.Tag + " Akumulatory )", Field<TabPage>(form, "tpLinkedWithAttribute").Text);
-                Assert.Null(linked._filter);
+                Assert.Null(linked.Filter);
 
                 // The attribute chosen in the tree is assigned to both selected rows.
                 AttributeSelectionChangedNotifier.NotifySelectionChanged(tree, new[] { gel });
@@ -243,8 +243,8 @@ namespace GALBEVIA.Tests.AttributesAndCategories
                 form.Close();
                 CategorySelectionChangedNotifier.NotifySelectionChanged(tree, category);
                 Application.DoEvents();
-                Assert.Equal(gel, linked._filter.AttributeId);
-                Assert.Null(linked._filter.CategoryId);
+                Assert.Equal(gel, linked.Filter.AttributeId);
+                Assert.Null(linked.Filter.CategoryId);
             }
         }
     }

@@ -33,7 +33,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
 			}
 		}
 
-		public FilterView _filter { get; private set; }
+		public FilterView Filter { get; private set; }
 
 		#region Category and Attribute selections
         private int[] _selectedAttributesIds;
@@ -105,7 +105,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
 		/// </summary>
 		internal void SetFilter(FilterView filter, bool reload = true)
 		{
-			_filter = filter;
+			Filter = filter;
 
 			if (reload)
 				ReloadControlData();
@@ -126,7 +126,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
             Console.WriteLine(this.ArticleMode);
 
             // Without a filter, nothing is loaded and the grid keeps its current contents.
-            if (_filter == null)
+            if (Filter == null)
                 return;
 
             // The category column is shown only in AllArticles mode. The attribute column is shown
@@ -145,7 +145,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
                 {
                     SelroTro.Ogolne.PleaseWaitSmall.Show(this, @"Pobieranie danych");
                     Application.UseWaitCursor = true;
-                    return LoadAllArticles(_filter);
+                    return LoadAllArticles(Filter);
                 }, CancellationToken.None, TaskCreationOptions.PreferFairness, _controlScheduler);
 
             // The grid is bound only from here, after the data has loaded. The wait dialog and
