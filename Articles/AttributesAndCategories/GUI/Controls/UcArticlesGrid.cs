@@ -187,9 +187,8 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
                 selectedOneCategory = new int[1] { filter.CategoryId.Value };
             if (filter.AttributeId != null)
                 selectedOneAttribute = new int[1] { filter.AttributeId.Value };
-            var assignedVal = filter.Assigned;
             return new ArticleViewCollectionExtended(
-                _clientArticleService.GetFilteredArticles(filter.Prefix, filter.Index, filter.ArticleName, selectedOneCategory, selectedOneAttribute, assignedVal));
+                _clientArticleService.GetFilteredArticles(filter.Prefix, filter.Index, filter.ArticleName, selectedOneCategory, selectedOneAttribute, filter.Assigned));
         }
 
 

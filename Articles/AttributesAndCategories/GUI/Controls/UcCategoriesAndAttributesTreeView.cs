@@ -305,9 +305,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
         private CategoryGuiModelCollection LoadCategories()
         {
             var clientModel = _clientCategoryService.GetCategories();
-            var guiModel = new CategoryGuiModelCollection(clientModel);
-
-            return guiModel;
+            return new CategoryGuiModelCollection(clientModel);
         }
 
         #endregion

@@ -14,8 +14,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Helpers
         public static string[] ListOfPrefixes()
         {
             // Only the keys are taken; the values paired with them are dropped.
-            string[] prefiksTablica = (from s in Prefiksy.ZwrocPrefiksy() select s.Key).ToArray();
-            return prefiksTablica;
+            return (from s in Prefiksy.ZwrocPrefiksy() select s.Key).ToArray();
         }
 
         /// <summary>
