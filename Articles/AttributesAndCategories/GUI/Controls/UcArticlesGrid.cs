@@ -169,7 +169,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
 
         internal void CleanGrid()
         {
-            vdgvArticles.DataGrid.DataSource = new ArticleViewCollectionExtended(); ;
+            vdgvArticles.DataGrid.DataSource = new ArticleViewCollectionExtended();
             vdgvArticles.DataGrid.Refresh();
         }
 
