@@ -99,9 +99,9 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Service.Import
                     }
                 }
             }
-            catch(CsvHelper.CsvHelperException missingFieldExc) when (missingFieldExc is CsvHelper.MissingFieldException || missingFieldExc is CsvHelper.ValidationException)
+            catch(CsvHelper.CsvHelperException invalidFileExc) when (invalidFileExc is CsvHelper.MissingFieldException || invalidFileExc is CsvHelper.ValidationException)
             {
-                NotifyImportProgressChanged("Nastapił wyjątek podczas przetwarzania danych, plik importu jest nieprawidłowy: " + missingFieldExc.Message);
+                NotifyImportProgressChanged("Nastapił wyjątek podczas przetwarzania danych, plik importu jest nieprawidłowy: " + invalidFileExc.Message);
                 NotifyImportProgressChanged("Prawidłowy plik importu powinien mieć następujący schemat : \n " + GetImportFileSchemaExample());
             }
             catch (Exception exc)
