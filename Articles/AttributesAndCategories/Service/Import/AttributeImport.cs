@@ -114,8 +114,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Service.Import
             {
                 // Runs on every path after the file check, so listeners always get exactly one
                 // completion event.
-                var completedMessagge = importSuccess ? "Import Zakończony sukcesem." : "Import Zakończony niepowodzeniem.";
-                NotifyImportCompleted(completedMessagge);
+                NotifyImportCompleted(importSuccess ? "Import Zakończony sukcesem." : "Import Zakończony niepowodzeniem.");
             }
         }
 
