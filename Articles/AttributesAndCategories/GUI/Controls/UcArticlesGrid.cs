@@ -33,7 +33,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
 			}
 		}
 
-		public FilterView _filter { get; private set; }
+		public FilterView Filter { get; private set; }
 
 		#region Category and Attribute selections
         private int[] _selectedAttributesIds;
@@ -105,7 +105,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
 		/// </summary>
 		internal void SetFilter(FilterView filter, bool reload = true)
 		{
-			_filter = filter;
+			Filter = filter;
 
 			if (reload)
 				ReloadControlData();
@@ -126,7 +126,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
             Console.WriteLine(this.ArticleMode);
 
             // Without a filter, nothing is loaded and the grid keeps its current contents.
-            if (_filter == null)
+            if (Filter == null)
                 return;
 
             // The category column is shown only in AllArticles mode. The attribute column is shown
@@ -145,7 +145,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
                 {
                     SelroTro.Ogolne.PleaseWaitSmall.Show(this, @"Pobieranie danych");
                     Application.UseWaitCursor = true;
-                    return LoadAllArticles(_filter);
+                    return LoadAllArticles(Filter);
                 }, CancellationToken.None, TaskCreationOptions.PreferFairness, _controlScheduler);
 
             // The grid is bound only from here, after the data has loaded. The wait dialog and
@@ -169,7 +169,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
 
         internal void CleanGrid()
         {
-            vdgvArticles.DataGrid.DataSource = new ArticleViewCollectionExtended(); ;
+            vdgvArticles.DataGrid.DataSource = new ArticleViewCollectionExtended();
             vdgvArticles.DataGrid.Refresh();
         }
 
@@ -187,9 +187,8 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
                 selectedOneCategory = new int[1] { filter.CategoryId.Value };
             if (filter.AttributeId != null)
                 selectedOneAttribute = new int[1] { filter.AttributeId.Value };
-            var assignedVal = filter.Assigned;
             return new ArticleViewCollectionExtended(
-                _clientArticleService.GetFilteredArticles(filter.Prefix, filter.Index, filter.ArticleName, selectedOneCategory, selectedOneAttribute, assignedVal));
+                _clientArticleService.GetFilteredArticles(filter.Prefix, filter.Index, filter.ArticleName, selectedOneCategory, selectedOneAttribute, filter.Assigned));
         }
 
 
@@ -304,11 +303,11 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
 
 			// The first selected row is used rather than the clicked index, because a multi-row
 			// selection keeps the rows already chosen.
-			var mouseClickedRow = vdgvArticles.DataGrid.Rows.GetFirstRow(DataGridViewElementStates.Selected);
-			if (mouseClickedRow < 0)
+			var selectedRowIndex = vdgvArticles.DataGrid.Rows.GetFirstRow(DataGridViewElementStates.Selected);
+			if (selectedRowIndex < 0)
 				return; // no Row selected
 
-			var rowValue = vdgvArticles.DataGrid.Rows[mouseClickedRow].DataBoundItem as IArticleViewModel;
+			var rowValue = vdgvArticles.DataGrid.Rows[selectedRowIndex].DataBoundItem as IArticleViewModel;
 
 			if (rowValue == null)
 				return;
@@ -338,11 +337,11 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
 		{
 			// The single-item handlers act on the first selected row. The mouse-up handler makes
 			// sure the right-clicked row is part of the selection.
-			var mouseClickedRow = vdgvArticles.DataGrid.Rows.GetFirstRow(DataGridViewElementStates.Selected);
-			if (mouseClickedRow < 0)
+			var selectedRowIndex = vdgvArticles.DataGrid.Rows.GetFirstRow(DataGridViewElementStates.Selected);
+			if (selectedRowIndex < 0)
 				return; // no Row selected
 
-			var rowValue = vdgvArticles.DataGrid.Rows[mouseClickedRow].DataBoundItem as IArticleViewModel;
+			var rowValue = vdgvArticles.DataGrid.Rows[selectedRowIndex].DataBoundItem as IArticleViewModel;
 			if (rowValue == null)
 				return;
 
@@ -366,11 +365,11 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
 		// delete single
 		private void ctsMenuItemDeleteAttributeAssigment_Click(object sender, EventArgs e)
 		{
-			var mouseClickedRow = vdgvArticles.DataGrid.Rows.GetFirstRow(DataGridViewElementStates.Selected);
-			if (mouseClickedRow < 0)
+			var selectedRowIndex = vdgvArticles.DataGrid.Rows.GetFirstRow(DataGridViewElementStates.Selected);
+			if (selectedRowIndex < 0)
 				return; // no Row selected
 
-			var rowValue = vdgvArticles.DataGrid.Rows[mouseClickedRow].DataBoundItem as IArticleViewModel;
+			var rowValue = vdgvArticles.DataGrid.Rows[selectedRowIndex].DataBoundItem as IArticleViewModel;
 			if (rowValue == null)
 				return;
 
@@ -392,14 +391,14 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
 		{
             try
             {
-                var mouseClickedRows = vdgvArticles.DataGrid.SelectedRows.Cast<DataGridViewRow>();
+                var selectedRows = vdgvArticles.DataGrid.SelectedRows.Cast<DataGridViewRow>();
 
-                if (mouseClickedRows == null)
+                if (selectedRows == null)
                     return;
 
                 // Every selected row is cast to IArticleViewModel; the lambdas that follow read
                 // its members.
-                var rowsValue = mouseClickedRows.Select(r => r.DataBoundItem as IArticleViewModel);
+                var rowsValue = selectedRows.Select(r => r.DataBoundItem as IArticleViewModel);
                 var anyRowWithAssignedAttribute = rowsValue.Any(av =>
                 {
                     if (av.AttributeId != null)
@@ -441,13 +440,13 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
 		{
             try
             {
-                var mouseClickedRows = vdgvArticles.DataGrid.SelectedRows.Cast<DataGridViewRow>();
+                var selectedRows = vdgvArticles.DataGrid.SelectedRows.Cast<DataGridViewRow>();
 
-                if (mouseClickedRows == null)
+                if (selectedRows == null)
                     return; // nothing selected
 
                 // get selected Articles using idices
-                var rowsValue = mouseClickedRows.Select(r => r.DataBoundItem as IArticleViewModel);
+                var rowsValue = selectedRows.Select(r => r.DataBoundItem as IArticleViewModel);
 
                 // display confirmation dlg
                 if (MessageBox.Show(@"Usunąć przypisanie Atrybutu do Wybranych Artykułów?", @"Usuwanie przypisania atybutu/ów",

@@ -46,7 +46,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
         private CategoryService _clientCategoryService;
 
         private TaskScheduler _controlScheduler;
-        private Color notEditable = Color.Blue;
+        private Color notEditableColor = Color.Blue;
 
         /// <summary>
         /// Set in BeforeLabelEdit and read back when a category rename is rejected. It keeps the
@@ -141,7 +141,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
                 nodeCategory.Add(new TreeNode(category.Name, attributes)
                 {
                     Tag = category,
-                    ForeColor = category.IsEditable ? Color.Black : notEditable
+                    ForeColor = category.IsEditable ? Color.Black : notEditableColor
                 });
             }
 
@@ -153,13 +153,13 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
 
         private TreeNode[] PopulateAttributes(int categoryId)
         {
-            var clientModel = new AttributeGuiModelCollection(_clientAttributeService.GetAttributesByCategoryId(categoryId));
+            var attributes = new AttributeGuiModelCollection(_clientAttributeService.GetAttributesByCategoryId(categoryId));
 
 
-            return clientModel.Select(a => new TreeNode(a.Name)
+            return attributes.Select(a => new TreeNode(a.Name)
             {
                 Tag = a,
-                ForeColor = a.IsEditable ? Color.Black : notEditable
+                ForeColor = a.IsEditable ? Color.Black : notEditableColor
             }).ToArray();
         }
 
@@ -305,9 +305,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
         private CategoryGuiModelCollection LoadCategories()
         {
             var clientModel = _clientCategoryService.GetCategories();
-            var guiModel = new CategoryGuiModelCollection(clientModel);
-
-            return guiModel;
+            return new CategoryGuiModelCollection(clientModel);
         }
 
         #endregion
@@ -570,18 +568,18 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Controls
         }
 
         /// <summary>
-        /// Walks up node2's ancestors. It is true when node1 is any ancestor, not only the direct
+        /// Walks up node's ancestors. It is true when ancestor is any of them, not only the direct
         /// parent.
         /// </summary>
-        private bool ContainsNode(TreeNode node1, TreeNode node2) //check if node1 is parent of node2
+        private bool ContainsNode(TreeNode ancestor, TreeNode node) //check if ancestor is parent of node
         {
-            if(node2?.Parent == null)
+            if(node?.Parent == null)
                 return false;
 
-            if (node2.Parent.Equals(node1))
+            if (node.Parent.Equals(ancestor))
                 return true;
 
-            return ContainsNode(node1, node2.Parent);
+            return ContainsNode(ancestor, node.Parent);
         }
 
         private bool CheckMovePermission(TreeNode draggedNode, TreeNode targetNode)

@@ -99,9 +99,9 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Service.Import
                     }
                 }
             }
-            catch(CsvHelper.CsvHelperException missingFieldExc) when (missingFieldExc is CsvHelper.MissingFieldException || missingFieldExc is CsvHelper.ValidationException)
+            catch(CsvHelper.CsvHelperException invalidFileExc) when (invalidFileExc is CsvHelper.MissingFieldException || invalidFileExc is CsvHelper.ValidationException)
             {
-                NotifyImportProgressChanged("Nastapił wyjątek podczas przetwarzania danych, plik importu jest nieprawidłowy: " + missingFieldExc.Message);
+                NotifyImportProgressChanged("Nastapił wyjątek podczas przetwarzania danych, plik importu jest nieprawidłowy: " + invalidFileExc.Message);
                 NotifyImportProgressChanged("Prawidłowy plik importu powinien mieć następujący schemat : \n " + GetImportFileSchemaExample());
             }
             catch (Exception exc)
@@ -114,8 +114,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Service.Import
             {
                 // Runs on every path after the file check, so listeners always get exactly one
                 // completion event.
-                var completedMessagge = importSuccess ? "Import Zakończony sukcesem." : "Import Zakończony niepowodzeniem.";
-                NotifyImportCompleted(completedMessagge);
+                NotifyImportCompleted(importSuccess ? "Import Zakończony sukcesem." : "Import Zakończony niepowodzeniem.");
             }
         }
 
