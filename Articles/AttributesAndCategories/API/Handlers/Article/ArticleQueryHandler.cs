@@ -52,7 +52,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.API.Handlers.Article
             
             // Filter values go to the repository as given, including nulls, so leaving a filter
             // unset is decided there.
-            return _repository.ReadFiltered(query.Name, query.CategoryId, query.AttributesIds, query.PrefixIndex);;
+            return _repository.ReadFiltered(query.Name, query.CategoryId, query.AttributesIds, query.PrefixIndex);
         }
         
         public IEnumerable<ArticleProjectionExtended> Handle(ReadExtendedArticlesFilteredQuery query)
