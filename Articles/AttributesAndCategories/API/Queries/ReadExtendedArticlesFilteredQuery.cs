@@ -18,7 +18,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.API.Queries
         /// Holds at most one id when built from a single id or a Filter; null means no category
         /// filter was given.
         /// </summary>
-        public int[] CategoryId { get; }
+        public int[] CategoriesIds { get; }
 
         public int[] AttributesIds { get; }
 
@@ -43,7 +43,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.API.Queries
             // for no filter.
             if (categoryId.HasValue)
             {
-                CategoryId = new[] { categoryId.Value };
+                CategoriesIds = new[] { categoryId.Value };
             }
 
             if (attributeId.HasValue)
@@ -68,7 +68,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.API.Queries
             bool? assigned = null)
         {
             ArticleName = name;
-            CategoryId = categoriesIds;
+            CategoriesIds = categoriesIds;
             AttributesIds = attributesIds;
             Prefix = prefix;
             Index = index;
@@ -88,7 +88,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.API.Queries
 
             if (filter.CategoryId != null)
             {
-                CategoryId = new[]{filter.CategoryId.Value};
+                CategoriesIds = new[]{filter.CategoryId.Value};
             }
 
             if (filter.AttributeId != null)

@@ -63,7 +63,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.API.Handlers.Article
             }
             
             // The extended search also passes prefix, index and the Assigned flag.
-            return _repository.ReadFiltered(query.Prefix, query.Index, query.ArticleName, query.CategoryId, query.AttributesIds, query.Assigned);
+            return _repository.ReadFiltered(query.Prefix, query.Index, query.ArticleName, query.CategoriesIds, query.AttributesIds, query.Assigned);
         }
     }
 }
