@@ -55,13 +55,13 @@ namespace GALBEVIA.Articles.AttributesAndCategories.API.Handlers
         {
             var existingCategories = _categoriesService.GetExisting();
             var categories = new List<Category>();
-            foreach (var category in categoriesInput.Distinct())
+            foreach (var categoryName in categoriesInput.Distinct())
             {
                 // Names are compared case-insensitively against both stored categories and the
                 // ones queued in this batch, so "Color" and "color" produce a single category.
-                if (!existingCategories.Any(c => c.Name.ToLower() == category.ToLower()) && !categories.Any(c => c.Name.ToLower() == category.ToLower()))
+                if (!existingCategories.Any(c => c.Name.ToLower() == categoryName.ToLower()) && !categories.Any(c => c.Name.ToLower() == categoryName.ToLower()))
                 {
-                    categories.Add(new Category(_categoryIdGenerator, category));
+                    categories.Add(new Category(_categoryIdGenerator, categoryName));
                 }
             }
             _categories.Add(categories.ToArray());
