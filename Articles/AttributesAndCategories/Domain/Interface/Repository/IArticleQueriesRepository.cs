@@ -24,7 +24,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Domain.Interface.Repository
         /// Array filters take several ids; assigned null presumably means either state, true or
         /// false narrows by assignment.
         /// </summary>
-        IEnumerable<ArticleProjectionExtended> ReadFiltered(string prefix, string index,string articleName, int[] categoryId, int[] attributesIds, bool? assigned);
+        IEnumerable<ArticleProjectionExtended> ReadFiltered(string prefix, string index,string articleName, int[] categoriesIds, int[] attributesIds, bool? assigned);
 
     }
 }
