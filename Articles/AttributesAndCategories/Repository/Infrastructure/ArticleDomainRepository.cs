@@ -171,8 +171,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Repository.Infrastructure
                     {
                         // Passing a sequence makes Dapper run the statement once per element, so a
                         // batch is 1000 single-row upserts, not one multi-row insert.
-                        int tmpRows = connection.Execute(sql.ToString(), batchesArticleMaps);
-                        affectedRows += tmpRows;
+                        affectedRows += connection.Execute(sql.ToString(), batchesArticleMaps);
                     }
                 }
             }

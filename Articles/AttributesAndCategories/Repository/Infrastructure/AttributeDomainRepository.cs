@@ -81,8 +81,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Repository.Infrastructure
 
                     using (IDbConnection connection = SVDBManager.OpenConnection())
                     {
-                        int tmpRows = connection.Execute(sql.ToString(), batchesAttributes);
-                        affectedRows += tmpRows;	
+                        affectedRows += connection.Execute(sql.ToString(), batchesAttributes);
                     }
                 }
 

@@ -159,8 +159,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Repository.Infrastructure
                     {
                         // Dapper executes the statement once per element of the batch and sums the
                         // affected rows.
-                        int affectedRows = activeConnection.Execute(sqlQuery.ToString(), batch);
-                        insertedCount += affectedRows;
+                        insertedCount += activeConnection.Execute(sqlQuery.ToString(), batch);
                     }
 
                     // Batches are not in one transaction, so a failure leaves earlier batches
