@@ -19,13 +19,13 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Repository.Infrastructure
         /// </summary>
         public int GenerateId()
         {
-            string ALL_GET_NEXT = "SELECT nextval('artykul_category_category_id_seq') ";
+            string sql = "SELECT nextval('artykul_category_category_id_seq') ";
 
             try
             {
                 using (IDbConnection activeConnection = SVDBManager.OpenConnection())
                 {
-                    return activeConnection.QuerySingle<int>(ALL_GET_NEXT);
+                    return activeConnection.QuerySingle<int>(sql);
                 }
             }
             catch (Exception exc)
