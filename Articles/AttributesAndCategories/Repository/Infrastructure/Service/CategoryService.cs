@@ -21,7 +21,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Repository.Infrastructure.Se
         {
             try
             {
-                var builder = new StringBuilder()
+                var sql = new StringBuilder()
                 .AppendLines(new[] {
                         "SELECT ",
                         "\tcategory_id AS Id, ",
@@ -29,16 +29,16 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Repository.Infrastructure.Se
                         "FROM artykul_category ",
                         " /**where**/ "
                     });
-                var builderTemplate = new SqlBuilder();
-                var selector = builderTemplate.AddTemplate(builder.ToString());
-                builderTemplate.Where(selrotro ? "external_id IS NOT NULL" : "external_id IS NULL");
-                builderTemplate.Where("deleted = false");
+                var builder = new SqlBuilder();
+                var template = builder.AddTemplate(sql.ToString());
+                builder.Where(selrotro ? "external_id IS NOT NULL" : "external_id IS NULL");
+                builder.Where("deleted = false");
 
                 using (var poloczenie = SVDBManager.OpenConnection())
                 {
                     // Query returns an empty sequence when nothing matches, so the result is an
                     // empty list rather than null.
-                    return poloczenie.Query<CategoryVM>(selector.RawSql, selector.Parameters)?.ToList();
+                    return poloczenie.Query<CategoryVM>(template.RawSql, template.Parameters)?.ToList();
                 }
             }
             catch (Exception e)
@@ -59,7 +59,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Repository.Infrastructure.Se
             try
             {
                 var kategorie =GetExisting(selrotro);
-                var builder = new StringBuilder()
+                var sql = new StringBuilder()
                     .AppendLines(new[] {
                         "SELECT ",
                         "\ta.attribute_id AS Id, ",
@@ -68,19 +68,19 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Repository.Infrastructure.Se
                         "FROM artykul_atrybut a ",
                         " /**where**/"
                     });
-                var builderTemplate = new SqlBuilder();
-                var selector = builderTemplate.AddTemplate(builder.ToString());
+                var builder = new SqlBuilder();
+                var template = builder.AddTemplate(sql.ToString());
                 // Attributes without a category could never match a category id, so they are
                 // excluded up front.
-                builderTemplate.Where("a.category_id IS NOT NULL");
+                builder.Where("a.category_id IS NOT NULL");
                 // Uses the same external_id rule as the categories, so attributes are never mixed
                 // across sources.
-                builderTemplate.Where(selrotro ? "a.external_id IS NOT NULL" : "a.external_id IS NULL");
-                builderTemplate.Where("a.deleted = false");
+                builder.Where(selrotro ? "a.external_id IS NOT NULL" : "a.external_id IS NULL");
+                builder.Where("a.deleted = false");
                 using (var poloczenie = SVDBManager.OpenConnection())
                 {
                     var rt = new CategoryAttributeVM();
-                    var atrybuty = poloczenie.Query<AttributeVM>(selector.RawSql, selector.Parameters);
+                    var atrybuty = poloczenie.Query<AttributeVM>(template.RawSql, template.Parameters);
                     foreach (var category in kategorie)
                     {
                         // Each category gets an entry even with no attributes; attributes pointing
