@@ -79,15 +79,15 @@ namespace GALBEVIA.Articles.AttributesAndCategories.Repository.Infrastructure.Se
                 builder.Where("a.deleted = false");
                 using (var poloczenie = SVDBManager.OpenConnection())
                 {
-                    var rt = new CategoryAttributeVM();
+                    var result = new CategoryAttributeVM();
                     var atrybuty = poloczenie.Query<AttributeVM>(template.RawSql, template.Parameters);
                     foreach (var category in kategorie)
                     {
                         // Each category gets an entry even with no attributes; attributes pointing
                         // at a category not returned are dropped.
-                        rt.Add(category, atrybuty.Where(a=>a.CategoryId==category.Id).ToList());
+                        result.Add(category, atrybuty.Where(a=>a.CategoryId==category.Id).ToList());
                     }
-                    return rt;
+                    return result;
                 }
             }
             catch (Exception e)
