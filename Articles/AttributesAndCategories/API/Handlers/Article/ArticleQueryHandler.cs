@@ -52,7 +52,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.API.Handlers.Article
             
             // Filter values go to the repository as given, including nulls, so leaving a filter
             // unset is decided there.
-            return _repository.ReadFiltered(query.Name, query.CategoryId, query.AttributesIds, query.PrefixIndex);;
+            return _repository.ReadFiltered(query.Name, query.CategoryId, query.AttributesIds, query.PrefixIndex);
         }
         
         public IEnumerable<ArticleProjectionExtended> Handle(ReadExtendedArticlesFilteredQuery query)
@@ -63,7 +63,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.API.Handlers.Article
             }
             
             // The extended search also passes prefix, index and the Assigned flag.
-            return _repository.ReadFiltered(query.Prefix, query.Index, query.ArticleName, query.CategoryId, query.AttributesIds, query.Assigned);
+            return _repository.ReadFiltered(query.Prefix, query.Index, query.ArticleName, query.CategoriesIds, query.AttributesIds, query.Assigned);
         }
     }
 }
