@@ -471,7 +471,7 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
             {
                 // The same query with the same parameters is run once per discount group; only the
                 // in-memory filter differs.
-                var errr = conn.Query<InvoiceWithSumOfMoneyAndDiscountGroupInfo>(query, new
+                var invoicesWithDiscountGroupInfo = conn.Query<InvoiceWithSumOfMoneyAndDiscountGroupInfo>(query, new
                 {
                     prefixesParameters = bonusThreshold.Prefixes.Select(p => p.PrefixName),
                     contrahentId = contractor.ContractorId,
@@ -480,21 +480,20 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
                 }, buffered: true);
 
                 // The group data is matched as text, with the whole id: id 5 does not match 50.
-                var eer = errr.Where(p => System.Text.RegularExpressions.Regex.IsMatch(p.DiscountGroupInfo, $"DiscountGroup\": {discountGroup.DiscountGroupId}(?!\\d)"));
-                var res = eer.ToArray();
+                var invoicesOfDiscountGroup = invoicesWithDiscountGroupInfo.Where(p => System.Text.RegularExpressions.Regex.IsMatch(p.DiscountGroupInfo, $"DiscountGroup\": {discountGroup.DiscountGroupId}(?!\\d)")).ToArray();
                 // One entry is produced per invoice for each group. An invoice in two chosen
                 // groups appears twice, once with each group's sums; the caller adds them up.
-                HashSet<int> uniqueValues = new HashSet<int>(res.Select(p => p.InvoiceId));
+                HashSet<int> uniqueValues = new HashSet<int>(invoicesOfDiscountGroup.Select(p => p.InvoiceId));
 
                 foreach (int uniqueInvoiceId in uniqueValues)
                 {
-                    var sumOfMoneyGross = res.Where(p => p.InvoiceId == uniqueInvoiceId).Sum(p => p.SumOfMoneyGross);
-                    var sumOfVat = res.Where(p => p.InvoiceId == uniqueInvoiceId).Sum(p => p.SumOfVat);
+                    var sumOfMoneyGross = invoicesOfDiscountGroup.Where(p => p.InvoiceId == uniqueInvoiceId).Sum(p => p.SumOfMoneyGross);
+                    var sumOfVat = invoicesOfDiscountGroup.Where(p => p.InvoiceId == uniqueInvoiceId).Sum(p => p.SumOfVat);
 
                     invoiceWithSumOfMoneyList.Add(new InvoiceWithSumOfMoney
                     {
                         InvoiceId = uniqueInvoiceId,
-                        InvoiceName = res.First(p => p.InvoiceId == uniqueInvoiceId).InvoiceName,
+                        InvoiceName = invoicesOfDiscountGroup.First(p => p.InvoiceId == uniqueInvoiceId).InvoiceName,
                         SumOfMoneyGross = sumOfMoneyGross,
                         SumOfVat = sumOfVat,
                     });
