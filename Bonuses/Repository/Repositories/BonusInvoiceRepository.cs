@@ -151,9 +151,7 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
                                                 InsertBonusInvoiceWithInvoice(sqlConnection, bonusInvoiceToAdd, invoiceWithSumOfMoney); 
                                             }
 
-                                            Invoice[] bonusInvoices = ConvertToBonusInvoices(invoicesWithSumOfMoney);
-
-                                            bonusInvoiceToAdd.Invoices = bonusInvoices.ToArray();
+                                            bonusInvoiceToAdd.Invoices = ConvertToBonusInvoices(invoicesWithSumOfMoney);
 
                                             createdBonusInvoicesList.Add(bonusInvoiceToAdd);
                                         }
