@@ -151,7 +151,7 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
                                                 InsertBonusInvoiceWithInvoice(sqlConnection, bonusInvoiceToAdd, invoiceWithSumOfMoney); 
                                             }
 
-                                            bonusInvoiceToAdd.Invoices = ConvertToBonusInvoices(invoicesWithSumOfMoney);
+                                            bonusInvoiceToAdd.Invoices = ConvertToInvoices(invoicesWithSumOfMoney);
 
                                             createdBonusInvoicesList.Add(bonusInvoiceToAdd);
                                         }
@@ -175,16 +175,16 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
         /// <summary>
         /// Keeps only id and name; the money sums are not carried onto the bonus invoice.
         /// </summary>
-        private Invoice[] ConvertToBonusInvoices(IEnumerable<InvoiceWithSumOfMoney> invoiceWithSumOfMoney)
+        private Invoice[] ConvertToInvoices(IEnumerable<InvoiceWithSumOfMoney> invoicesWithSumOfMoney)
         {
-            List<Invoice> bonusInvoices = new List<Invoice>();
+            List<Invoice> invoices = new List<Invoice>();
             
-            foreach (var invoice in invoiceWithSumOfMoney)
+            foreach (var invoice in invoicesWithSumOfMoney)
             {
-                bonusInvoices.Add(new Invoice { InvoiceId = invoice.InvoiceId, InvoiceName = invoice.InvoiceName});
+                invoices.Add(new Invoice { InvoiceId = invoice.InvoiceId, InvoiceName = invoice.InvoiceName});
             }
 
-            return bonusInvoices.ToArray(); 
+            return invoices.ToArray(); 
         }
 
         /// <summary>
