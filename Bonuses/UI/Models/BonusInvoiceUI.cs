@@ -33,9 +33,7 @@ namespace GALBEVIA.Bonuses.UI.Models
             // Invoice names are joined with ',' so they stay inside the last field, e.g.
             // "F/1,F/2".
             var invoicesJoined = string.Join(",", Invoices.Select(s => s.InvoiceName));
-            var str = $"{Contractor.ContractorName};{BonusInvoiceName};{CreationDate};{DiscountPeriodStartdate};{DiscountPeriodEndDate};{Netto};{Vat};{invoicesJoined}";
-
-            return str;
+            return $"{Contractor.ContractorName};{BonusInvoiceName};{CreationDate};{DiscountPeriodStartdate};{DiscountPeriodEndDate};{Netto};{Vat};{invoicesJoined}";
         }
     }
 }
