@@ -358,21 +358,21 @@ namespace GALBEVIA.Bonuses.UI
       // The model is updated before the rebuild so the rebuilt children include the added or
       // edited threshold.
       AddOrEditBonusThresholdInContrahent(bonusThreshold, contrahent);
-      foreach (var thresholdWithParent in contrahent.BonusThresholds)
+      foreach (var threshold in contrahent.BonusThresholds)
       {
-        TreeNode nodeTomodify = new TreeNode(thresholdWithParent.ToString()) { Tag = thresholdWithParent };
-        foreach (var prefix in thresholdWithParent.Prefixes)
+        TreeNode thresholdNode = new TreeNode(threshold.ToString()) { Tag = threshold };
+        foreach (var prefix in threshold.Prefixes)
         {
           var prefixNode = new TreeNode(prefix.ToString()) { Tag = prefix };
-          nodeTomodify.Nodes.Add(prefixNode);
+          thresholdNode.Nodes.Add(prefixNode);
         }
-        foreach (var discountGroup in thresholdWithParent.DiscountGroups)
+        foreach (var discountGroup in threshold.DiscountGroups)
         {
           var discountGroupNode = new TreeNode(discountGroup.ToString()) { Tag = discountGroup };
-          nodeTomodify.Nodes.Add(discountGroupNode);
+          thresholdNode.Nodes.Add(discountGroupNode);
         }
-        contractorNode.Nodes.Add(nodeTomodify);
-        SetBonusThresholdColor(nodeTomodify, thresholdWithParent);
+        contractorNode.Nodes.Add(thresholdNode);
+        SetBonusThresholdColor(thresholdNode, threshold);
       }
       if (contrahentNode == null)
         contrahentsWithBonusesThresholdsTrv.Nodes.Add(contractorNode);
