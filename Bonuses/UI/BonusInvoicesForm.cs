@@ -231,8 +231,8 @@ namespace GALBEVIA.Bonuses.UI
                 {
                     if (item is BonusInvoiceUI)
                     {
-                        BonusInvoiceUI buiItem = item as BonusInvoiceUI;
-                        zwrotnicaInne.CreateHTMLDocumentAndSaveToDB(buiItem.BonusInvoiceId, ZWInne.Params.BONUS_INVOICE);
+                        BonusInvoiceUI bonusInvoice = item as BonusInvoiceUI;
+                        zwrotnicaInne.CreateHTMLDocumentAndSaveToDB(bonusInvoice.BonusInvoiceId, ZWInne.Params.BONUS_INVOICE);
                     }
                 }
             }
@@ -273,8 +273,8 @@ namespace GALBEVIA.Bonuses.UI
             {
                 if (item is BonusInvoiceUI)
                 {
-                    BonusInvoiceUI buiItem = item as BonusInvoiceUI;
-                    streamWriter.WriteLine(buiItem.ToCsv());
+                    BonusInvoiceUI bonusInvoice = item as BonusInvoiceUI;
+                    streamWriter.WriteLine(bonusInvoice.ToCsv());
                 }
             }
 
