@@ -441,14 +441,14 @@ namespace GALBEVIA.Common.Controls
             point.X = point.X + btnShowHideGridColumns.Width;
             // The grid's own column collection is passed, so changes made in the picker act on the
             // live grid columns.
-            ColumnPicker cp = new ColumnPicker(Columns, point);
+            ColumnPicker columnPicker = new ColumnPicker(Columns, point);
             // The control repaints only when the picker returns OK. On Cancel nothing is
             // repainted.
-            if (DialogResult.OK == cp.ShowDialog())
+            if (DialogResult.OK == columnPicker.ShowDialog())
                 Refresh();
             // A form shown with ShowDialog is not disposed when it closes, so it is disposed here
             // by hand.
-            cp.Dispose();
+            columnPicker.Dispose();
         }
         private void SearchToolStrip_Search(object sender, MeldanoDataGridViewSearchToolBarSearchEventArgs e)
         {
