@@ -206,12 +206,12 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
                         // reuses the connection.
                         var queryResult = GetBonusInvoicesQuery(sqlConnection, bonusThreshold.BonusThresholdId);
 
-                        foreach (var qResult in queryResult)
+                        foreach (var bonusInvoice in queryResult)
                         {
-                            var invoices = GetInvoicesAssignedToBonusInvoice(sqlConnection, qResult);
-                            qResult.Invoices = invoices.ToArray();
-                            qResult.Contractor = contractor;
-                            qResult.BonusThreshold = bonusThreshold;
+                            var invoices = GetInvoicesAssignedToBonusInvoice(sqlConnection, bonusInvoice);
+                            bonusInvoice.Invoices = invoices.ToArray();
+                            bonusInvoice.Contractor = contractor;
+                            bonusInvoice.BonusThreshold = bonusThreshold;
                         }
 
                         bonusInvoices.AddRange(queryResult);
@@ -367,7 +367,7 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
             return conn.Query<int>(query, buffered: true);
         }
 
-        private IEnumerable<Invoice> GetInvoicesAssignedToBonusInvoice(IDbConnection conn, BonusInvoice bonusInvoiceToAdd)
+        private IEnumerable<Invoice> GetInvoicesAssignedToBonusInvoice(IDbConnection conn, BonusInvoice bonusInvoice)
         {
             string query =
                 @"select f_b_f.doksp_id as InvoiceId, 
@@ -375,7 +375,7 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
                                                         from faktura_bonusowa_faktura f_b_f 
                                                         join dokument_sp dok_sp on dok_sp.doksp_id = f_b_f.doksp_id 
                                                         where f_b_f.faktura_bonusowa_id = :bonusInvoiceId";
-            return conn.Query<Invoice>(query, new { bonusInvoiceToAdd.BonusInvoiceId }, buffered: true);
+            return conn.Query<Invoice>(query, new { bonusInvoice.BonusInvoiceId }, buffered: true);
         }
 
         /// <summary>
