@@ -151,9 +151,7 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
                                                 InsertBonusInvoiceWithInvoice(sqlConnection, bonusInvoiceToAdd, invoiceWithSumOfMoney); 
                                             }
 
-                                            Invoice[] bonusInvoices = ConvertToBonusInvoices(invoicesWithSumOfMoney);
-
-                                            bonusInvoiceToAdd.Invoices = bonusInvoices.ToArray();
+                                            bonusInvoiceToAdd.Invoices = ConvertToInvoices(invoicesWithSumOfMoney);
 
                                             createdBonusInvoicesList.Add(bonusInvoiceToAdd);
                                         }
@@ -177,16 +175,16 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
         /// <summary>
         /// Keeps only id and name; the money sums are not carried onto the bonus invoice.
         /// </summary>
-        private Invoice[] ConvertToBonusInvoices(IEnumerable<InvoiceWithSumOfMoney> invoiceWithSumOfMoney)
+        private Invoice[] ConvertToInvoices(IEnumerable<InvoiceWithSumOfMoney> invoicesWithSumOfMoney)
         {
-            List<Invoice> bonusInvoices = new List<Invoice>();
+            List<Invoice> invoices = new List<Invoice>();
             
-            foreach (var invoice in invoiceWithSumOfMoney)
+            foreach (var invoice in invoicesWithSumOfMoney)
             {
-                bonusInvoices.Add(new Invoice { InvoiceId = invoice.InvoiceId, InvoiceName = invoice.InvoiceName});
+                invoices.Add(new Invoice { InvoiceId = invoice.InvoiceId, InvoiceName = invoice.InvoiceName});
             }
 
-            return bonusInvoices.ToArray(); 
+            return invoices.ToArray(); 
         }
 
         /// <summary>
@@ -208,12 +206,12 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
                         // reuses the connection.
                         var queryResult = GetBonusInvoicesQuery(sqlConnection, bonusThreshold.BonusThresholdId);
 
-                        foreach (var qResult in queryResult)
+                        foreach (var bonusInvoice in queryResult)
                         {
-                            var invoices = GetInvoicesAssignedToBonusInvoice(sqlConnection, qResult);
-                            qResult.Invoices = invoices.ToArray();
-                            qResult.Contractor = contractor;
-                            qResult.BonusThreshold = bonusThreshold;
+                            var invoices = GetInvoicesAssignedToBonusInvoice(sqlConnection, bonusInvoice);
+                            bonusInvoice.Invoices = invoices.ToArray();
+                            bonusInvoice.Contractor = contractor;
+                            bonusInvoice.BonusThreshold = bonusThreshold;
                         }
 
                         bonusInvoices.AddRange(queryResult);
@@ -369,7 +367,7 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
             return conn.Query<int>(query, buffered: true);
         }
 
-        private IEnumerable<Invoice> GetInvoicesAssignedToBonusInvoice(IDbConnection conn, BonusInvoice bonusInvoiceToAdd)
+        private IEnumerable<Invoice> GetInvoicesAssignedToBonusInvoice(IDbConnection conn, BonusInvoice bonusInvoice)
         {
             string query =
                 @"select f_b_f.doksp_id as InvoiceId, 
@@ -377,7 +375,7 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
                                                         from faktura_bonusowa_faktura f_b_f 
                                                         join dokument_sp dok_sp on dok_sp.doksp_id = f_b_f.doksp_id 
                                                         where f_b_f.faktura_bonusowa_id = :bonusInvoiceId";
-            return conn.Query<Invoice>(query, new { bonusInvoiceToAdd.BonusInvoiceId }, buffered: true);
+            return conn.Query<Invoice>(query, new { bonusInvoice.BonusInvoiceId }, buffered: true);
         }
 
         /// <summary>
@@ -471,7 +469,7 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
             {
                 // The same query with the same parameters is run once per discount group; only the
                 // in-memory filter differs.
-                var errr = conn.Query<InvoiceWithSumOfMoneyAndDiscountGroupInfo>(query, new
+                var invoicesWithDiscountGroupInfo = conn.Query<InvoiceWithSumOfMoneyAndDiscountGroupInfo>(query, new
                 {
                     prefixesParameters = bonusThreshold.Prefixes.Select(p => p.PrefixName),
                     contrahentId = contractor.ContractorId,
@@ -480,21 +478,20 @@ namespace GALBEVIA.Bonuses.Repository.Repositories
                 }, buffered: true);
 
                 // The group data is matched as text, with the whole id: id 5 does not match 50.
-                var eer = errr.Where(p => System.Text.RegularExpressions.Regex.IsMatch(p.DiscountGroupInfo, $"DiscountGroup\": {discountGroup.DiscountGroupId}(?!\\d)"));
-                var res = eer.ToArray();
+                var invoicesOfDiscountGroup = invoicesWithDiscountGroupInfo.Where(p => System.Text.RegularExpressions.Regex.IsMatch(p.DiscountGroupInfo, $"DiscountGroup\": {discountGroup.DiscountGroupId}(?!\\d)")).ToArray();
                 // One entry is produced per invoice for each group. An invoice in two chosen
                 // groups appears twice, once with each group's sums; the caller adds them up.
-                HashSet<int> uniqueValues = new HashSet<int>(res.Select(p => p.InvoiceId));
+                HashSet<int> uniqueValues = new HashSet<int>(invoicesOfDiscountGroup.Select(p => p.InvoiceId));
 
                 foreach (int uniqueInvoiceId in uniqueValues)
                 {
-                    var sumOfMoneyGross = res.Where(p => p.InvoiceId == uniqueInvoiceId).Sum(p => p.SumOfMoneyGross);
-                    var sumOfVat = res.Where(p => p.InvoiceId == uniqueInvoiceId).Sum(p => p.SumOfVat);
+                    var sumOfMoneyGross = invoicesOfDiscountGroup.Where(p => p.InvoiceId == uniqueInvoiceId).Sum(p => p.SumOfMoneyGross);
+                    var sumOfVat = invoicesOfDiscountGroup.Where(p => p.InvoiceId == uniqueInvoiceId).Sum(p => p.SumOfVat);
 
                     invoiceWithSumOfMoneyList.Add(new InvoiceWithSumOfMoney
                     {
                         InvoiceId = uniqueInvoiceId,
-                        InvoiceName = res.First(p => p.InvoiceId == uniqueInvoiceId).InvoiceName,
+                        InvoiceName = invoicesOfDiscountGroup.First(p => p.InvoiceId == uniqueInvoiceId).InvoiceName,
                         SumOfMoneyGross = sumOfMoneyGross,
                         SumOfVat = sumOfVat,
                     });
