@@ -22,7 +22,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Common.NewtonsSoftHack
         {
             // Converts to UTC before subtracting the epoch, so local times serialize to the same
             // instant, written as whole seconds.
-            writer.WriteValue((long)((TimeSpan)(((DateTime)value).ToUniversalTime() - _epoch)).TotalSeconds);
+            writer.WriteValue((long)(((DateTime)value).ToUniversalTime() - _epoch).TotalSeconds);
         }
 
         /// <summary>Override</summary>
