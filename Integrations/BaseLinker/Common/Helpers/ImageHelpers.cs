@@ -79,7 +79,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Common.Helpers
                 fileName = Guid.NewGuid().ToString();
             }
 
-            string tempPath = Path.ChangeExtension(Path.Combine(Path.GetTempPath(), fileName), extension); ;
+            string tempPath = Path.ChangeExtension(Path.Combine(Path.GetTempPath(), fileName), extension);
             try
             {
                 using (WebClient client = new WebClient())
