@@ -93,10 +93,10 @@ namespace GALBEVIA.Integrations.BaseLinker.Common.Helpers
 
                 return tempPath;
             }
-            catch (Exception std)
+            catch (Exception ex)
             {
                 // Waits half a second only when the localized text of a 403 response matches.
-                if (std.Message.Contains("(403) Zabronione"))
+                if (ex.Message.Contains("(403) Zabronione"))
                     Thread.Sleep(500);
 
                 if (retryCounter < 5)
@@ -305,14 +305,14 @@ namespace GALBEVIA.Integrations.BaseLinker.Common.Helpers
                 float aspectHeight = (float)maxHeight / (float)photoHeight;
                 // Uses the smaller ratio so both sides fit. For example, 5120x2560 into 2560x2560
                 // gives 0.5 and a 2560x1280 result.
-                float val = Math.Min(aspect, aspectHeight);
-                int newWidth = (int)(photoWidth * val);
-                int newHeight = (int)(photoHeight * val);
+                float scale = Math.Min(aspect, aspectHeight);
+                int newWidth = (int)(photoWidth * scale);
+                int newHeight = (int)(photoHeight * scale);
 
 
 
                 // The image is never upscaled.
-                if (val > 1)
+                if (scale > 1)
                 {
                     newWidth = photoWidth;
                     newHeight = photoHeight;
