@@ -64,8 +64,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Common.Helpers
 
             // Convert byte[] to Image
             ms.Write(imageBytes, 0, imageBytes.Length);
-            Image image = Image.FromStream(ms, true);
-            return image;
+            return Image.FromStream(ms, true);
         }
 
         /// <summary>
