@@ -46,19 +46,19 @@ namespace GALBEVIA.Integrations.BaseLinker.Common.Entities
             // Exactly nine '|' fields are required; fewer throws IndexOutOfRangeException and
             // extra ones are ignored. Parsing follows the current culture, so in the sample "0,12"
             // is read as 0.12 only under a culture with a comma decimal separator.
-            string[] sArr = value.Split('|');
+            string[] fields = value.Split('|');
 
-            this.ArtId = int.Parse(sArr[0]);
-            this.ZamId = int.Parse(sArr[1]);
-            this.Ilosc = decimal.Parse(sArr[2]);
-            this.IloscZrealizowana = decimal.Parse(sArr[3]);
-            this.Cena = decimal.Parse(sArr[4]);
-            this.Zrodlo = sArr[5];
+            this.ArtId = int.Parse(fields[0]);
+            this.ZamId = int.Parse(fields[1]);
+            this.Ilosc = decimal.Parse(fields[2]);
+            this.IloscZrealizowana = decimal.Parse(fields[3]);
+            this.Cena = decimal.Parse(fields[4]);
+            this.Zrodlo = fields[5];
             // A '|' inside the remarks text would shift every later field, so the source must not
             // contain one.
-            this.Uwagi = sArr[6];
-            this.UzytIdRzo = int.Parse(sArr[7]);
-            this.IloscSprzedazna = decimal.Parse(sArr[8]);
+            this.Uwagi = fields[6];
+            this.UzytIdRzo = int.Parse(fields[7]);
+            this.IloscSprzedazna = decimal.Parse(fields[8]);
         }
     }
 }
