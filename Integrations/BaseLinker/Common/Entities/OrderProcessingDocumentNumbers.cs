@@ -111,30 +111,30 @@ namespace GALBEVIA.Integrations.BaseLinker.Common.Entities
         /// </summary>
         public String[] GetNumbers()
         {
-            List<String> lst = new List<String>(4);
+            List<String> numbers = new List<String>(4);
 
             if (!String.IsNullOrEmpty(this.RZNumber))
             {
-                lst.Add(this.RZNumber);
+                numbers.Add(this.RZNumber);
             }
 
             if (!String.IsNullOrEmpty(this.WZNumber))
             {
-                lst.Add(this.WZNumber);
+                numbers.Add(this.WZNumber);
             }
 
             if (!String.IsNullOrEmpty(this.ReceipeNumber))
             {
-                lst.Add(this.ReceipeNumber);
+                numbers.Add(this.ReceipeNumber);
             }
 
             if (!String.IsNullOrEmpty(this.InvoiceNumber))
             {
-                lst.Add(this.InvoiceNumber);
+                numbers.Add(this.InvoiceNumber);
             }
 
-            if (lst.Count > 0)
-                return lst.ToArray();
+            if (numbers.Count > 0)
+                return numbers.ToArray();
 
             return null;
         }
