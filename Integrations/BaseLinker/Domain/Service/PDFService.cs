@@ -33,8 +33,7 @@ namespace GALBEVIA.Integrations.BaseLinker.Domain.Service
         public byte[] GetPDFDocument(string documentId)
         {
             var htmlContent = _repository.GetHtml(documentId);
-            byte[] buffor = _documentService.ConvertHtmlToPDF(htmlContent);
-            return buffor;
+            return _documentService.ConvertHtmlToPDF(htmlContent);
         }
     }
 }
