@@ -62,19 +62,19 @@ namespace GALBEVIA.Integrations.ExternalServices.Enties.Parameters
             {
                 var bytes = Encoding.UTF8.GetBytes(s);
 
-                using (var msi = new MemoryStream())
-                using (var mso = new MemoryStream(bytes))
+                using (var output = new MemoryStream())
+                using (var input = new MemoryStream(bytes))
                 {
-                    // The GZip stream must be disposed before msi.ToArray(), because disposal
+                    // The GZip stream must be disposed before output.ToArray(), because disposal
                     // writes the remaining compressed data and the gzip footer.
-                    using (var gs = new GZipStream(msi, CompressionMode.Compress))
+                    using (var gs = new GZipStream(output, CompressionMode.Compress))
                     {
-                        mso.CopyTo(gs);
+                        input.CopyTo(gs);
                     }
 
                     // The result is Base64 text of the gzip bytes, so it can be sent as a JSON
                     // string.
-                    return Convert.ToBase64String(msi.ToArray());
+                    return Convert.ToBase64String(output.ToArray());
                 }
             }
             catch (Exception ex)
