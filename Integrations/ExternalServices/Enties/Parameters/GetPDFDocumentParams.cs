@@ -62,12 +62,12 @@ namespace GALBEVIA.Integrations.ExternalServices.Enties.Parameters
 
             // The key "Id" is taken from the attribute on DocumentId, so the JSON name is defined
             // in one place.
-            string PDFHTMLParamName = typeof(GetPDFDocumentParams).GetProperty("DocumentId").GetCustomAttributes(typeof(JsonPropertyAttribute), false).
+            string documentIdParamName = typeof(GetPDFDocumentParams).GetProperty("DocumentId").GetCustomAttributes(typeof(JsonPropertyAttribute), false).
                 Where(x => x is JsonPropertyAttribute).Select(x => ((JsonPropertyAttribute)x).PropertyName).Single();
 
             // Adds "Id" next to the four partner keys. A null DocumentId is still added, as a JSON
             // null.
-            jObject.Add(PDFHTMLParamName, DocumentId);
+            jObject.Add(documentIdParamName, DocumentId);
 
             return jObject.ToString();
         }
