@@ -96,8 +96,8 @@ namespace GALBEVIA.Integrations.ExternalServices.Enties.Parameters
             // Partner is cleared, so only the BusinessPartner numbers (as motonetPH and fiksPH)
             // plus "html" are sent.
             Partner = null;
-            string withOutNulls=  JsonConvert.SerializeObject(JsonConvert.DeserializeObject(base.ToJson()));
-            JObject jObject = JObject.Parse(withOutNulls);
+            string compactJson=  JsonConvert.SerializeObject(JsonConvert.DeserializeObject(base.ToJson()));
+            JObject jObject = JObject.Parse(compactJson);
             var flattened = jObject.SelectTokens("$..*")
                               .Where(t => !t.HasValues)
                               .ToDictionary(t => t.Path, t => $"{t}");

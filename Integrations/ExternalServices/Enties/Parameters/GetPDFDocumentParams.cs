@@ -54,8 +54,8 @@ namespace GALBEVIA.Integrations.ExternalServices.Enties.Parameters
             {
                 Partner = new Partner();
             }
-            string withOutNulls = JsonConvert.SerializeObject(JsonConvert.DeserializeObject(base.ToJson()));
-            JObject jObject = JObject.Parse(withOutNulls);
+            string compactJson = JsonConvert.SerializeObject(JsonConvert.DeserializeObject(base.ToJson()));
+            JObject jObject = JObject.Parse(compactJson);
             var flattened = jObject.SelectTokens("$..*")
                               .Where(t => !t.HasValues)
                               .ToDictionary(t => t.Path, t => $"{t}");
