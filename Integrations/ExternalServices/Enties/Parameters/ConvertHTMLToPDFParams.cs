@@ -98,9 +98,6 @@ namespace GALBEVIA.Integrations.ExternalServices.Enties.Parameters
             Partner = null;
             string compactJson=  JsonConvert.SerializeObject(JsonConvert.DeserializeObject(base.ToJson()));
             JObject jObject = JObject.Parse(compactJson);
-            var flattened = jObject.SelectTokens("$..*")
-                              .Where(t => !t.HasValues)
-                              .ToDictionary(t => t.Path, t => $"{t}");
 
             // The key name is read from the JsonProperty attribute on CompressedHtml, so renaming
             // that attribute changes the sent key with it.

@@ -56,9 +56,6 @@ namespace GALBEVIA.Integrations.ExternalServices.Enties.Parameters
             }
             string compactJson = JsonConvert.SerializeObject(JsonConvert.DeserializeObject(base.ToJson()));
             JObject jObject = JObject.Parse(compactJson);
-            var flattened = jObject.SelectTokens("$..*")
-                              .Where(t => !t.HasValues)
-                              .ToDictionary(t => t.Path, t => $"{t}");
 
             // The key "Id" is taken from the attribute on DocumentId, so the JSON name is defined
             // in one place.
