@@ -37,8 +37,7 @@ namespace GALBEVIA.Integrations.ExternalServices
             request.AddHeader("Content-Type", "application/json");
             var body = param.ToJson();
             request.AddParameter("application/json", body, ParameterType.RequestBody);
-            IRestResponse response = client.Execute(request);
-            return response;
+            return client.Execute(request);
         }
     }
 }
