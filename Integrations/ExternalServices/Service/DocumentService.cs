@@ -73,9 +73,9 @@ namespace GALBEVIA.Integrations.ExternalServices.Service
 
             // The array order is assumed to be [0] fiks, [1] motonet, [2] url. The array must have
             // at least three items or indexing throws.
-            var config = _zw.ReturnEksternalServicesConfig();
+            var configValues = _zw.ReturnEksternalServicesConfig();
 
-            _config = new ExternalServicesConfig(config[2], config[1], config[0]);
+            _config = new ExternalServicesConfig(configValues[2], configValues[1], configValues[0]);
         }
 
         /// <summary>
