@@ -54,20 +54,17 @@ namespace GALBEVIA.Integrations.ExternalServices.Enties.Parameters
             {
                 Partner = new Partner();
             }
-            string withOutNulls = JsonConvert.SerializeObject(JsonConvert.DeserializeObject(base.ToJson()));
-            JObject jObject = JObject.Parse(withOutNulls);
-            var flattened = jObject.SelectTokens("$..*")
-                              .Where(t => !t.HasValues)
-                              .ToDictionary(t => t.Path, t => $"{t}");
+            string compactJson = JsonConvert.SerializeObject(JsonConvert.DeserializeObject(base.ToJson()));
+            JObject jObject = JObject.Parse(compactJson);
 
             // The key "Id" is taken from the attribute on DocumentId, so the JSON name is defined
             // in one place.
-            string PDFHTMLParamName = typeof(GetPDFDocumentParams).GetProperty("DocumentId").GetCustomAttributes(typeof(JsonPropertyAttribute), false).
+            string documentIdParamName = typeof(GetPDFDocumentParams).GetProperty("DocumentId").GetCustomAttributes(typeof(JsonPropertyAttribute), false).
                 Where(x => x is JsonPropertyAttribute).Select(x => ((JsonPropertyAttribute)x).PropertyName).Single();
 
             // Adds "Id" next to the four partner keys. A null DocumentId is still added, as a JSON
             // null.
-            jObject.Add(PDFHTMLParamName, DocumentId);
+            jObject.Add(documentIdParamName, DocumentId);
 
             return jObject.ToString();
         }
