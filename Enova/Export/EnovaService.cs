@@ -274,10 +274,10 @@ namespace GALBEVIA.Enova.Export
             {
                 // Keys are document numbers whose first space-separated token is the type prefix.
                 // Values are the document ids sent as DokumentId.
-                Dictionary<string, int> fiksNumbers = _svDokument.GetEnovaWarehouseDocumentsToExport(dayDate, modificationDate) ?? throw new Exception("Nie znaleziono dokumentów do eksportu");
+                Dictionary<string, int> documentsToExport = _svDokument.GetEnovaWarehouseDocumentsToExport(dayDate, modificationDate) ?? throw new Exception("Nie znaleziono dokumentów do eksportu");
                 List<string> serializedWarehouseDocuments = new List<string>();
 
-                foreach (var item in fiksNumbers)
+                foreach (var item in documentsToExport)
                 {
                     // Example: the key "FA 12/05" gives docType "FA". A key with no space uses the
                     // whole key as its type.
