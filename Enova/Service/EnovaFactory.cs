@@ -20,7 +20,7 @@ namespace GALBEVIA.Enova.Service
         {
             // Example: " 00-950 " becomes "00950", which parses to 950, so leading zeros are lost.
             // A missing or non-numeric code (a foreign contractor's) is sent as 0.
-            bool convertToInt = int.TryParse(contractorDTO.AdresKodPocztowy?.Trim().Replace("-", ""), out int postCode);
+            bool postCodeParsed = int.TryParse(contractorDTO.AdresKodPocztowy?.Trim().Replace("-", ""), out int postCode);
 
             // CzyPodatnikVAT is always sent as false, whatever the source data says.
             EnovaContractor contractor = new EnovaContractor
@@ -39,7 +39,7 @@ namespace GALBEVIA.Enova.Service
                 BlokadaSprzedazy = contractorDTO.BlokadaSprzedazy,
                 Waluta = contractorDTO.Waluta,
                 REGON = contractorDTO.REGON,
-                AdresKodPocztowy = convertToInt ? postCode : 0,
+                AdresKodPocztowy = postCodeParsed ? postCode : 0,
                 AdresZagranicznyKodPocztowy = contractorDTO.AdresZagranicznyKodPocztowy,
                 AdresPoczta = contractorDTO.AdresPoczta,
                 AdresMiejscowosc = contractorDTO.AdresMiejscowosc,
