@@ -397,7 +397,7 @@ namespace GALBEVIA.KSeF.Client
                 }
                 catch
                 {
-                    throw new Exception("Błędny kod kraju w numerze NIP klienta UE");
+                    throw new Exception(KSeFFactoryErrorCommunicates.BlednyKodUE);
                 }
 
                 tPodmiot2.KodUESpecified = true;
