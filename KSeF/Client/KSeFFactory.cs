@@ -48,8 +48,8 @@ namespace GALBEVIA.KSeF.Client
             // The root element uses the given namespace as its default, with no prefix.
             XmlSerializer serializer = new XmlSerializer(typeof(KsefXml.Faktura));
 
-            XmlSerializerNamespaces empty = new XmlSerializerNamespaces();
-            empty.Add("", "http://crd.gov.pl/wzor/2025/06/25/13775/");
+            XmlSerializerNamespaces namespaces = new XmlSerializerNamespaces();
+            namespaces.Add("", "http://crd.gov.pl/wzor/2025/06/25/13775/");
 
             XmlWriterSettings settings = new XmlWriterSettings
             {
@@ -63,7 +63,7 @@ namespace GALBEVIA.KSeF.Client
                 // the stream.
                 using (XmlWriter writer = XmlWriter.Create(ms, settings))
                 {
-                    serializer.Serialize(writer, invoice, empty);
+                    serializer.Serialize(writer, invoice, namespaces);
                 }
 
                 xmlText = Encoding.UTF8.GetString(ms.ToArray());
