@@ -383,17 +383,16 @@ namespace GALBEVIA.KSeF.Client
             SeparateStreetAndBuilding(subject, out nr_domu, out nr_lokalu, out ulica);
             if (subject.RodzajKraj == "U")
             {
-                string text = subject.NIP;
                 // The first two characters of the NIP must name a country in both enums, or the
                 // invoice fails. The 10-digit check above guarantees the string has at least two
                 // characters.
-                string value = text.Substring(0, 2);
-                TKodyKrajowUE result;
-                TKodKraju result2;
+                string countryCode = subject.NIP.Substring(0, 2);
+                TKodyKrajowUE kodUE;
+                TKodKraju kodKraju;
                 try
                 {
-                    result = (TKodyKrajowUE)Enum.Parse(typeof(TKodyKrajowUE), value, ignoreCase: true);
-                    result2 = (TKodKraju)Enum.Parse(typeof(TKodKraju), value, ignoreCase: true);
+                    kodUE = (TKodyKrajowUE)Enum.Parse(typeof(TKodyKrajowUE), countryCode, ignoreCase: true);
+                    kodKraju = (TKodKraju)Enum.Parse(typeof(TKodKraju), countryCode, ignoreCase: true);
                 }
                 catch
                 {
@@ -401,12 +400,12 @@ namespace GALBEVIA.KSeF.Client
                 }
 
                 tPodmiot2.KodUESpecified = true;
-                tPodmiot2.KodUE = result;
+                tPodmiot2.KodUE = kodUE;
                 // The EU VAT number is taken from Nipx, not from NIP.
                 tPodmiot2.NrVatUE = subject.Nipx;
                 tPodmiot2.Nazwa = subject.Nazwa;
                 TAdres tAdres = CreatePolishAddressOfSubject(nr_domu, subject.Miejscowosc, subject.KodPocztowy, ulica, nr_lokalu);
-                tAdres.KodKraju = result2;
+                tAdres.KodKraju = kodKraju;
                 return new FakturaPodmiot2
                 {
                     Adres = tAdres,
