@@ -438,11 +438,11 @@ namespace GALBEVIA.KSeF.Client
             nr_lokalu = null;
             ulica = null;
             if (string.IsNullOrWhiteSpace(subject.Ulica_Nr)) return;
-            List<string> list = new List<string>();
-            string[] array = subject.Ulica_Nr.Split(' ');
-            foreach (string item in array)
+            List<string> parts = new List<string>();
+            string[] tokens = subject.Ulica_Nr.Split(' ');
+            foreach (string item in tokens)
             {
-                if (item != "" && item != " ") list.Add(item);
+                if (item != "" && item != " ") parts.Add(item);
             }
 
             // The address is split on single spaces and empty tokens are dropped. An empty or
@@ -450,30 +450,30 @@ namespace GALBEVIA.KSeF.Client
             // If the last token has no digit, the token before it is taken as the number. For
             // example, "Długa 12 A" gives the number "12" and the street "Długa". "Długa 12/3"
             // gives house "12" and flat "3".
-            string text = list[list.Count - 1];
-            if (!text.Any((char x) => char.IsNumber(x)) && list.Count > 1)
+            string nr = parts[parts.Count - 1];
+            if (!nr.Any((char x) => char.IsNumber(x)) && parts.Count > 1)
             {
                 // Only the trailing " " + token is removed, not the same characters inside the
                 // street name.
-                ulica = Regex.Replace(subject.Ulica_Nr, " " + Regex.Escape(text) + " *$", "");
-                text = list[list.Count - 2].Trim();
-                ulica = Regex.Replace(ulica, " " + Regex.Escape(text) + " *$", "").Trim();
+                ulica = Regex.Replace(subject.Ulica_Nr, " " + Regex.Escape(nr) + " *$", "");
+                nr = parts[parts.Count - 2].Trim();
+                ulica = Regex.Replace(ulica, " " + Regex.Escape(nr) + " *$", "").Trim();
             }
             else
             {
-                ulica = Regex.Replace(subject.Ulica_Nr, " " + Regex.Escape(list[list.Count - 1]) + " *$", "");
+                ulica = Regex.Replace(subject.Ulica_Nr, " " + Regex.Escape(parts[parts.Count - 1]) + " *$", "");
             }
 
-            if (text.Contains('/'))
+            if (nr.Contains('/'))
             {
-                nr_domu = text.Split('/')[0];
+                nr_domu = nr.Split('/')[0];
                 // Only the parts before and after the first '/' are used. "12/3/4" gives house
                 // "12" and flat "3".
-                nr_lokalu = text.Split('/')[1];
+                nr_lokalu = nr.Split('/')[1];
             }
             else
             {
-                nr_domu = text;
+                nr_domu = nr;
             }
 
             // When Ulica_Nr holds only a number, such as "12", nothing is removed, so the street
