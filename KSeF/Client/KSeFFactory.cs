@@ -821,13 +821,11 @@ namespace GALBEVIA.KSeF.Client
             // leaves a leading space.
             string nrLokaluStr = string.IsNullOrEmpty(nrLokalu) ? "" : "/" + nrLokalu;
 
-            TAdres adres = new TAdres
+            return new TAdres
             {
                 KodKraju = TKodKraju.PL,
                 AdresL1 = $"{ulica} {nrDomu}{nrLokaluStr} {FormatCityCode(kodPocztowy)} {miejscowosc}"
             };
-
-            return adres;
         }
 
         private FakturaPodmiot1DaneKontaktowe CreateContactDetailsOfSubject1(string email, string phoneNumber) => new FakturaPodmiot1DaneKontaktowe
@@ -857,8 +855,7 @@ namespace GALBEVIA.KSeF.Client
             // "00950" and "00-950" both become "00-950".
             if (codeOnlyDigits.Length < 5) throw new Exception(KSeFFactoryErrorCommunicates.IncorrectCityCodeError);
             // Dodanie myślnika do kodu pocztowego (XX-XXX)
-            string formattedCode = $"{codeOnlyDigits[0]}{codeOnlyDigits[1]}-{codeOnlyDigits[2]}{codeOnlyDigits[3]}{codeOnlyDigits[4]}";
-            return formattedCode;
+            return $"{codeOnlyDigits[0]}{codeOnlyDigits[1]}-{codeOnlyDigits[2]}{codeOnlyDigits[3]}{codeOnlyDigits[4]}";
         }
 
         private bool CheckIfIncorrectNIP(string NIP)
