@@ -64,15 +64,15 @@ namespace GALBEVIA.ECommerce.Migration
             if (migrator != null)
             {
                 // This pattern matches the files that SaveNewlyCreatedAddressIds writes.
-                var directory = Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "LogiMigracja_AddressIds*.logs");
-                var dir = new List<FileInfo>();
-                foreach (var item in directory)
+                var files = Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "LogiMigracja_AddressIds*.logs");
+                var fileInfos = new List<FileInfo>();
+                foreach (var item in files)
                 {
-                    dir.Add(new FileInfo(item));
+                    fileInfos.Add(new FileInfo(item));
                 }
                 // Sorted newest first by file creation time.
-                dir = dir.OrderByDescending(x => x.CreationTime).ToList();
-                var data = File.ReadAllText(dir[0].FullName);
+                fileInfos = fileInfos.OrderByDescending(x => x.CreationTime).ToList();
+                var data = File.ReadAllText(fileInfos[0].FullName);
                 migrator.RestoreAddressIdsFromJson(data);
             }
         }
