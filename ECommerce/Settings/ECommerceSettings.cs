@@ -36,8 +36,7 @@ namespace GALBEVIA.ECommerce.Settings
           ShowMigrator = (_settings.ContainsKey("ShowMigrator")) ? Convert.ToBoolean(_settings["ShowMigrator"]) : false;
           BaseLinkerConfigJson = (_settings.ContainsKey("BaseLinkerConfigJson")) ? _settings["BaseLinkerConfigJson"].ToString() : "";
           GeneralWarehouseConfigJson = (_settings.ContainsKey("GeneralWarehouseConfigJson")) ? _settings["GeneralWarehouseConfigJson"].ToString() : "";
-          var discountProfileNames = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<int, String>>(GetDiscountProfileNames());
-          _discountProfileNames = discountProfileNames;
+          _discountProfileNames = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<int, String>>(GetDiscountProfileNames());
           }
 
         private void ReloadSettings()
