@@ -16,7 +16,7 @@ namespace GALBEVIA.Contest.Repository
 			// Only the calendar date of the issue date is compared, so a document issued late on
 			// endDate is still included. ds.numer is aliased twice, so DocumentNr gets the same
 			// value from both columns.
-			var sformatted = string.Format(@"select 
+			var query = string.Format(@"select 
 								a.prefiks as {0}, 
 								a.indeks as {1}, 
 								p.ilosc as {2}, 
@@ -47,13 +47,13 @@ namespace GALBEVIA.Contest.Repository
 			// query still gets a non-null parameter.
 			string[] prefixList = prefixes != null ? prefixes.ToArray() : new string[0];
 
-			sformatted = AddParticularQueryForPrefixes(sformatted, prefixList);
+			query = AddParticularQueryForPrefixes(query, prefixList);
 
 			using (PgSqlConnection connection = new SVDBManager().GetConnectionPostG())
 			{
 				// Dapper expands the prefixes array into a parameter list for the "in @prefixes"
 				// clause; the clause is only appended when the array is non-empty.
-				return connection.Query<ContrahentPositionView>(sformatted, new { contestId, startDate, endDate, prefixes = prefixList }).ToArray();
+				return connection.Query<ContrahentPositionView>(query, new { contestId, startDate, endDate, prefixes = prefixList }).ToArray();
 			}
 		}
 
@@ -84,7 +84,7 @@ namespace GALBEVIA.Contest.Repository
 		{
 			// Lines whose article has no contest are left out; an article in several contests
 			// yields one row per contest.
-			var sFormatted = string.Format(@"select p.poz_id as {0},
+			var query = string.Format(@"select p.poz_id as {0},
 												 ca.contest_id as {1}  
 												 from pozycja p 
 												 join contest_article ca on ca.article_id = p.art_id 
@@ -93,7 +93,7 @@ namespace GALBEVIA.Contest.Repository
 
 			using (PgSqlConnection connection = new SVDBManager().GetConnectionPostG())
 			{
-				return connection.Query<ContestPositionView>(sFormatted, new { documentId }).ToArray();
+				return connection.Query<ContestPositionView>(query, new { documentId }).ToArray();
 			}
 
 		}
@@ -103,12 +103,12 @@ namespace GALBEVIA.Contest.Repository
 		{
 			// Each call inserts one row; this method does not check whether the line is already
 			// marked.
-			var sFormatted = @"INSERT INTO mbiz.contest_position
+			var query = @"INSERT INTO mbiz.contest_position
 										(contest_id, position_id)
 										VALUES(@contestId, @positionId)";
 			using (PgSqlConnection connection = new SVDBManager().GetConnectionPostG())
 			{
-				connection.Execute(sFormatted, new { contestId, positionId });
+				connection.Execute(query, new { contestId, positionId });
 			}
 		}
 
