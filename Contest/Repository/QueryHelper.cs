@@ -14,7 +14,7 @@ namespace GALBEVIA.Contest.Repository
 		{
 			var mapped = values.Select(x => string.Format("'{0}'", Convert.ToString(x).Replace("'", "''")));
 			var joined = string.Join(",", mapped);
-			return string.Format("({0})", joined); ;
+			return string.Format("({0})", joined);
 		}
 
 		public static string CreateInCollectionQuery(IEnumerable<int> values)
@@ -22,7 +22,7 @@ namespace GALBEVIA.Contest.Repository
 			// Integers are quoted too: [1, 2] becomes ('1','2').
 			var mapped = values.Select(x => string.Format("'{0}'", x));
 			var joined = string.Join(",", mapped);
-			return string.Format("({0})", joined); ;
+			return string.Format("({0})", joined);
 		}
 	}
 }
