@@ -168,12 +168,12 @@ public class RouteDeliveryTemplateRepository : SVDBManager
 			{
 				// Name is taken from the first row, as every row of one template carries the same
 				// joined name.
-				var listConfiguration = configurationGroup.Value.First();
+				var firstRow = configurationGroup.Value.First();
 
 				var configuration = new RouteWithDeliveriesTemplateDBO
 				{
 					TemplateId = configurationGroup.Key,
-					TemplateName = listConfiguration.TemplateName,
+					TemplateName = firstRow.TemplateName,
 				};
 
 				List<RouteWithDeliveriesDBO> listRoutes = [];
@@ -181,13 +181,13 @@ public class RouteDeliveryTemplateRepository : SVDBManager
 				// appears once in each.
 				foreach (var routeGroup in configurationGroup.Value.GroupBy(x => x.RouteId).ToDictionary(x => x.Key, x => x.ToList()))
 				{
-					var listRoutesGroup = routeGroup.Value.First();
+					var firstRouteRow = routeGroup.Value.First();
 					var route = new RouteDBO()
 					{
 						Id = routeGroup.Key,
-						Description = listRoutesGroup.RouteDescription,
-						Name = listRoutesGroup.RouteName,
-						Symbol = listRoutesGroup.RouteSymbol
+						Description = firstRouteRow.RouteDescription,
+						Name = firstRouteRow.RouteName,
+						Symbol = firstRouteRow.RouteSymbol
 					};
 
 					List<DeliveryDBO> listDeliveries = [];
