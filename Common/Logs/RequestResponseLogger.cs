@@ -17,7 +17,7 @@ namespace GALBEVIA.Common.Logs
         {
             get
             {
-                return Log.GetLogPaths().Select(logPath => { return logPath; }).Where(logPath => logPath.Contains(Log.LOG_REQUESTRESPONSE)).FirstOrDefault();
+                return Log.GetLogPaths().Where(logPath => logPath.Contains(Log.LOG_REQUESTRESPONSE)).FirstOrDefault();
             }
         }
 
