@@ -115,7 +115,7 @@ namespace GALBEVIA.Common.Logs
         /// </summary>
         public static List<String> GetLogPaths()
         {
-            List<String> li = new List<string>();
+            List<String> paths = new List<string>();
             if (NLog.LogManager.Configuration == null)
             {
                 throw new Exception("Brak pliku domyślnej konfiguracji Logger-a \"nLog.config\"");
@@ -132,10 +132,10 @@ namespace GALBEVIA.Common.Logs
                     // Relative file names are resolved against the application base directory, not
                     // the working directory.
                     String filePath = System.IO.Path.GetFullPath(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, fileTarget.FileName.Render(logEventInfo)));
-                    li.Add(filePath);
+                    paths.Add(filePath);
                 }
             }
-            return li;
+            return paths;
         }
 
         /// <summary>
