@@ -144,24 +144,24 @@ namespace GALBEVIA.Common.Logs
         /// </summary>
         public static void Write(String logger_name, string message, LogType logType = LogType.Error)
         {
-            ILogger _l = GetLogger(logger_name);
+            ILogger logger = GetLogger(logger_name);
 
             switch (logType)
             {
                 case LogType.Warning:
-                    _l.Warn(message);
+                    logger.Warn(message);
                     break;
                 case LogType.Debug:
-                    _l.Debug(message);
+                    logger.Debug(message);
                     break;
                 case LogType.Information:
                 case LogType.Measure:
                 case LogType.RequestResponse:
-                    _l.Info(message);
+                    logger.Info(message);
                     break;
                 case LogType.Error:
                 default:
-                    _l.Error(message);
+                    logger.Error(message);
                     break;
             }
         }
@@ -172,26 +172,26 @@ namespace GALBEVIA.Common.Logs
         /// </summary>
         public static void Write(String logger_name, Exception ex, string message, LogType logType = LogType.Error)
         {
-            ILogger _l = GetLogger(logger_name);
+            ILogger logger = GetLogger(logger_name);
 
             switch (logType)
             {
                 case LogType.Warning:
-                    _l.Warn(ex, message);
+                    logger.Warn(ex, message);
                     break;
                 case LogType.Debug:
                 case LogType.Console:
-                    _l.Debug(ex, message);
+                    logger.Debug(ex, message);
                     break;
                 case LogType.Information:
                 case LogType.Measure:
                 case LogType.KomisInfo:
                 case LogType.RequestResponse:
-                    _l.Info(ex, message);
+                    logger.Info(ex, message);
                     break;
                 case LogType.Error:
                 default:
-                    _l.Error(ex, message);
+                    logger.Error(ex, message);
                     break;
             }
         }
