@@ -18,7 +18,7 @@ namespace GALBEVIA.Discounts.Repository.Repositories
 		/// </summary>
 		public DiscountDBO[] GetDiscountsForContrahent(int kontr_id, int baza, bool zerowac_ujemne)
 		{
-			decimal temp;
+			decimal discountValue;
 			using (var conn = GetConnectionPostG())
 			{
                 // Keyed by group id, so the set of groups is fixed by s_grupa_rabatowa. Any later
@@ -47,14 +47,14 @@ namespace GALBEVIA.Discounts.Repository.Repositories
 				r = cmd.ExecuteReader();
 				while (r.Read())
 				{
-					temp = r.GetDecimal(1);
-					if (zerowac_ujemne && temp < 0)
+					discountValue = r.GetDecimal(1);
+					if (zerowac_ujemne && discountValue < 0)
 					{
-						temp = 0.00m;
+						discountValue = 0.00m;
 					}
 					var discountGroupId = (int)r.GetDecimal(0);
                     var discount = discounts[discountGroupId];
-                    discount.DiscountValue = temp;
+                    discount.DiscountValue = discountValue;
 				}
 				r.Close();
 				// The left join yields one row per history entry. A group with several entries is
@@ -71,14 +71,14 @@ namespace GALBEVIA.Discounts.Repository.Repositories
                 r = cmd.ExecuteReader();
                 while (r.Read())
                 {
-                    temp = r.GetDecimal(1);
-                    if (zerowac_ujemne && temp < 0)
+                    discountValue = r.GetDecimal(1);
+                    if (zerowac_ujemne && discountValue < 0)
                     {
-                        temp = 0.00m;
+                        discountValue = 0.00m;
                     }
                     var discountGroupId = r.GetInt(0);
                     var discount = discounts[discountGroupId];
-                    discount.DiscountValue = temp;
+                    discount.DiscountValue = discountValue;
                     discount.SpecialRate = r.GetString(2);
                     // "R" marks an individual discount, overriding the profile value.
                     discount.Source = "R";
