@@ -122,8 +122,7 @@ namespace GALBEVIA.Discounts.Repository.Repositories
 				{
 					var discountGroupId = (int)r.GetDecimal(0);                    
                     var discount = discounts[discountGroupId];
-                    var minMargin = r.GetDecimal(1);
-					discount.MinMarginValue = minMargin;                    
+					discount.MinMarginValue = r.GetDecimal(1);
 				}
 				r.Close();
                 return discounts.Select(p => p.Value).ToArray();
