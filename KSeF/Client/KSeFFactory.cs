@@ -48,8 +48,8 @@ namespace GALBEVIA.KSeF.Client
             // The root element uses the given namespace as its default, with no prefix.
             XmlSerializer serializer = new XmlSerializer(typeof(KsefXml.Faktura));
 
-            XmlSerializerNamespaces empty = new XmlSerializerNamespaces();
-            empty.Add("", "http://crd.gov.pl/wzor/2025/06/25/13775/");
+            XmlSerializerNamespaces namespaces = new XmlSerializerNamespaces();
+            namespaces.Add("", "http://crd.gov.pl/wzor/2025/06/25/13775/");
 
             XmlWriterSettings settings = new XmlWriterSettings
             {
@@ -63,7 +63,7 @@ namespace GALBEVIA.KSeF.Client
                 // the stream.
                 using (XmlWriter writer = XmlWriter.Create(ms, settings))
                 {
-                    serializer.Serialize(writer, invoice, empty);
+                    serializer.Serialize(writer, invoice, namespaces);
                 }
 
                 xmlText = Encoding.UTF8.GetString(ms.ToArray());
@@ -383,30 +383,29 @@ namespace GALBEVIA.KSeF.Client
             SeparateStreetAndBuilding(subject, out nr_domu, out nr_lokalu, out ulica);
             if (subject.RodzajKraj == "U")
             {
-                string text = subject.NIP;
                 // The first two characters of the NIP must name a country in both enums, or the
                 // invoice fails. The 10-digit check above guarantees the string has at least two
                 // characters.
-                string value = text.Substring(0, 2);
-                TKodyKrajowUE result;
-                TKodKraju result2;
+                string countryCode = subject.NIP.Substring(0, 2);
+                TKodyKrajowUE kodUE;
+                TKodKraju kodKraju;
                 try
                 {
-                    result = (TKodyKrajowUE)Enum.Parse(typeof(TKodyKrajowUE), value, ignoreCase: true);
-                    result2 = (TKodKraju)Enum.Parse(typeof(TKodKraju), value, ignoreCase: true);
+                    kodUE = (TKodyKrajowUE)Enum.Parse(typeof(TKodyKrajowUE), countryCode, ignoreCase: true);
+                    kodKraju = (TKodKraju)Enum.Parse(typeof(TKodKraju), countryCode, ignoreCase: true);
                 }
                 catch
                 {
-                    throw new Exception("Błędny kod kraju w numerze NIP klienta UE");
+                    throw new Exception(KSeFFactoryErrorCommunicates.BlednyKodUE);
                 }
 
                 tPodmiot2.KodUESpecified = true;
-                tPodmiot2.KodUE = result;
+                tPodmiot2.KodUE = kodUE;
                 // The EU VAT number is taken from Nipx, not from NIP.
                 tPodmiot2.NrVatUE = subject.Nipx;
                 tPodmiot2.Nazwa = subject.Nazwa;
                 TAdres tAdres = CreatePolishAddressOfSubject(nr_domu, subject.Miejscowosc, subject.KodPocztowy, ulica, nr_lokalu);
-                tAdres.KodKraju = result2;
+                tAdres.KodKraju = kodKraju;
                 return new FakturaPodmiot2
                 {
                     Adres = tAdres,
@@ -439,11 +438,11 @@ namespace GALBEVIA.KSeF.Client
             nr_lokalu = null;
             ulica = null;
             if (string.IsNullOrWhiteSpace(subject.Ulica_Nr)) return;
-            List<string> list = new List<string>();
-            string[] array = subject.Ulica_Nr.Split(' ');
-            foreach (string item in array)
+            List<string> parts = new List<string>();
+            string[] tokens = subject.Ulica_Nr.Split(' ');
+            foreach (string item in tokens)
             {
-                if (item != "" && item != " ") list.Add(item);
+                if (item != "" && item != " ") parts.Add(item);
             }
 
             // The address is split on single spaces and empty tokens are dropped. An empty or
@@ -451,30 +450,30 @@ namespace GALBEVIA.KSeF.Client
             // If the last token has no digit, the token before it is taken as the number. For
             // example, "Długa 12 A" gives the number "12" and the street "Długa". "Długa 12/3"
             // gives house "12" and flat "3".
-            string text = list[list.Count - 1];
-            if (!text.Any((char x) => char.IsNumber(x)) && list.Count > 1)
+            string nr = parts[parts.Count - 1];
+            if (!nr.Any((char x) => char.IsNumber(x)) && parts.Count > 1)
             {
                 // Only the trailing " " + token is removed, not the same characters inside the
                 // street name.
-                ulica = Regex.Replace(subject.Ulica_Nr, " " + Regex.Escape(text) + " *$", "");
-                text = list[list.Count - 2].Trim();
-                ulica = Regex.Replace(ulica, " " + Regex.Escape(text) + " *$", "").Trim();
+                ulica = Regex.Replace(subject.Ulica_Nr, " " + Regex.Escape(nr) + " *$", "");
+                nr = parts[parts.Count - 2].Trim();
+                ulica = Regex.Replace(ulica, " " + Regex.Escape(nr) + " *$", "").Trim();
             }
             else
             {
-                ulica = Regex.Replace(subject.Ulica_Nr, " " + Regex.Escape(list[list.Count - 1]) + " *$", "");
+                ulica = Regex.Replace(subject.Ulica_Nr, " " + Regex.Escape(parts[parts.Count - 1]) + " *$", "");
             }
 
-            if (text.Contains('/'))
+            if (nr.Contains('/'))
             {
-                nr_domu = text.Split('/')[0];
+                nr_domu = nr.Split('/')[0];
                 // Only the parts before and after the first '/' are used. "12/3/4" gives house
                 // "12" and flat "3".
-                nr_lokalu = text.Split('/')[1];
+                nr_lokalu = nr.Split('/')[1];
             }
             else
             {
-                nr_domu = text;
+                nr_domu = nr;
             }
 
             // When Ulica_Nr holds only a number, such as "12", nothing is removed, so the street
@@ -822,13 +821,11 @@ namespace GALBEVIA.KSeF.Client
             // leaves a leading space.
             string nrLokaluStr = string.IsNullOrEmpty(nrLokalu) ? "" : "/" + nrLokalu;
 
-            TAdres adres = new TAdres
+            return new TAdres
             {
                 KodKraju = TKodKraju.PL,
                 AdresL1 = $"{ulica} {nrDomu}{nrLokaluStr} {FormatCityCode(kodPocztowy)} {miejscowosc}"
             };
-
-            return adres;
         }
 
         private FakturaPodmiot1DaneKontaktowe CreateContactDetailsOfSubject1(string email, string phoneNumber) => new FakturaPodmiot1DaneKontaktowe
@@ -858,8 +855,7 @@ namespace GALBEVIA.KSeF.Client
             // "00950" and "00-950" both become "00-950".
             if (codeOnlyDigits.Length < 5) throw new Exception(KSeFFactoryErrorCommunicates.IncorrectCityCodeError);
             // Dodanie myślnika do kodu pocztowego (XX-XXX)
-            string formattedCode = $"{codeOnlyDigits[0]}{codeOnlyDigits[1]}-{codeOnlyDigits[2]}{codeOnlyDigits[3]}{codeOnlyDigits[4]}";
-            return formattedCode;
+            return $"{codeOnlyDigits[0]}{codeOnlyDigits[1]}-{codeOnlyDigits[2]}{codeOnlyDigits[3]}{codeOnlyDigits[4]}";
         }
 
         private bool CheckIfIncorrectNIP(string NIP)
