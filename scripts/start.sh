@@ -4,7 +4,7 @@
 source "$(dirname "$0")/services.sh"
 cd "$root"
 exe="$root/bin/Debug/net48/GALBEVIA.exe"
-if [ ! -f "$exe" ] || [ -n "$(find 0*/src Articles Bonuses Common Contenst Contest Discounts Dostawy ECommerce Enova Integrations KSeF stubs start GALBEVIA.csproj -newer "$exe" -type f -not -path "stubs/Servers/*" 2>/dev/null | head -1)" ]; then
+if [ ! -f "$exe" ] || [ -n "$(find Articles Bonuses Common Contenst Contest Discounts Dostawy ECommerce Enova Integrations KSeF stubs start GALBEVIA.csproj -newer "$exe" -type f -not -path "stubs/Servers/*" | head -1)" ]; then
     dotnet build -nologo -v q GALBEVIA.csproj >&2
 fi
 if [ -z "$DISPLAY" ] && [ $# -eq 0 ]; then
