@@ -284,7 +284,7 @@ namespace GALBEVIA.Articles.AttributesAndCategories.GUI.Forms
                 return;
             }
 
-            //Jeśli wybrany atrybul nie ma wartości domyślnej wyczyść filtr kategorii (ponieważ articleName atrybutu zależy od kategori)
+            //Jeśli wybrany atrybul nie ma wartości domyślnej wyczyść filtr kategorii (ponieważ nazwa atrybutu zależy od kategori)
             if(cmbAttributes.SelectedIndex != 0 && this.ucFilterAllArticles.cmbCategoryName.SelectedIndex != 0)
             {
                 this.ucFilterAllArticles.SetCategoryId(null);
