@@ -4,7 +4,7 @@ using GALBEVIA.Articles.AttributesAndCategories.Domain.Projections;
 namespace GALBEVIA.Articles.AttributesAndCategories.Domain.Interface.Repository
 {
     /// <summary>
-    /// Read only interface için Attributes.
+    /// Read only interface for Attributes.
     /// </summary>
     public interface IAttributeQueriesRepository : IRepository
     {
